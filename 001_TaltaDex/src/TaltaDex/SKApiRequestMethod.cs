@@ -1,0 +1,13 @@
+namespace TaltaDex
+{
+    /// <summary>
+    /// HTTP verbs for API requests.
+    /// </summary>
+    public enum SKApiRequestMethod
+    {
+        Post,
+        Get,
+        Delete,
+        Put
+    }
+}

@@ -1,0 +1,10 @@
+namespace TaltaDex
+{
+    /// <summary>
+    /// Requested location accuracy.
+    /// </summary>
+    public enum SKLocationAccuracy
+    {
+        Hight, Medium, Low
+    }
+}
