@@ -133,7 +133,7 @@ namespace GaldaLio
 
             AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.CreditsSelected);
 
-            SetContentView(Resource.Layout.Credits);
+            SetContentView(Resource.Layout.credits);
 
             listView = FindViewById<ListView>(Resource.Id.listaPunti);
 

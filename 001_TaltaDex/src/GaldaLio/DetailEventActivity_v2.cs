@@ -19,9 +19,9 @@ using System.Text;
 namespace GaldaLio
 {
     [Activity(Label = MapActivity_v4.navigationbar_title_eventi, Theme = "@style/CustomActionBarTheme", ScreenOrientation = ScreenOrientation.Portrait)]
-    public class DetailEventActivity_v2 : GaldaLioBaseActivity, SKDownloadTaskDelegate, IUrlImageViewCallback
+    public class DetailEventActivity_v2 : AppVociBaseActivity, SKDownloadTaskDelegate, IUrlImageViewCallback
     {
-        private GaldaLioiOS.GaldaLioSingleton singleton = GaldaLioiOS.GaldaLioSingleton.Instance;
+        private AppVociiOS.AppVociSingleton singleton = AppVociiOS.AppVociSingleton.Instance;
         private SKLocalization loc = SKLocalization.Instance;
         public Com_partner_event_mobile evento;
 
@@ -39,9 +39,9 @@ namespace GaldaLio
 
             // mapFromDetail is cleared only when the screen was not opened from the map. If it was
             // opened from the map, the flag is left as the map set it.
-            if (GaldaLioiOS.GaldaLioSingleton.Instance.detailFromMap == false)
+            if (AppVociiOS.AppVociSingleton.Instance.detailFromMap == false)
             {
-                GaldaLioiOS.GaldaLioSingleton.Instance.mapFromDetail = false;
+                AppVociiOS.AppVociSingleton.Instance.mapFromDetail = false;
             }
 
             // The singleton holds this activity only between OnResume and OnPause, where OnPause
@@ -74,7 +74,7 @@ namespace GaldaLio
             // The exit animation is set after base.OnBackPressed, so it replaces the default
             // transition of the finish that call starts.
             base.OnBackPressed();
-            if (GaldaLioiOS.GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+            if (AppVociiOS.AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
             {
                 OverridePendingTransition(Resource.Animation.back_slideout_down, Resource.Animation.back_slidein_down);
             }
@@ -188,13 +188,13 @@ namespace GaldaLio
                     Button button3 = alert_dialog_show_map.Window.DecorView.FindViewById<Button>(button3Id);
 
 
-                    alertTitle.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                    topPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                    titleDivider.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                    title_template.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                    alertTitleText.SetTextColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                    alertTitle.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                    topPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                    titleDivider.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                    title_template.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                    alertTitleText.SetTextColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                     alertTitleText.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                    contentPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                    contentPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                     custom_button_panel.SetBackgroundColor(Android.Graphics.Color.ParseColor("#f2f2f2"));
                 }
             }
@@ -363,13 +363,13 @@ namespace GaldaLio
                     Android.Widget.Button button3 = alert_dialog_website.Window.DecorView.FindViewById<Button>(button3Id);
 
 
-                    alertTitle.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                    topPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                    titleDivider.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                    title_template.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                    alertTitleText.SetTextColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                    alertTitle.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                    topPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                    titleDivider.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                    title_template.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                    alertTitleText.SetTextColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                     alertTitleText.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                    contentPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                    contentPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                     custom_button_panel.SetBackgroundColor(Android.Graphics.Color.ParseColor("#f2f2f2"));
                 }
             }
@@ -389,7 +389,7 @@ namespace GaldaLio
                 alert_email.SetPositiveButton("OK", delegate (object sender_dialog, DialogClickEventArgs args_dialog) {
                     // The e-mail action is logged when OK is pressed, before the mail app is
                     // started. It is logged even if no mail app is found.
-                    GaldaLioiOS.GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventEmail, evento.id);
+                    AppVociiOS.AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventEmail, evento.id);
                     // Uri.FromParts builds a mailto: URI from the bare address and escapes it.
                     // ActionSendto limits the chooser to e-mail apps.
                     Intent intent = new Intent(Intent.ActionSendto, Android.Net.Uri.FromParts("mailto", evento.email, null));
@@ -466,13 +466,13 @@ namespace GaldaLio
                     Android.Widget.Button button3 = alert_dialog_email.Window.DecorView.FindViewById<Button>(button3Id);
 
 
-                    alertTitle.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                    topPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                    titleDivider.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                    title_template.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                    alertTitleText.SetTextColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                    alertTitle.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                    topPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                    titleDivider.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                    title_template.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                    alertTitleText.SetTextColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                     alertTitleText.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                    contentPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                    contentPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                     custom_button_panel.SetBackgroundColor(Android.Graphics.Color.ParseColor("#f2f2f2"));
                 }
             }
@@ -599,20 +599,20 @@ namespace GaldaLio
                     Android.Widget.Button button3 = alert_dialog_social.Window.DecorView.FindViewById<Button>(button3Id);
 
 
-                    alertTitle.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                    topPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                    titleDivider.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                    title_template.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                    alertTitleText.SetTextColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                    alertTitle.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                    topPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                    titleDivider.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                    title_template.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                    alertTitleText.SetTextColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                     alertTitleText.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                    contentPanel.SetBackgroundColor(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                    contentPanel.SetBackgroundColor(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                     // The list divider is styled only when the dialog is a list, that is when both
                     // links are present. In the other cases the dialog has no ListView.
                     if (evento.facebook != "" && evento.twitter != "")
                     {
                         // The divider drawable takes its colour from configuration. Its height is
                         // set separately below, only for the list dialog.
-                        using (Android.Graphics.Drawables.ColorDrawable colorDrawable = new Android.Graphics.Drawables.ColorDrawable(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                        using (Android.Graphics.Drawables.ColorDrawable colorDrawable = new Android.Graphics.Drawables.ColorDrawable(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                         {
                             alert_dialog_social.ListView.Divider = colorDrawable;
                         }
@@ -627,7 +627,7 @@ namespace GaldaLio
 
                     if (evento.facebook != "" && evento.twitter != "")
                     {
-                        alert_dialog_social.ListView.DividerHeight = GaldaLioiOS.GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                        alert_dialog_social.ListView.DividerHeight = AppVociiOS.AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                     }
                 }
             }
@@ -643,10 +643,10 @@ namespace GaldaLio
 
             // The progress indicator is shown before the map activity starts. OnResume hides it
             // when this screen comes back.
-            SKProgressHud.SharedInstance.Show(GaldaLioiOS.GaldaLioSingleton.Instance.hud_title, GaldaLioiOS.GaldaLioSingleton.Instance.hud_message, true);
+            SKProgressHud.SharedInstance.Show(AppVociiOS.AppVociSingleton.Instance.hud_title, AppVociiOS.AppVociSingleton.Instance.hud_message, true);
 
             // memorizza la scelta
-            GaldaLioiOS.GaldaLioSingleton.Instance.mapFromDetail = true;
+            AppVociiOS.AppVociSingleton.Instance.mapFromDetail = true;
 
             //salvo stringa condivisa
             List<Com_partner_event_mobile> s = new List<Com_partner_event_mobile>();
@@ -671,7 +671,7 @@ namespace GaldaLio
             {
                 // The call is logged before the dialer is started, so it is recorded even when
                 // starting it fails.
-                GaldaLioiOS.GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventCall, evento.id);
+                AppVociiOS.AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventCall, evento.id);
                 // ActionCall dials directly rather than opening the dialer. When the intent cannot
                 // be started, the user sees the toast_no_call_intent message.
                 Intent callIntent = new Intent(Intent.ActionCall);
@@ -696,7 +696,7 @@ namespace GaldaLio
 
         private void getOpenFacebookIntent(String page_id_or_name)
         {
-            GaldaLioiOS.GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventSocial, evento.id);
+            AppVociiOS.AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventSocial, evento.id);
             Intent intent = null;
             // Only the last segment of the stored value is kept, so a full page URL and a bare
             // page name both end up as the page name.
@@ -731,7 +731,7 @@ namespace GaldaLio
         /// </summary>
         private void getOpenTwitterIntent(String userid)
         {
-            GaldaLioiOS.GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventSocial, evento.id);
+            AppVociiOS.AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventSocial, evento.id);
             Intent intent = null;
             userid = SKUtils.getLastUrlPart(userid);
             try
@@ -774,7 +774,7 @@ namespace GaldaLio
 
             try
             {
-                if (GaldaLioiOS.GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+                if (AppVociiOS.AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
                 {
                     OverridePendingTransition(Resource.Animation.slidein_down, Resource.Animation.slideout_down);
                 }
@@ -795,10 +795,10 @@ namespace GaldaLio
                             // getStoredObject resolves the string extra to the object stored under
                             // that key, and the result is cast to the event type. The selection is
                             // logged only when an event is actually found.
-                            evento = (TaltaDex.Com_partner_event_mobile)GaldaLioiOS.GaldaLioSingleton.Instance.getStoredObject(data);
+                            evento = (TaltaDex.Com_partner_event_mobile)AppVociiOS.AppVociSingleton.Instance.getStoredObject(data);
                             if (evento != null)
                             {
-                                GaldaLioiOS.GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventSelected, evento.id);
+                                AppVociiOS.AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventSelected, evento.id);
                             }
                         }
                     }
@@ -862,14 +862,14 @@ namespace GaldaLio
                 // Use this to set toolbar background color
                 using (Android.Graphics.Drawables.GradientDrawable colorDrawable = new Android.Graphics.Drawables.GradientDrawable())
                 {
-                    colorDrawable.SetColor((int)GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+                    colorDrawable.SetColor((int)AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
                     actionBar.SetBackgroundDrawable(colorDrawable);
                 }
 
                 // To set the up indicator
                 using (Android.Graphics.Drawables.Drawable drawable_back = Resources.GetDrawable(Resource.Drawable.icon_back))
                 {
-                    drawable_back.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_backbutton_searchcollapsed_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                    drawable_back.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_backbutton_searchcollapsed_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                     actionBar.SetHomeAsUpIndicator(drawable_back);
                 }
 
@@ -885,9 +885,9 @@ namespace GaldaLio
                 {
                     // The scaled bitmap is recoloured with a SrcAtop filter, which tints only the
                     // icon's visible pixels and keeps its transparency.
-                    using (Android.Graphics.Drawables.Drawable w1bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w1bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable w1bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w1bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
-                        w1bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton0_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                        w1bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton0_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                         bodybutton0.SetImageDrawable(w1bitmapresized);
                     }
                 }
@@ -895,27 +895,27 @@ namespace GaldaLio
                 //Resize image
                 using (Android.Graphics.Bitmap w2bitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.phone, bmpFactory1))
                 {
-                    using (Android.Graphics.Drawables.Drawable w2bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w2bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable w2bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w2bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
-                        w2bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                        w2bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                         bodybutton1.SetImageDrawable(w2bitmapresized);
                     }
                 }
 
                 using (Android.Graphics.Bitmap w3bitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.global_network, bmpFactory1))
                 {
-                    using (Android.Graphics.Drawables.Drawable w3bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w3bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable w3bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w3bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
-                        w3bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                        w3bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                         bodybutton2.SetImageDrawable(w3bitmapresized);
                     }
                 }
 
                 using (Android.Graphics.Bitmap w4bitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.mail, bmpFactory1))
                 {
-                    using (Android.Graphics.Drawables.Drawable w4bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w4bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable w4bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w4bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
-                        w4bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                        w4bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                         bodybutton3.SetImageDrawable(w4bitmapresized);
                     }
                 }
@@ -927,9 +927,9 @@ namespace GaldaLio
 
                     using (Android.Graphics.Bitmap w5bitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.social, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable w5bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w5bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable w5bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w5bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            w5bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            w5bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton4.SetImageDrawable(w5bitmapresized);
                         }
                     }
@@ -940,9 +940,9 @@ namespace GaldaLio
 
                     using (Android.Graphics.Bitmap w5bitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.facebook_32, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable w5bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w5bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable w5bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w5bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            w5bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            w5bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton4.SetImageDrawable(w5bitmapresized);
                         }
                     }
@@ -952,9 +952,9 @@ namespace GaldaLio
 
                     using (Android.Graphics.Bitmap w5bitmap = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.twitter, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable w5bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w5bitmap, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable w5bitmapresized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(w5bitmap, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            w5bitmapresized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            w5bitmapresized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton4.SetImageDrawable(w5bitmapresized);
                         }
                     }
@@ -973,7 +973,7 @@ namespace GaldaLio
                     // The image path is URI-escaped before the cache path and service address are
                     // built from it, so spaces and similar characters do not break the request.
                     String encodedUrlStr = System.Uri.EscapeUriString(urlStr);
-                    String toshow = GaldaLioiOS.GaldaLioSingleton.getServiceAddressForImage(GaldaLioiOS.GaldaLioSingleton.getShopImageCachePath(encodedUrlStr), encodedUrlStr);
+                    String toshow = AppVociiOS.AppVociSingleton.getServiceAddressForImage(AppVociiOS.AppVociSingleton.getShopImageCachePath(encodedUrlStr), encodedUrlStr);
                     // The image loads in the background with a placeholder shown in the meantime.
                     // OnLoaded is called back once it is set.
                     UrlImageViewHelper.SetUrlDrawable(immagine_top, toshow, Resource.Drawable.placeholder1, callback);
@@ -987,7 +987,7 @@ namespace GaldaLio
                 // The title colour is applied with a span over the whole title, from 0 to Length.
                 // This is why the title is set a second time as formatted text.
                 SpannableString SpanString = new SpannableString(actionBar.Title);
-                SpanString.SetSpan(new ForegroundColorSpan(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_actionbar_text_color")), 0, SpanString.Length(), SpanTypes.InclusiveInclusive);
+                SpanString.SetSpan(new ForegroundColorSpan(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_actionbar_text_color")), 0, SpanString.Length(), SpanTypes.InclusiveInclusive);
                 actionBar.TitleFormatted = SpanString;
 
                 body1title.Text = evento.title;
@@ -1090,13 +1090,13 @@ namespace GaldaLio
                 }
 
                 //modification to replace method
-                scrollview.VerticalFadingEdgeEnabled = GaldaLioiOS.GaldaLioSingleton.getBooleanFromConfiguration("listscreen2_actionbar_shadows");
+                scrollview.VerticalFadingEdgeEnabled = AppVociiOS.AppVociSingleton.getBooleanFromConfiguration("listscreen2_actionbar_shadows");
                 scrollview.VerticalScrollBarEnabled = false;
 
                 // The top padding is the configured action bar height minus 20 dp. With 56 dp the
                 // content starts 36 dp down, both values converted to px.
-                baselayout.SetPadding(0, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("actionbar_height_for_scrolling") - GaldaLioiOS.GaldaLioSingleton.convertDpToPx(20), 0, 0);
-                if (GaldaLioiOS.GaldaLioSingleton.getBooleanFromConfiguration("detailscreen_actionbar_backbutton"))
+                baselayout.SetPadding(0, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("actionbar_height_for_scrolling") - AppVociiOS.AppVociSingleton.convertDpToPx(20), 0, 0);
+                if (AppVociiOS.AppVociSingleton.getBooleanFromConfiguration("detailscreen_actionbar_backbutton"))
                 {
                     actionBar.SetDisplayHomeAsUpEnabled(true);
                 }
@@ -1117,18 +1117,18 @@ namespace GaldaLio
 
                 // A nonzero configured height replaces the ratio-based height. A value of 0 keeps
                 // the ratio.
-                if (GaldaLioiOS.GaldaLioSingleton.setIntFromConfiguration("detailscreen_immagine_top_height") != 0)
+                if (AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_immagine_top_height") != 0)
                 {
-                    LinearLayout.LayoutParams imgparams1 = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_immagine_top_height"));
+                    LinearLayout.LayoutParams imgparams1 = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_immagine_top_height"));
                     immagine_top.LayoutParameters = imgparams1;
                 }
-                LinearLayout.LayoutParams imglinesparams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_bodyline_height"));
+                LinearLayout.LayoutParams imglinesparams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_bodyline_height"));
                 immagine_top_line.LayoutParameters = imglinesparams;
 
                 // Text sizes come from configuration as integers, which TextView reads as scaled
                 // pixels.
-                body1title.TextSize = GaldaLioiOS.GaldaLioSingleton.setIntFromConfiguration("detailscreen_body_title_textsize");
-                body1address.TextSize = GaldaLioiOS.GaldaLioSingleton.setIntFromConfiguration("detailscreen_body_address_textsize");
+                body1title.TextSize = AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_body_title_textsize");
+                body1address.TextSize = AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_body_address_textsize");
 
                 if (evento.address == "")
                 {
@@ -1138,20 +1138,20 @@ namespace GaldaLio
                 if (evento.image_1 == "")
                 {
                     LinearLayout.LayoutParams params2 = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, LinearLayout.LayoutParams.WrapContent);
-                    params2.SetMargins(0, GaldaLioiOS.GaldaLioSingleton.convertDpToPx(15), 0, 0);
+                    params2.SetMargins(0, AppVociiOS.AppVociSingleton.convertDpToPx(15), 0, 0);
                     body1.LayoutParameters = params2;
                 }
 
                 // The map button is disabled when either coordinate is exactly 0, which is treated
                 // as having no position. It is also disabled when this screen was opened from the
                 // map, so the user cannot open the map again on top of it.
-                if (evento.latitude == 0 || evento.longitude == 0 || (GaldaLioiOS.GaldaLioSingleton.Instance.detailFromMap == true))
+                if (evento.latitude == 0 || evento.longitude == 0 || (AppVociiOS.AppVociSingleton.Instance.detailFromMap == true))
                 {
                     using (Android.Graphics.Bitmap btnImageSource = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.document_preferences, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            btnImageResized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            btnImageResized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton0.SetImageDrawable(btnImageResized);
                         }
                     }
@@ -1172,9 +1172,9 @@ namespace GaldaLio
                 {
                     using (Android.Graphics.Bitmap btnImageSource = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.phone, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            btnImageResized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            btnImageResized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton1.SetImageDrawable(btnImageResized);
                         }
                     }
@@ -1189,9 +1189,9 @@ namespace GaldaLio
                 {
                     using (Android.Graphics.Bitmap btnImageSource = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.global_network, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            btnImageResized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            btnImageResized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton2.SetImageDrawable(btnImageResized);
                         }
                     }
@@ -1207,9 +1207,9 @@ namespace GaldaLio
                 {
                     using (Android.Graphics.Bitmap btnImageSource = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.mail, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            btnImageResized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            btnImageResized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton3.SetImageDrawable(btnImageResized);
                         }
                     }
@@ -1228,9 +1228,9 @@ namespace GaldaLio
                 {
                     using (Android.Graphics.Bitmap btnImageSource = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.social, bmpFactory1))
                     {
-                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioiOS.GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                        using (Android.Graphics.Drawables.Drawable btnImageResized = new Android.Graphics.Drawables.BitmapDrawable(Resources, Android.Graphics.Bitmap.CreateScaledBitmap(btnImageSource, AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociiOS.AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                         {
-                            btnImageResized.SetColorFilter(GaldaLioiOS.GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
+                            btnImageResized.SetColorFilter(AppVociiOS.AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_bodybutton1_icon_color_disabled"), Android.Graphics.PorterDuff.Mode.SrcAtop);
                             bodybutton4.SetImageDrawable(btnImageResized);
                         }
                     }
@@ -1277,7 +1277,7 @@ namespace GaldaLio
                 }
                 else
                 {
-                    titleDate1.TextSize = GaldaLioiOS.GaldaLioSingleton.setIntFromConfiguration("detailscreen_label_orari_textsize");
+                    titleDate1.TextSize = AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_label_orari_textsize");
                 }
 
                 if (evento.content_1 == "")
@@ -1288,7 +1288,7 @@ namespace GaldaLio
                 }
                 else
                 {
-                    body2_label.TextSize = GaldaLioiOS.GaldaLioSingleton.setIntFromConfiguration("detailscreen_label_informazioni_textsize");
+                    body2_label.TextSize = AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_label_informazioni_textsize");
 
                     // The WebView client is set and the view cleared before the HTML is loaded, so
                     // the client handles the first load too.

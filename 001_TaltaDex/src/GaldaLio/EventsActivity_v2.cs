@@ -11,7 +11,7 @@ using Android.Graphics;
 
 
 using TaltaDex;
-using GaldaLioiOS;
+using AppVociiOS;
 
 namespace GaldaLio
 {
@@ -22,7 +22,7 @@ namespace GaldaLio
     [Activity(Label = "EventsActivity_v2", ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]
     public class EventsActivity_v2 : TabActivity
     {
-        GaldaLioSingleton singleton = GaldaLioSingleton.Instance;
+        AppVociSingleton singleton = AppVociSingleton.Instance;
         SKLocalization loc = SKLocalization.Instance;//class for localization of strings
 
         protected override void OnCreate(Bundle bundle)
@@ -31,7 +31,7 @@ namespace GaldaLio
 
             //SET ANIMATION OVERRIDE - START
 
-            if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+            if (AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
             {
                 // Overrides the enter transition. This is called right after base.OnCreate, while
                 // the launching transition is still pending.
@@ -121,11 +121,11 @@ namespace GaldaLio
 
             //SET INTERNAL LAYOUT ( IMAGE AND LABELS )
 
-            tabHost.GetChildAt(0).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-            tabHost.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+            tabHost.GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+            tabHost.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
 
-            tabHost.TabWidget.GetChildAt(0).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-            tabHost.TabWidget.GetChildAt(1).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+            tabHost.TabWidget.GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+            tabHost.TabWidget.GetChildAt(1).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
 
             title.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
             title.SetTextColor(Color.Black);
@@ -141,7 +141,7 @@ namespace GaldaLio
             {
                 // The scaled copy is a new bitmap. Only the decoded source and the drawable
                 // wrapper are disposed here.
-                using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                 {
                     d.SetColorFilter(Color.Black, PorterDuff.Mode.SrcAtop);
                     icon.SetImageDrawable(d);
@@ -164,7 +164,7 @@ namespace GaldaLio
 
             using (Bitmap b2 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.icon_stella, opts1))
             {
-                using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b2, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b2, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                 {
                     d.SetColorFilter(Color.White, PorterDuff.Mode.SrcAtop);
                     icon1.SetImageDrawable(d);
@@ -222,7 +222,7 @@ namespace GaldaLio
             base.OnBackPressed();
 
             //SET ANIMATION OVERRIDE - START
-            if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+            if (AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
             {
                 this.OverridePendingTransition(Resource.Animation.slide_inverse_left_in, Resource.Animation.slide_inverse_right_out);
             }
@@ -248,7 +248,7 @@ namespace GaldaLio
             {
                 // The logged group id matches the group loaded for that tab in OnCreate ("2" for
                 // the first tab, "1" for the second).
-                GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventListSelected, "2", null);
+                AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventListSelected, "2", null);
 
                 TextView label1 = (TextView)TabHost.TabWidget.GetChildAt(0).FindViewById(Resource.Id.events_view_tab_header_label);
                 label1.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
@@ -264,7 +264,7 @@ namespace GaldaLio
 
                 using (Bitmap b1 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.icon_lista_arrow_up, opts1))
                 {
-                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
                         d.SetColorFilter(Color.Black, PorterDuff.Mode.SrcAtop);
                         icon1.SetImageDrawable(d);
@@ -286,7 +286,7 @@ namespace GaldaLio
 
                 using (Bitmap b2 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.icon_stella, opts2))
                 {
-                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b2, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b2, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
                         d.SetColorFilter(Color.White, PorterDuff.Mode.SrcAtop);
                         icon2.SetImageDrawable(d);
@@ -297,7 +297,7 @@ namespace GaldaLio
             else if (e.TabId == loc.localizedString("tab2_title_events_tab", null))
             {
 
-                GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventListSelected, "1", null);
+                AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventListSelected, "1", null);
 
                 TextView label1 = (TextView)TabHost.TabWidget.GetChildAt(0).FindViewById(Resource.Id.events_view_tab_header_label);
                 label1.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
@@ -313,7 +313,7 @@ namespace GaldaLio
 
                 using (Bitmap b1 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.icon_lista_arrow_up, opts1))
                 {
-                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
                         d.SetColorFilter(Color.White, PorterDuff.Mode.SrcAtop);
                         icon1.SetImageDrawable(d);
@@ -335,7 +335,7 @@ namespace GaldaLio
 
                 using (Bitmap b2 = BitmapFactory.DecodeResource(Resources, Resource.Drawable.icon_stella, opts2))
                 {
-                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b2, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+                    using (Android.Graphics.Drawables.Drawable d = new Android.Graphics.Drawables.BitmapDrawable(this.Resources, Bitmap.CreateScaledBitmap(b2, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"), AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
                     {
                         d.SetColorFilter(Color.Black, PorterDuff.Mode.SrcAtop);
                         icon2.SetImageDrawable(d);

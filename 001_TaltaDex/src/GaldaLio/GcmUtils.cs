@@ -16,7 +16,7 @@ using TaltaDex.Helpers;
 using SymeNia;
 using Android.Support.V4.App;
 using Android.Util;
-using GaldaLioiOS;
+using AppVociiOS;
 
 namespace GaldaLio
 {
@@ -58,12 +58,12 @@ namespace GaldaLio
             {
                 if (!string.IsNullOrEmpty(oldToken))
                 {
-                    GaldaLioDroidSingleton.Instance.unregisterPushToken(oldToken);
+                    AppVociDroidSingleton.Instance.unregisterPushToken(oldToken);
                     SKProperties.SetValue("PushDeviceToken", null);
                 }
 
-                GaldaLioDroidSingleton.Instance.deviceToken = token;
-                tokenRegistered = GaldaLioDroidSingleton.Instance.registerPushToken(token);
+                AppVociDroidSingleton.Instance.deviceToken = token;
+                tokenRegistered = AppVociDroidSingleton.Instance.registerPushToken(token);
             }
 
             // The token is saved only after the server accepts it, so a failed registration is
@@ -96,9 +96,9 @@ namespace GaldaLio
         {
             // While the app is in the foreground the push is handled in-app and no system
             // notification is posted.
-            if (GaldaLioDroidSingleton.isInitialized() && GaldaLioDroidSingleton.Instance.isAppBackgrounded == false)
+            if (AppVociDroidSingleton.isInitialized() && AppVociDroidSingleton.Instance.isAppBackgrounded == false)
             {
-                GaldaLioDroidSingleton.Instance.openNotification(data, true);
+                AppVociDroidSingleton.Instance.openNotification(data, true);
                 return;
             }
 

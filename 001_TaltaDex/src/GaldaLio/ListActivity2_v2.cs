@@ -20,7 +20,7 @@ using Newtonsoft.Json;
 
 using TaltaDex;
 using TaltaDex.UI;
-using GaldaLioiOS;
+using AppVociiOS;
 using Android.Graphics.Drawables;
 using SymeNia;
 
@@ -29,7 +29,7 @@ namespace GaldaLio
 {
 	[Activity(Label = "ListActivity2", Theme="@style/CustomActionBarTheme", ScreenOrientation = ScreenOrientation.Portrait)]
 	[MetaData("GaldaLioAndroid", Resource = "@xml/searchable")]
-	public class ListActivity2_v2 : GaldaLioBaseActivity, 
+	public class ListActivity2_v2 : AppVociBaseActivity, 
 	Android.Support.V7.Widget.SearchView.IOnQueryTextListener,
 	View.IOnFocusChangeListener,
 	Android.Support.V4.View.MenuItemCompat.IOnActionExpandListener,
@@ -46,7 +46,7 @@ namespace GaldaLio
 		private IMenuItem searchview_item;
 		private IMenuItem showMap_item;
 		private SKLocalization loc = SKLocalization.Instance;
-		private GaldaLioSingleton singleton = GaldaLioSingleton.Instance;
+		private AppVociSingleton singleton = AppVociSingleton.Instance;
 		private int maxNumberOfObjectsForMap = 50;
 
 		public override bool OnCreateOptionsMenu(IMenu menu)
@@ -73,32 +73,32 @@ namespace GaldaLio
 				ImageView cancelImageView = (ImageView) this.searchView.FindViewById(Resource.Id.search_close_btn);
 				View linearLayout = this.searchView.FindViewById(Resource.Id.search_edit_frame);
 					
-				autoCompleteTextView.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_textcolor"));
-				autoCompleteTextView.SetHintTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_hintcolor"));
-				cancelImageView.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_cancelbutton_color"));
-				linearLayout.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_editframe_background"));
+				autoCompleteTextView.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_textcolor"));
+				autoCompleteTextView.SetHintTextColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_hintcolor"));
+				cancelImageView.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_cancelbutton_color"));
+				linearLayout.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_editframe_background"));
 					
 				// Each drawable is disposed once it is set on its view; the managed wrapper is
 				// released while the view keeps the native drawable.
 				using (Drawable drawable = this.Resources.GetDrawable(Resource.Drawable.magnifying_glass))
 				{
 					// SrcIn tints only the opaque pixels of the icon with the text colour.
-					drawable.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_textcolor"), PorterDuff.Mode.SrcIn);
+					drawable.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_searchbar_textcolor"), PorterDuff.Mode.SrcIn);
 					autoCompleteView.SetBackgroundDrawable(drawable);
 				}
 				using (Drawable menuMapDrawble = this.Resources.GetDrawable(Resource.Drawable.map))
 				{
-					menuMapDrawble.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_mapbutton_color"), PorterDuff.Mode.SrcAtop);
+					menuMapDrawble.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_mapbutton_color"), PorterDuff.Mode.SrcAtop);
 					this.showMap_item.SetIcon(menuMapDrawble);
 				}
 				using (Drawable menuDrawable = this.Resources.GetDrawable(Resource.Drawable.magnifying_glass2))
 				{
-					menuDrawable.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_searchbutton_color"), PorterDuff.Mode.SrcAtop);
+					menuDrawable.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_searchbutton_color"), PorterDuff.Mode.SrcAtop);
 					this.searchview_item.SetIcon(menuDrawable);
 				}
 					
 				autoCompleteTextView.Hint = loc.localizedString("searchtext_hint_list2");
-				autoCompleteTextView.TextSize = (float)GaldaLioSingleton.setIntFromConfiguration("listscreen2_searchbar_textsize");
+				autoCompleteTextView.TextSize = (float)AppVociSingleton.setIntFromConfiguration("listscreen2_searchbar_textsize");
 					
 				this.showMapButtonIfPossible();
 			}catch(Exception ex){
@@ -251,7 +251,7 @@ namespace GaldaLio
 				
 			using (Drawable drawable = this.Resources.GetDrawable(Resource.Drawable.arrow_back))
 			{
-				drawable.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
+				drawable.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
 				this.SupportActionBar.SetHomeAsUpIndicator(drawable);
 			}}catch(Exception ex){
 				SKAndroidHelper.manageException(ex, this, true);
@@ -266,7 +266,7 @@ namespace GaldaLio
 			{
 			using (Drawable drawable = this.Resources.GetDrawable(Resource.Drawable.arrow_back))
 			{
-				drawable.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchexpanded_color"), PorterDuff.Mode.SrcAtop);
+				drawable.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchexpanded_color"), PorterDuff.Mode.SrcAtop);
 				this.SupportActionBar.SetHomeAsUpIndicator(drawable);
 			}
 			}catch(Exception ex){
@@ -337,7 +337,7 @@ namespace GaldaLio
         {
 			try
 			{
-			SKProgressHud.SharedInstance.Show(GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message, true);
+			SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
 
             DBManagerSingleton db = TaltaDex.DBManagerSingleton.Instance;
 
@@ -412,7 +412,7 @@ namespace GaldaLio
 
 				} else {
 
-					SKProgressHud.SharedInstance.Show(GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message, true);
+					SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
 
 					Com_partner_shop_mobile tmp = this.active_data_source[position];
 
@@ -439,7 +439,7 @@ namespace GaldaLio
 			// to apply to the closing animation.
 			base.OnBackPressed();
 				
-			if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+			if (AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
 			{
 				this.OverridePendingTransition(Resource.Animation.slide_out_left, Resource.Animation.slide_in_right);
 			}
@@ -466,7 +466,7 @@ namespace GaldaLio
 				return;
 			}
 
-			if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+			if (AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
 			{
 				this.OverridePendingTransition(Resource.Animation.slide_in_left, Resource.Animation.slide_out_right);
 			}
@@ -484,7 +484,7 @@ namespace GaldaLio
 			// parameters[0] is the action bar title and parameters[1] is either a key for an
 			// object held in the singleton or, when no object is stored under it, the JSON text of
 			// the shop list.
-			this.unordered_original_data_source = (List<Com_partner_shop_mobile>)GaldaLioSingleton.Instance.getStoredObject(parameters[1]);
+			this.unordered_original_data_source = (List<Com_partner_shop_mobile>)AppVociSingleton.Instance.getStoredObject(parameters[1]);
 			if(this.unordered_original_data_source == null){
 				this.unordered_original_data_source = JsonConvert.DeserializeObject<List<Com_partner_shop_mobile>>(parameters[1]);
 			}
@@ -507,24 +507,24 @@ namespace GaldaLio
 			states.AddState(new int[] { }, new ColorDrawable(Color.Transparent));
 			this.listView.Selector = states;			
 				
-			list.Divider = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_listview_divider_color"));
+			list.Divider = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_listview_divider_color"));
 			using (GradientDrawable gdActionBarBackground = new GradientDrawable()) {
-				gdActionBarBackground.SetColor ((int)GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_background"));
+				gdActionBarBackground.SetColor ((int)AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_background"));
 				actionBar.SetBackgroundDrawable (gdActionBarBackground);
 			}
 			using (Drawable drawable = this.Resources.GetDrawable(Resource.Drawable.arrow_back))
 			{
-				drawable.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
+				drawable.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
 				actionBar.SetHomeAsUpIndicator(drawable);
 			}
 			this.SupportActionBar.Title = actionBarTitle;
 			SpannableString s = new SpannableString(actionBar.Title);
 			// InclusiveInclusive over the whole length colours the full title text.
-			s.SetSpan(new ForegroundColorSpan(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_text_color")), 0, s.Length(), SpanTypes.InclusiveInclusive);
+			s.SetSpan(new ForegroundColorSpan(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_text_color")), 0, s.Length(), SpanTypes.InclusiveInclusive);
 			actionBar.TitleFormatted = s;
 
-			list.DividerHeight = GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_listview_divider");
-			this.listView.VerticalFadingEdgeEnabled = GaldaLioSingleton.getBooleanFromConfiguration("listscreen2_actionbar_shadows");
+			list.DividerHeight = AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_listview_divider");
+			this.listView.VerticalFadingEdgeEnabled = AppVociSingleton.getBooleanFromConfiguration("listscreen2_actionbar_shadows");
 
 			list.VerticalScrollBarEnabled = false;
 				
@@ -536,7 +536,7 @@ namespace GaldaLio
 				
 			// The spacer's height is configured so that the list content starts below the action
 			// bar and scrolls under it.
-			view.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("actionbar_height_for_scrolling"));
+			view.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("actionbar_height_for_scrolling"));
 				
 			// This header must be added before ResetDataSource sets the adapter, and it shifts
 			// every click position by one.
@@ -546,7 +546,7 @@ namespace GaldaLio
 				
 			list.AddFooterView (view2);
 				
-			if (GaldaLioSingleton.getBooleanFromConfiguration("listscreen2_actionbar_backbutton"))
+			if (AppVociSingleton.getBooleanFromConfiguration("listscreen2_actionbar_backbutton"))
 			{
 				actionBar.SetDisplayHomeAsUpEnabled(true);
 			}

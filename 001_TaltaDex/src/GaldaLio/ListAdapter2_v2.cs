@@ -11,7 +11,7 @@ using Android.Webkit;
 using Android.Widget;
 using TaltaDex;
 using SymeNia;
-using GaldaLioiOS;
+using AppVociiOS;
 using Koush;
 
 namespace GaldaLio
@@ -161,7 +161,7 @@ namespace GaldaLio
 							width_list1 = (float)SKAndroidHelper.getScreenSize(context).X;
 						}
 
-						float addition_width = GaldaLioSingleton.convertDpToPx((int)(GaldaLioSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_left") + GaldaLioSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_right")));
+						float addition_width = AppVociSingleton.convertDpToPx((int)(AppVociSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_left") + AppVociSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_right")));
 
 						right_width_cell_px = (width_list1 - addition_width);
 
@@ -175,18 +175,18 @@ namespace GaldaLio
 						// A non-zero configured height overrides the computed aspect height. The
 						// border layer below follows the same rule so it stays the same size as
 						// the image.
-						if (GaldaLioSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
+						if (AppVociSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
 						{
-							item.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(-1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
+							item.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
 						}
 
 
 
 						item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(-1, (int)right_height_cell_px);
 
-						if (GaldaLioSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
+						if (AppVociSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
 						{
-							item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(-1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
+							item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
 						}
 
                     }
@@ -209,7 +209,7 @@ namespace GaldaLio
                         //GETTING SERVICE ADDRESS
 
                         string uniqueName = System.Uri.EscapeUriString(mobile.img1);
-                        string serviceAddress = GaldaLioSingleton.getServiceAddressForImage(GaldaLioSingleton.getShopImageCachePath(uniqueName), uniqueName);
+                        string serviceAddress = AppVociSingleton.getServiceAddressForImage(AppVociSingleton.getShopImageCachePath(uniqueName), uniqueName);
                         // The placeholder shows until the load finishes. OnLoaded then hides this
                         // row's spinner.
                         UrlImageViewHelper.SetUrlDrawable(item.immagine, serviceAddress, Resource.Drawable.place_holder_negozi_grigio, callback);
@@ -287,7 +287,7 @@ namespace GaldaLio
 
                         view.Tag = item;
 
-                        item.custom_cell_container.LayoutParameters = new AbsListView.LayoutParams(-1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cell_imagecontainer_height"));
+                        item.custom_cell_container.LayoutParameters = new AbsListView.LayoutParams(-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cell_imagecontainer_height"));
                     }
                     else
                     {
@@ -394,19 +394,19 @@ namespace GaldaLio
 
             progresind.Visibility = ViewStates.Invisible;
 
-            if (GaldaLioSingleton.Instance.detailActivity != null)
+            if (AppVociSingleton.Instance.detailActivity != null)
             {
                 //GETTING SERVICE ADDRESS
 
-                string uniqueName = System.Uri.EscapeUriString(GaldaLioSingleton.Instance.detailActivity.dettaglio.img1);
+                string uniqueName = System.Uri.EscapeUriString(AppVociSingleton.Instance.detailActivity.dettaglio.img1);
                 // Rebuilds the address exactly the way GetView does, so string equality with the
                 // loaded url tells whether the shop open in the detail screen has finished
                 // loading.
-                string serviceAddress = GaldaLioSingleton.getServiceAddressForImage(GaldaLioSingleton.getShopImageCachePath(uniqueName), uniqueName);
+                string serviceAddress = AppVociSingleton.getServiceAddressForImage(AppVociSingleton.getShopImageCachePath(uniqueName), uniqueName);
 
                 if (url == serviceAddress)
                 {
-                    GaldaLioSingleton.Instance.detailActivity.OnLoadedFromListView();
+                    AppVociSingleton.Instance.detailActivity.OnLoadedFromListView();
                 }
             }
 

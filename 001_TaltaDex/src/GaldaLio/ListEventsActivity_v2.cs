@@ -13,7 +13,7 @@ using Android.Content;
 using SymeNia;
 using TaltaDex;
 using TaltaDex.UI;
-using GaldaLioiOS;
+using AppVociiOS;
 using Newtonsoft.Json;
 
 using Java.Interop;
@@ -27,11 +27,11 @@ namespace GaldaLio
 {
 	[Activity (Label = "ListEventsActivity_v2", MainLauncher = false, ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait, Theme="@style/CustomActionBarTheme")]		
 	[MetaData ("GaldaLioAndroid", Resource = "@xml/searchable")]
-	public class ListEventsActivity_v2 : GaldaLioBaseActivity, SearchView.IOnQueryTextListener, MenuItemCompat.IOnActionExpandListener, View.IOnFocusChangeListener, AbsListView.IOnScrollListener
+	public class ListEventsActivity_v2 : AppVociBaseActivity, SearchView.IOnQueryTextListener, MenuItemCompat.IOnActionExpandListener, View.IOnFocusChangeListener, AbsListView.IOnScrollListener
 	{
 		#region UI FIELDS
 
-		GaldaLioSingleton singleton=GaldaLioSingleton.Instance;
+		AppVociSingleton singleton=AppVociSingleton.Instance;
 		SKLocalization loc = SKLocalization.Instance;
 		int maxNumberOfObjectsForMap = 50;
 		ListView listView;
@@ -77,27 +77,27 @@ namespace GaldaLio
 				ImageView searchClose = (ImageView)searchView.FindViewById (Resource.Id.search_close_btn);
 				View viewbackground = searchView.FindViewById (Resource.Id.search_plate);
 
-				textView.SetTextColor (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_textcolor"));
-				textView.SetHintTextColor (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_hintcolor"));
-				searchClose.SetColorFilter (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_cancelbutton_color"));
-				viewbackground.SetBackgroundColor (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_editframe_background"));
+				textView.SetTextColor (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_textcolor"));
+				textView.SetHintTextColor (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_hintcolor"));
+				searchClose.SetColorFilter (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_cancelbutton_color"));
+				viewbackground.SetBackgroundColor (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_editframe_background"));
 			
 				// Each drawable is disposed after being given to a view. This releases the managed
 				// wrapper only, and the view keeps using the tinted drawable.
 				using (Drawable d = this.Resources.GetDrawable (Resource.Drawable.abc_ic_search)) {
-					d.SetColorFilter (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_textcolor"), PorterDuff.Mode.SrcIn);
+					d.SetColorFilter (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_searchbar_textcolor"), PorterDuff.Mode.SrcIn);
 					view.SetBackgroundDrawable (d);
 				}
 				using (Drawable d = this.Resources.GetDrawable (Resource.Drawable.ic_action_location_found)) {
-					d.SetColorFilter (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_mapbutton_color"), PorterDuff.Mode.SrcAtop);
+					d.SetColorFilter (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_mapbutton_color"), PorterDuff.Mode.SrcAtop);
 					showMap_item.SetIcon (d);
 				}
 				using (Drawable d = this.Resources.GetDrawable (Resource.Drawable.ic_action_search)) {
-					d.SetColorFilter (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_searchbutton_color"), PorterDuff.Mode.SrcAtop);
+					d.SetColorFilter (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_searchbutton_color"), PorterDuff.Mode.SrcAtop);
 					searchview_item.SetIcon (d);
 				}
 				textView.Hint = loc.localizedString ("searchtext_hint_list2", null, null);
-				textView.TextSize = GaldaLioSingleton.setIntFromConfiguration ("listscreen2_searchbar_textsize");
+				textView.TextSize = AppVociSingleton.setIntFromConfiguration ("listscreen2_searchbar_textsize");
 				showMapButtonIfPossible ();
 			} catch (Exception ex) {
 				SKAndroidHelper.manageException (ex, this, true);
@@ -171,7 +171,7 @@ namespace GaldaLio
 		public bool OnQueryTextSubmit (string query)
 		{
 			try {
-				GaldaLioSingleton.Instance.logger.logUserOperation (SKStoreLocatorLogOperation.Search, query, null);
+				AppVociSingleton.Instance.logger.logUserOperation (SKStoreLocatorLogOperation.Search, query, null);
 				List<Com_partner_event_mobile> currentSource = this.original_data_source;
 				List<Com_partner_event_mobile> resultArray = new List<Com_partner_event_mobile> ();
 				foreach (Com_partner_event_mobile obj in currentSource) {
@@ -224,7 +224,7 @@ namespace GaldaLio
 				// found nothing.
 				this.ResetDataSource ();
 				using (Drawable d = this.Resources.GetDrawable (Resource.Drawable.abc_ic_ab_back_mtrl_am_alpha)) {
-					d.SetColorFilter (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
+					d.SetColorFilter (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
 
 					this.SupportActionBar.SetHomeAsUpIndicator (d);
 				}
@@ -238,7 +238,7 @@ namespace GaldaLio
 		{
 			try {
 				using (Drawable d = this.Resources.GetDrawable (Resource.Drawable.abc_ic_ab_back_mtrl_am_alpha)) {
-					d.SetColorFilter (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_backbutton_searchexpanded_color"), PorterDuff.Mode.SrcAtop);
+					d.SetColorFilter (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_backbutton_searchexpanded_color"), PorterDuff.Mode.SrcAtop);
 					this.SupportActionBar.SetHomeAsUpIndicator (d);
 				}
 			} catch (Exception ex) {
@@ -293,7 +293,7 @@ namespace GaldaLio
 		public void HandleMapButton ()
 		{
 			try {
-				SKProgressHud.SharedInstance.Show (GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message, true);
+				SKProgressHud.SharedInstance.Show (AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
 
 				var x = DBManagerSingleton.Instance;
 				List<Com_partner_event_mobile> selectedObjects = new List<Com_partner_event_mobile> ();
@@ -367,7 +367,7 @@ namespace GaldaLio
 							this.searchview_item.CollapseActionView();
 						}
 					} else {
-						SKProgressHud.SharedInstance.Show (GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message, true);
+						SKProgressHud.SharedInstance.Show (AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
 						// This indexes realSource, not active_data_source, so realSource has to
 						// follow the same row order as the adapter's items, title rows included,
 						// or a tap opens the wrong event.
@@ -394,7 +394,7 @@ namespace GaldaLio
 				this.Parent.OnBackPressed ();
 			} else {
 				base.OnBackPressed ();
-				if (GaldaLioSingleton.getBooleanFromConfiguration ("animation_slide")) {
+				if (AppVociSingleton.getBooleanFromConfiguration ("animation_slide")) {
 					this.OverridePendingTransition (Resource.Animation.slide_in_left_push, Resource.Animation.slide_out_right_push);
 				}
 				// Listeners are cleared and the adapter is dropped after base.OnBackPressed, so
@@ -422,7 +422,7 @@ namespace GaldaLio
 					return;
 				}
 
-				if (GaldaLioSingleton.getBooleanFromConfiguration ("animation_slide")) {
+				if (AppVociSingleton.getBooleanFromConfiguration ("animation_slide")) {
 					this.OverridePendingTransition (Resource.Animation.slide_in_right_push, Resource.Animation.slide_out_left_push);
 				}
 
@@ -434,7 +434,7 @@ namespace GaldaLio
 				// extr[1] is a key for a stored object first. If nothing is stored under it, the
 				// same string is parsed as a JSON array of events, so either form works for the
 				// caller.
-				this.unordered_original_data_source = (List<Com_partner_event_mobile>)GaldaLioSingleton.Instance.getStoredObject (extr [1]);
+				this.unordered_original_data_source = (List<Com_partner_event_mobile>)AppVociSingleton.Instance.getStoredObject (extr [1]);
 				if (this.unordered_original_data_source == null) {
 					this.unordered_original_data_source = JsonConvert.DeserializeObject<List<Com_partner_event_mobile>> (extr [1]);
 				}
@@ -468,15 +468,15 @@ namespace GaldaLio
 				// pressed and focused states, to act as the fallback.
 				states.AddState (new int[0], new ColorDrawable (Color.Transparent));
 				this.listView.Selector = states;
-				listView2.Divider = new ColorDrawable (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_listview_divider_color"));
+				listView2.Divider = new ColorDrawable (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_listview_divider_color"));
 				this.SupportActionBar.Title = title;
 
 				SpannableString s = new SpannableString (actionBar.Title);
-				s.SetSpan (new ForegroundColorSpan (GaldaLioSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_text_color")), 0, s.Length (), SpanTypes.InclusiveInclusive);
+				s.SetSpan (new ForegroundColorSpan (AppVociSingleton.setColorFromConfigurationAndroid ("listscreen2_actionbar_text_color")), 0, s.Length (), SpanTypes.InclusiveInclusive);
 
 				actionBar.TitleFormatted = s;
-				listView2.DividerHeight = GaldaLioSingleton.setDpFromConfigurationAndConvertInPx ("listscreen2_listview_divider");
-				this.listView.VerticalFadingEdgeEnabled = GaldaLioSingleton.getBooleanFromConfiguration ("listscreen2_actionbar_shadows");
+				listView2.DividerHeight = AppVociSingleton.setDpFromConfigurationAndConvertInPx ("listscreen2_listview_divider");
+				this.listView.VerticalFadingEdgeEnabled = AppVociSingleton.getBooleanFromConfiguration ("listscreen2_actionbar_shadows");
 				listView2.VerticalScrollBarEnabled = false;
 				layout.SetPadding (0, 0, 0, 0);
 
@@ -484,14 +484,14 @@ namespace GaldaLio
 				// The width is -1 (match parent). The height is the configured action bar height,
 				// so the first row starts below an overlaid action bar. Adding this header is why
 				// list positions are one off from data indexes.
-				view.LayoutParameters = new AbsListView.LayoutParams (-1, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx ("actionbar_height_for_scrolling"));
+				view.LayoutParameters = new AbsListView.LayoutParams (-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx ("actionbar_height_for_scrolling"));
 				listView2.AddHeaderView (view);
 			
 				View view22 = new View (this);
 				listView2.AddFooterView (view22);
 			
 			
-				if (GaldaLioSingleton.getBooleanFromConfiguration ("listscreen2_actionbar_backbutton")) {
+				if (AppVociSingleton.getBooleanFromConfiguration ("listscreen2_actionbar_backbutton")) {
 					actionBar.SetDisplayHomeAsUpEnabled (true);
 				}
 				// The adapter is created last, after the header and footer are added, because a

@@ -25,16 +25,17 @@ using Android.Net;
 using async = System.Threading.Tasks;
 using TaltaDex;
 using SymeNia;
-using GaldaLioiOS;
+using AppVociiOS;
 using AlertDialog = Android.App.AlertDialog;
 
 
 namespace GaldaLio
 {
 	[Activity (Label = "MapActivity",Theme = "@style/CustomActionBarTheme",ScreenOrientation = Android.Content.PM.ScreenOrientation.Portrait)]			
-    public class MapActivity_v4 : GaldaLioBaseActivity , IOnMapReadyCallback, ILocationListener, GoogleMap.IOnInfoWindowClickListener{
+    public class MapActivity_v4 : AppVociBaseActivity , IOnMapReadyCallback, ILocationListener, GoogleMap.IOnInfoWindowClickListener{
 		
-		GaldaLioSingleton singleton			= GaldaLioSingleton.Instance;
+		public const string navigationbar_title_eventi = "Eventi";
+		AppVociSingleton singleton			= AppVociSingleton.Instance;
 		SKLocalization loc = SKLocalization.Instance;
 		List<TaltaDex.Com_partner_shop_mobile> mobiles				= new List<TaltaDex.Com_partner_shop_mobile>();
 		List<TaltaDex.Com_partner_event_mobile> events		= new List<TaltaDex.Com_partner_event_mobile>();
@@ -46,7 +47,7 @@ namespace GaldaLio
 		string category_id;
 		private AlertDialog alertForPinmarks;
 	
-		GaldaLioSingleton classe				= new GaldaLioSingleton();
+		AppVociSingleton classe				= new AppVociSingleton();
 
         private int maxNumberOfPinmarks = 50;
         private int markerIdOffset = 0;
@@ -76,7 +77,7 @@ namespace GaldaLio
                     // This uses the menu with the pinmark button only when the category list is
                     // loaded. Otherwise it uses the variant without it, and
                     // showOptionsPinmarks_item stays null.
-                    if (GaldaLioSingleton.Instance.alertBuilderReady)
+                    if (AppVociSingleton.Instance.alertBuilderReady)
                     {
                         this.MenuInflater.Inflate(Resource.Menu.map, menu);
                         this.showOptionsPinmarks_item = menu.FindItem(Resource.Id.showOptionsPinmarks);
@@ -90,16 +91,16 @@ namespace GaldaLio
                     }
                     using (Drawable typeButtonImg = this.Resources.GetDrawable(Resource.Drawable.mapscreen_typebutton))
                     {
-                        typeButtonImg.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_actionbar_typebutton_color"), PorterDuff.Mode.SrcAtop);
+                        typeButtonImg.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_actionbar_typebutton_color"), PorterDuff.Mode.SrcAtop);
                         this.showOptionsMapType_item.SetIcon(typeButtonImg);
                     }
                     // This checks for null as well, because the menu layout may lack the pinmark
                     // item even when the category list is ready.
-                    if (GaldaLioSingleton.Instance.alertBuilderReady && this.showOptionsPinmarks_item != null)
+                    if (AppVociSingleton.Instance.alertBuilderReady && this.showOptionsPinmarks_item != null)
                     {
                         using (Drawable pinmarkButtonImg = this.Resources.GetDrawable(Resource.Drawable.mapscreen_pinmarkbutton))
                         {
-                            pinmarkButtonImg.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_actionbar_pinmarkbutton_color"), PorterDuff.Mode.SrcAtop);
+                            pinmarkButtonImg.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_actionbar_pinmarkbutton_color"), PorterDuff.Mode.SrcAtop);
                             this.showOptionsPinmarks_item.SetIcon(pinmarkButtonImg);
                         }
                     }
@@ -213,7 +214,7 @@ namespace GaldaLio
 			base.OnBackPressed();
 			// The transition has to be overridden right after base.OnBackPressed starts finishing
 			// the activity, or the default animation is used.
-			if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide")){
+			if (AppVociSingleton.getBooleanFromConfiguration("animation_slide")){
 		      	OverridePendingTransition(Resource.Animation.slide_push_right_in, Resource.Animation.slide_push_right_out);
 			}
 			// The map reference is dropped as the screen closes.
@@ -256,7 +257,7 @@ namespace GaldaLio
                 // Opened from the list, every pin offers both "detail" and "directions". Opened
                 // from a detail page, the pin for the item that page showed offers only
                 // directions, since its detail is already one step back.
-                if (!GaldaLioSingleton.Instance.mapFromDetail)
+                if (!AppVociSingleton.Instance.mapFromDetail)
                 {
                     AlertDialog.Builder builder = new AlertDialog.Builder(this);
                     string[] labels = {
@@ -315,14 +316,14 @@ namespace GaldaLio
                         Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                         idres = mResources.GetIdentifier("button3", "id", "android");
                         Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                        parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                        toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                        titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                        titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                        titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                        parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                        toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                        titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                        titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                        titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                         titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                        contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                        using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                        contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                        using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                         {
                             // The divider is given to the list, then the managed wrapper is
                             // disposed. The list keeps its own reference to the drawable.
@@ -331,7 +332,7 @@ namespace GaldaLio
                         // The divider height is reset after the drawable is assigned. Setting a
                         // divider drawable can change the list's divider height, so the configured
                         // height has to be applied last.
-                        d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                        d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                     }
                 }
                 else//arriva da dettaglio
@@ -397,18 +398,18 @@ namespace GaldaLio
                             Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                             idres = mResources.GetIdentifier("button3", "id", "android");
                             Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                            parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                            toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                            titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                            titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                            titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                            parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                            toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                            titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                            titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                            titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                             titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                            contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                            using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                            contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                            using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                             {
                                 d.ListView.Divider = divider1;
                             }
-                            d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                            d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                         }
                     }
                     else if (this.oldShopFromDetail != null)
@@ -474,18 +475,18 @@ namespace GaldaLio
                                 Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                                 idres = mResources.GetIdentifier("button3", "id", "android");
                                 Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                                parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                                toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                                titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                                titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                                titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                                parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                                toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                                titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                                titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                                titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                                 titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                                contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                                using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                                contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                                using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                                 {
                                     d.ListView.Divider = divider1;
                                 }
-                                d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                                d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                             }
                         }
                         else if (this.oldShopFromDetail.id == this.selectedShop.id)
@@ -539,13 +540,13 @@ namespace GaldaLio
                                 Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                                 idres = mResources.GetIdentifier("button3", "id", "android");
                                 Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                                parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                                toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                                titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                                titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                                titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                                parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                                toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                                titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                                titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                                titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                                 titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                                contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                                contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                                 // This dialog has OK and cancel buttons and no item list. The
                                 // button bar is coloured instead of a list divider.
                                 buttonpaneldialog.SetBackgroundColor(Android.Graphics.Color.ParseColor("#f2f2f2"));
@@ -610,18 +611,18 @@ namespace GaldaLio
                                 Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                                 idres = mResources.GetIdentifier("button3", "id", "android");
                                 Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                                parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                                toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                                titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                                titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                                titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                                parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                                toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                                titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                                titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                                titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                                 titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                                contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                                using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                                contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                                using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                                 {
                                     d.ListView.Divider = divider1;
                                 }
-                                d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                                d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                             }
                         }
                     }
@@ -690,18 +691,18 @@ namespace GaldaLio
                                 Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                                 idres = mResources.GetIdentifier("button3", "id", "android");
                                 Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                                parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                                toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                                titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                                titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                                titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                                parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                                toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                                titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                                titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                                titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                                 titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                                contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                                using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                                contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                                using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                                 {
                                     d.ListView.Divider = divider1;
                                 }
-                                d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                                d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                             }
                         }
                         else if (this.oldEventFromDetail.id == this.selectedEvent.id)
@@ -755,13 +756,13 @@ namespace GaldaLio
                                 Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                                 idres = mResources.GetIdentifier("button3", "id", "android");
                                 Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                                parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                                toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                                titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                                titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                                titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                                parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                                toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                                titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                                titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                                titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                                 titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                                contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                                contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                                 buttonpaneldialog.SetBackgroundColor(Android.Graphics.Color.ParseColor("#f2f2f2"));
                             }
                         }
@@ -824,18 +825,18 @@ namespace GaldaLio
                                 Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                                 idres = mResources.GetIdentifier("button3", "id", "android");
                                 Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                                parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                                toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                                titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                                titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                                titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                                parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                                toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                                titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                                titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                                titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                                 titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                                contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                                using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                                contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                                using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                                 {
                                     d.ListView.Divider = divider1;
                                 }
-                                d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                                d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                             }
                         }
                     }
@@ -855,7 +856,7 @@ namespace GaldaLio
             TaltaDex.UI.SKProgressHud.SharedInstance.Hide(true);
             // This clears the flag goToDetail sets, so the app knows no detail page opened from
             // the map is on screen any more.
-            GaldaLioSingleton.Instance.detailFromMap = false;
+            AppVociSingleton.Instance.detailFromMap = false;
             base.OnResume();
         }
 
@@ -864,7 +865,7 @@ namespace GaldaLio
         {
             try
             {
-                if (GaldaLioSingleton.Instance.alertBuilderReady)
+                if (AppVociSingleton.Instance.alertBuilderReady)
                 {
                     // The pinmark dialog is built once and then reused, so later openings keep the
                     // same adapter and the same selection handler.
@@ -872,18 +873,18 @@ namespace GaldaLio
                     {
                         AlertDialog.Builder builder = new AlertDialog.Builder(this);
                         builder.SetTitle(loc.localizedString("alert_typepinkmark_title"));
-                        builder.SetAdapter(new AlertPinmarksAdapter(this, Android.Resource.Layout.SimpleListItem1, GaldaLioSingleton.Instance.itemsForAlertPinmarks, GaldaLioSingleton.Instance.colorsForAlertPinmarks), (sender, args) =>
+                        builder.SetAdapter(new AlertPinmarksAdapter(this, Android.Resource.Layout.SimpleListItem1, AppVociSingleton.Instance.itemsForAlertPinmarks, AppVociSingleton.Instance.colorsForAlertPinmarks), (sender, args) =>
                         {
 
                             // The row index picks the matching group and subgroup ids. The
                             // parameter list in the singleton must stay in the same order as the
                             // adapter items.
-                            ParametersForAlertPinmarks parameters = GaldaLioSingleton.Instance.listParametersForAlertPinmarks[args.Which];
+                            ParametersForAlertPinmarks parameters = AppVociSingleton.Instance.listParametersForAlertPinmarks[args.Which];
                             // The HUD is shown before the refresh starts. refreshListOfPinmarks
                             // hides it on both of its outcomes.
                             RunOnUiThread(() =>
                             {
-                                TaltaDex.UI.SKProgressHud.SharedInstance.Show(GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message, true);
+                                TaltaDex.UI.SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
                             });
                             // The chosen row is remembered in a public field for code that reads
                             // the current selection.
@@ -944,16 +945,16 @@ namespace GaldaLio
                         Button btn2 = alertForPinmarks.Window.DecorView.FindViewById<Button>(idres);
                         idres = mResources.GetIdentifier("button3", "id", "android");
                         Button btn3 = alertForPinmarks.Window.DecorView.FindViewById<Button>(idres);
-                        parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                        toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                        titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                        titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                        titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                        parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                        toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                        titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                        titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                        titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                         titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                        contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                        contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                         // This dialog is reused, so the list divider is set every time it opens.
-                        alertForPinmarks.ListView.Divider = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider"));
-                        alertForPinmarks.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                        alertForPinmarks.ListView.Divider = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider"));
+                        alertForPinmarks.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                     }
 
                 }
@@ -1038,18 +1039,18 @@ namespace GaldaLio
                     Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                     idres = mResources.GetIdentifier("button3", "id", "android");
                     Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                    parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                    toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                    titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                    titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                    titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                    parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                    toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                    titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                    titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                    titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                     titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                    contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                    using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                    contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                    using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                     {
                         d.ListView.Divider = divider1;
                     }
-                    d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                    d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                 }
             }
             catch (System.Exception ex)
@@ -1373,13 +1374,13 @@ namespace GaldaLio
                             Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                             idres = mResources.GetIdentifier("button3", "id", "android");
                             Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                            parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                            toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                            titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                            titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                            titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                            parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                            toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                            titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                            titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                            titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                             titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                            contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                            contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
                             buttonpaneldialog.SetBackgroundColor(Android.Graphics.Color.ParseColor("#f2f2f2"));
                         }
                     }
@@ -1468,18 +1469,18 @@ namespace GaldaLio
                     Button btn2 = d.Window.DecorView.FindViewById<Button>(idres);
                     idres = mResources.GetIdentifier("button3", "id", "android");
                     Button btn3 = d.Window.DecorView.FindViewById<Button>(idres);
-                    parentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
-                    toppaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
-                    titleDividerdialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
-                    titlepaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
-                    titledialog.SetTextColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
+                    parentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_parentpanel_color"));
+                    toppaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_topPanel_color"));
+                    titleDividerdialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_titleDividerBottom"));
+                    titlepaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_title_templateTop"));
+                    titledialog.SetTextColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_Title"));
                     titledialog.SetTypeface(Android.Graphics.Typeface.DefaultBold, Android.Graphics.TypefaceStyle.Bold);
-                    contentpaneldialog.SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
-                    using (var divider1 = new ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
+                    contentpaneldialog.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_alertcontentPanel"));
+                    using (var divider1 = new ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_dialog_listview_divider")))
                     {
                         d.ListView.Divider = divider1;
                     }
-                    d.ListView.DividerHeight = GaldaLioSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
+                    d.ListView.DividerHeight = AppVociSingleton.setIntFromConfiguration("mapscreen_dialog_listview_divider_height");
                 }
             }
             catch (System.Exception ex)
@@ -1499,9 +1500,9 @@ namespace GaldaLio
                 {
                     return;
                 }
-                GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.MapSelected);
+                AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.MapSelected);
 
-                if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide")) {
+                if (AppVociSingleton.getBooleanFromConfiguration("animation_slide")) {
 					OverridePendingTransition(Resource.Animation.slide_in_left, Resource.Animation.hold);
 				}
 				SetContentView (Resource.Layout.map);
@@ -1515,14 +1516,14 @@ namespace GaldaLio
                 string type = arrayData[0];
                 if (type == "S") //shop
                 {
-                    this.mobiles = (List<TaltaDex.Com_partner_shop_mobile>)GaldaLioSingleton.Instance.getStoredObject(arrayData[1]);
+                    this.mobiles = (List<TaltaDex.Com_partner_shop_mobile>)AppVociSingleton.Instance.getStoredObject(arrayData[1]);
                     // The shop pin category comes from the first shop's group, so the list is
                     // expected to hold shops of one group and at least one entry.
                     this.category_id = this.mobiles[0].id_gruppo;
                 }
                 else if (type == "E") //event
                 {
-                    this.events = (List<TaltaDex.Com_partner_event_mobile>)GaldaLioSingleton.Instance.getStoredObject(arrayData[1]);
+                    this.events = (List<TaltaDex.Com_partner_event_mobile>)AppVociSingleton.Instance.getStoredObject(arrayData[1]);
                     // Events have no group of their own here. "5" is the code used throughout this
                     // class to mean "events".
                     this.category_id = "5";
@@ -1536,7 +1537,7 @@ namespace GaldaLio
                 // Coming from a detail page, the screen holds the single item that page showed. A
                 // copy of it is kept so OnInfoWindowClick can recognise its pin later. The shop
                 // list is tested first; otherwise the event list is assumed not to be empty.
-                if (GaldaLioSingleton.Instance.mapFromDetail)
+                if (AppVociSingleton.Instance.mapFromDetail)
                 {
                     if (this.mobiles.Count > 0)
                     {
@@ -1559,14 +1560,14 @@ namespace GaldaLio
                 // can be disposed once it has been set.
                 using (GradientDrawable gd = new GradientDrawable())
                 {
-                    gd.SetColor((int)GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+                    gd.SetColor((int)AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
                     actionBar.SetBackgroundDrawable(gd);
                 }
                 // The colour filter is applied before the drawable is handed to the action bar.
                 // Changes made after it is set would depend on the drawable's shared state.
                 using (Drawable hamburgerDrawable = this.Resources.GetDrawable(Resource.Drawable.hamburger))
                 {
-                    hamburgerDrawable.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("mapscreen_actionbar_backbutton_color"), PorterDuff.Mode.SrcAtop);
+                    hamburgerDrawable.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("mapscreen_actionbar_backbutton_color"), PorterDuff.Mode.SrcAtop);
                     actionBar.SetHomeAsUpIndicator(hamburgerDrawable);
                 }
                 // The title is set as plain text first, so its length is known for the colour span
@@ -1575,19 +1576,19 @@ namespace GaldaLio
                 SpannableString s = new SpannableString(actionBar.Title);
                 // The span covers the whole title, from 0 to its length. InclusiveInclusive also
                 // colours text inserted at either end.
-                s.SetSpan(new ForegroundColorSpan(GaldaLioSingleton.setColorFromConfigurationAndroid("detailscreen_actionbar_text_color")), 0, s.Length(), SpanTypes.InclusiveInclusive);
+                s.SetSpan(new ForegroundColorSpan(AppVociSingleton.setColorFromConfigurationAndroid("detailscreen_actionbar_text_color")), 0, s.Length(), SpanTypes.InclusiveInclusive);
                 actionBar.TitleFormatted = s;
 
-                if (GaldaLioSingleton.getBooleanFromConfiguration("mapscreen_actionbar_backbutton"))
+                if (AppVociSingleton.getBooleanFromConfiguration("mapscreen_actionbar_backbutton"))
                 {
                     actionBar.SetDisplayHomeAsUpEnabled(true);
                 }
 				// The category list for the pinmark dialog is loaded once and shared through the
 				// singleton. The options menu checks alertBuilderReady to decide whether to show
 				// the pinmark button.
-				if (!GaldaLioSingleton.Instance.alertBuilderReady)
+				if (!AppVociSingleton.Instance.alertBuilderReady)
 				{
-					GaldaLioSingleton.Instance.loadItemsForAlertPinmarks();
+					AppVociSingleton.Instance.loadItemsForAlertPinmarks();
 				}
 
 			}
@@ -1622,7 +1623,7 @@ namespace GaldaLio
                     {
                         // Past events are removed from the result before it replaces the current
                         // list.
-                        events = GaldaLioSingleton.Instance.deleteOldEvents(TaltaDex.Com_partner_event_mobileDAO.getList_formap(singleton.getDbManager("CMS"), ""));
+                        events = AppVociSingleton.Instance.deleteOldEvents(TaltaDex.Com_partner_event_mobileDAO.getList_formap(singleton.getDbManager("CMS"), ""));
                     }
                     else
                     {
@@ -1634,7 +1635,7 @@ namespace GaldaLio
                 {
                     if (id_gruppo == "5")
                     {
-                        events = GaldaLioSingleton.Instance.deleteOldEvents(Com_partner_event_mobileDAO.getList_formap(singleton.getDbManager("CMS"), id_subgruppo));
+                        events = AppVociSingleton.Instance.deleteOldEvents(Com_partner_event_mobileDAO.getList_formap(singleton.getDbManager("CMS"), id_subgruppo));
                     }
                     else
                     {
@@ -1678,9 +1679,9 @@ namespace GaldaLio
         {
             // The flag marks that the detail page was opened from the map. OnResume clears it when
             // this screen returns.
-            GaldaLioSingleton.Instance.detailFromMap = true;
+            AppVociSingleton.Instance.detailFromMap = true;
             // The HUD stays up until the next screen takes it over, or until OnResume hides it.
-            TaltaDex.UI.SKProgressHud.SharedInstance.Show(GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message, true);
+            TaltaDex.UI.SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
             // The same category test as in OnInfoWindowClick decides which list the index belongs
             // to.
             if (this.category_id != "5")

@@ -6,7 +6,7 @@ using Android.Support.V4.Content;
 using Android.Widget;
 using System;
 using System.Linq;
-using GaldaLioiOS;
+using AppVociiOS;
 using System.Collections.Generic;
 using Android.Views;
 using Android.Support.V4.App;
@@ -29,10 +29,10 @@ namespace GaldaLio
 {
     [Activity(Label = "ListActivity2", Theme = "@style/CustomActionBarTheme", ScreenOrientation = ScreenOrientation.Behind)]
     [MetaData("GaldaLioAndroid", Resource = "@xml/searchable")]
-    public class SearchActivity : GaldaLioBaseActivity, AbsListView.IOnScrollListener
+    public class SearchActivity : AppVociBaseActivity, AbsListView.IOnScrollListener
     {
         SKLocalization loc = SKLocalization.Instance;
-        GaldaLioiOS.GaldaLioSingleton singleton = GaldaLioSingleton.Instance;
+        AppVociiOS.AppVociSingleton singleton = AppVociSingleton.Instance;
 
         ListView ListView;
         List<Com_partner_shop_mobile> original_data_source;
@@ -54,7 +54,7 @@ namespace GaldaLio
                 // the Java object, so only the managed wrapper is released.
                 using (var icon = Resources.GetDrawable(Resource.Drawable.ic_map_white_36dp))
                 {
-                    icon.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_mapbutton_color"), PorterDuff.Mode.SrcAtop);
+                    icon.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_mapbutton_color"), PorterDuff.Mode.SrcAtop);
                     item.SetIcon(icon);
                 }
                 showMapButtonIfPossible();
@@ -121,7 +121,7 @@ namespace GaldaLio
         protected override void OnResume()
         {
             SKProgressHud.SharedInstance.ChangeContext(this);
-            SKProgressHud.SharedInstance.Hide(animate: true);
+            SKProgressHud.SharedInstance.Hide(animated: true);
 
             base.OnResume();
         }
@@ -236,7 +236,7 @@ namespace GaldaLio
             // base.OnBackPressed finishes the activity first. The exit animation and the teardown
             // that follow still run on this same instance.
             base.OnBackPressed();
-            if (GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+            if (AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
             {
                 this.OverridePendingTransition(Resource.Animation.slide_in_left, Resource.Animation.slide_out_right);
             }
@@ -265,7 +265,7 @@ namespace GaldaLio
 
                 // These slide animations are paired with the opposite ones in
                 // manageBackButtonPressed.
-                if (GaldaLioiOS.GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+                if (AppVociiOS.AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
                 {
                     this.OverridePendingTransition(Resource.Animation.slide_to_left, Resource.Animation.slide_out_left);
                 }
@@ -279,12 +279,12 @@ namespace GaldaLio
                 // Slot 1 of the "data" extra is either a key into the singleton's object store or,
                 // if that lookup returns null, a JSON array of shops. Slot 2 is always treated as
                 // a store key for the subcategories. Slot 0 is not read here.
-                original_data_source = (List<Com_partner_shop_mobile>)GaldaLioSingleton.Instance.getStoredObject(stored_data[1]);
+                original_data_source = (List<Com_partner_shop_mobile>)AppVociSingleton.Instance.getStoredObject(stored_data[1]);
                 if (original_data_source == null)
                 {
                     original_data_source = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Com_partner_shop_mobile>>(stored_data[1]);
                 }
-                subcategories = ((List<Com_partner_shop_category>)GaldaLioSingleton.Instance.getStoredObject(stored_data[2]));
+                subcategories = ((List<Com_partner_shop_category>)AppVociSingleton.Instance.getStoredObject(stored_data[2]));
                 string back_button_title = loc.localizedString("search_title");
                 LinearLayout header = this.FindViewById<LinearLayout>(Resource.Id.header);
 
@@ -299,17 +299,17 @@ namespace GaldaLio
                 states.AddState(new int[] { }, new ColorDrawable(Color.Transparent));
                 ListView.Selector = states;
                 
-                productsListView.Divider = new Android.Graphics.Drawables.ColorDrawable(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_listview_divider_color"));
+                productsListView.Divider = new Android.Graphics.Drawables.ColorDrawable(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_listview_divider_color"));
 
                 using (var actionBarBackground = new GradientDrawable())
                 {
-                    actionBarBackground.SetColor((int)GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_background"));
+                    actionBarBackground.SetColor((int)AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_background"));
                     sa.SetBackgroundDrawable(actionBarBackground);
                 }
 
                 using (var somethingIcon = this.Resources.GetDrawable(Resource.Drawable.ic_arrow_back_white_36dp))
                 {
-                    somethingIcon.SetColorFilter(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
+                    somethingIcon.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
                     sa.SetHomeAsUpIndicator(somethingIcon);
                 }
 
@@ -318,18 +318,18 @@ namespace GaldaLio
                 var titleText = new SpannableString(sa.Title);
                 // The colour span covers the whole title. It is reapplied through TitleFormatted
                 // because setting Title alone gives a plain string.
-                titleText.SetSpan(new ForegroundColorSpan(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_text_color")), 0, titleText.Length(), SpanTypes.InclusiveInclusive);
+                titleText.SetSpan(new ForegroundColorSpan(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_text_color")), 0, titleText.Length(), SpanTypes.InclusiveInclusive);
                 sa.TitleFormatted = titleText;
 
-                productsListView.DividerHeight = GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_listview_divider");
-                ListView.VerticalFadingEdgeEnabled = GaldaLioSingleton.getBooleanFromConfiguration("listscreen2_actionbar_shadows");
+                productsListView.DividerHeight = AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_listview_divider");
+                ListView.VerticalFadingEdgeEnabled = AppVociSingleton.getBooleanFromConfiguration("listscreen2_actionbar_shadows");
                 productsListView.VerticalScrollBarEnabled = false;
 
                 View view = new View(this);
                 // This transparent header is as tall as the configured action bar height, so the
                 // first row starts below an overlaid action bar. It is also why item positions are
                 // shifted by one in ListView_ItemClick.
-                view.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("actionbar_height_for_scrolling"));
+                view.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("actionbar_height_for_scrolling"));
                 productsListView.AddHeaderView(view);
 
                 //BASSO aggiungo un footer vuoto per evitare che aprendo la sliding panel o col long tap appaia la lista sotto
@@ -340,7 +340,7 @@ namespace GaldaLio
                 productsListView.AddFooterView(footerView);
 
 
-                if (GaldaLioiOS.GaldaLioSingleton.getBooleanFromConfiguration("listscreen2_actionbar_backbutton"))
+                if (AppVociiOS.AppVociSingleton.getBooleanFromConfiguration("listscreen2_actionbar_backbutton"))
                 {
                     sa.SetDisplayHomeAsUpEnabled(true);
                 }
@@ -485,7 +485,7 @@ namespace GaldaLio
                         {
                             container_px = SKAndroidHelper.getScreenSize(context).X;
                         }
-                        float paddingleftright = GaldaLioSingleton.convertDpToPx((int)(GaldaLioSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_left") + GaldaLioSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_right")));
+                        float paddingleftright = AppVociSingleton.convertDpToPx((int)(AppVociSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_left") + AppVociSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_right")));
                         right_width_cell_px = container_px - paddingleftright;
                         // The image keeps a 640:390 aspect ratio. For example, 1080 px of
                         // container minus 32 px of padding gives a width of 1048 px and a height
@@ -494,15 +494,15 @@ namespace GaldaLio
                         myHolder.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, (int)right_height_cell_px);
                         // A non-zero configured height overrides the ratio-based height. The same
                         // override is applied to the border layout so the two stay the same size.
-                        if (GaldaLioSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
+                        if (AppVociSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
                         {
-                            myHolder.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
+                            myHolder.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
                         }
 
                         myHolder.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, (int)right_height_cell_px);
-                        if (GaldaLioSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
+                        if (AppVociSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
                         {
-                            myHolder.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
+                            myHolder.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
                         }
                     }
                     else
@@ -518,7 +518,7 @@ namespace GaldaLio
                         IUrlImageViewCallback _this = this;
                         myHolder.progressbar.Visibility = ViewStates.Visible;
                         var url_adeguato = System.Uri.EscapeUriString(currentShop.img1);
-                        string url = GaldaLioSingleton.getServiceAddressForImage(GaldaLioSingleton.getShopImageCachePath(url_adeguato), url_adeguato);
+                        string url = AppVociSingleton.getServiceAddressForImage(AppVociSingleton.getShopImageCachePath(url_adeguato), url_adeguato);
                         // A recycled row whose new shop has img1 null is not given a new image
                         // here.
                         Koush.UrlImageViewHelper.SetUrlDrawable(myHolder.immagine, url, Resource.Drawable.placeholder_aria_128, _this);
@@ -593,7 +593,7 @@ namespace GaldaLio
 
                         view.Tag = myHolder;
 
-                        myHolder.custom_cell_container.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("listsearch_cell_height"));
+                        myHolder.custom_cell_container.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listsearch_cell_height"));
                     }
                     else
                     {

@@ -8,7 +8,7 @@ using Android.Views;
 using Android.Widget;
 using Android.Graphics.Drawables;
 using TaltaDex;
-using GaldaLioiOS;
+using AppVociiOS;
 using TaltaDex.UI;
 using System.Collections.Generic;
 
@@ -17,7 +17,7 @@ namespace GaldaLio
 	[Activity (Label = "ShopActivity_v2", ScreenOrientation=ScreenOrientation.Portrait)]			
 	public class ShopActivity_v2 : TabActivity
 	{
-		GaldaLioSingleton singleton = GaldaLioSingleton.Instance;
+		AppVociSingleton singleton = AppVociSingleton.Instance;
 		SKLocalization loc = SKLocalization.Instance;
 
 		public override void OnBackPressed ()
@@ -30,7 +30,7 @@ namespace GaldaLio
 			// The transition is overridden after base.OnBackPressed, because Android applies
 			// OverridePendingTransition to the finish that has just been requested.
 			base.OnBackPressed();   
-			if(GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+			if(AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
 			{
 				OverridePendingTransition(Resource.Animation.slideup, Resource.Animation.slidedown);
 			}
@@ -49,7 +49,7 @@ namespace GaldaLio
 			// matching neither title leaves the look unchanged and logs nothing.
 			if (e.TabId == loc.localizedString("tab1_title_shop_tab", null, null)) {
 				// "3" is the same category id that OnCreate uses to load the shop categories.
-				GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.Cat1Selected, "3", null);
+				AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.Cat1Selected, "3", null);
 				var txtTab1 = (TextView)TabHost.TabWidget.GetChildAt(0).FindViewById(Resource.Id.tabsText);
 				txtTab1.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
 				txtTab1.SetTextColor(Android.Graphics.Color.Black);
@@ -63,7 +63,7 @@ namespace GaldaLio
 				var options = new BitmapFactory.Options { InPurgeable = true, InInputShareable = true, InSampleSize = 2 };
 				using (var bitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.shop_btn, options))
 				{
-					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
 					{
 						// SrcAtop tints only the icon's opaque pixels, which keeps its shape while
 						// replacing its colour.
@@ -85,7 +85,7 @@ namespace GaldaLio
 				var options2 = new BitmapFactory.Options { InPurgeable = true, InInputShareable = true, InSampleSize = 2 };
 				using (var bitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.events_btn, options2))
 				{
-					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
 					{
 						resizedImage.SetColorFilter(Android.Graphics.Color.White, PorterDuff.Mode.SrcAtop);
 						imgIcon01.SetImageDrawable(resizedImage);
@@ -96,7 +96,7 @@ namespace GaldaLio
 	
 			} else if (e.TabId == loc.localizedString("tab2_title_shop_tab", null, null)) {
 				// "1" is the same group id that OnCreate uses to load the events.
-				GaldaLioSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventListSelected, "1", null);
+				AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.EventListSelected, "1", null);
 				var txtTab1 = (TextView)TabHost.TabWidget.GetChildAt(0).FindViewById(Resource.Id.tabsText);
 				txtTab1.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
 				txtTab1.SetTextColor(Android.Graphics.Color.White);
@@ -107,7 +107,7 @@ namespace GaldaLio
 				var options3 = new BitmapFactory.Options { InPurgeable = true, InInputShareable = true, InSampleSize = 2 };
 				using (var bitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.shop_btn, options3))
 				{
-					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
 					{
 						resizedImage.SetColorFilter(Android.Graphics.Color.White, PorterDuff.Mode.SrcAtop);
 						imgIcon00.SetImageDrawable(resizedImage);
@@ -127,7 +127,7 @@ namespace GaldaLio
 				var options4 = new BitmapFactory.Options { InPurgeable = true, InInputShareable = true, InSampleSize = 2 };
 				using (var bitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.events_btn, options4))
 				{
-					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+					using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
 					{
 						resizedImage.SetColorFilter(Android.Graphics.Color.Black, PorterDuff.Mode.SrcAtop);
 						imgIcon01.SetImageDrawable(resizedImage);
@@ -141,7 +141,7 @@ namespace GaldaLio
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate (bundle);
-			if(GaldaLioSingleton.getBooleanFromConfiguration("animation_slide"))
+			if(AppVociSingleton.getBooleanFromConfiguration("animation_slide"))
 			{
 				// The transition is set only when the "animation_slide" configuration flag is on.
 				// It uses the bottomup/bottomdown pair, while back navigation uses
@@ -170,7 +170,7 @@ namespace GaldaLio
 
 			// Old events are dropped by deleteOldEvents before the list is stored, so the events
 			// tab only gets what that call returns.
-			List<Com_partner_event_mobile> events = GaldaLioSingleton.Instance.deleteOldEvents(Com_partner_event_mobileDAO.getList_id_gruppo(dbm.getDbManager("CMS"),"1"));
+			List<Com_partner_event_mobile> events = AppVociSingleton.Instance.deleteOldEvents(Com_partner_event_mobileDAO.getList_id_gruppo(dbm.getDbManager("CMS"),"1"));
 			string idEvento = singleton.storeObject(events);
 			string titleEvent = "Shopping";
 
@@ -210,10 +210,10 @@ namespace GaldaLio
 			tabHost.AddTab(spec0);
 			tabHost.AddTab(spec1);
 
-			((ViewGroup)tabHost).GetChildAt(0).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-			((View)tabHost).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-			((ViewGroup)tabHost.TabWidget).GetChildAt(0).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-			((ViewGroup)tabHost.TabWidget).GetChildAt(1).SetBackgroundColor(GaldaLioSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			((ViewGroup)tabHost).GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			((View)tabHost).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			((ViewGroup)tabHost.TabWidget).GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			((ViewGroup)tabHost.TabWidget).GetChildAt(1).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
 
 			//set text and icon inside current tab
 			valueTab1.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
@@ -223,7 +223,7 @@ namespace GaldaLio
 			var options = new BitmapFactory.Options { InPurgeable = true, InInputShareable = true, InSampleSize = 2 };
 			using (var bitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.shop_btn, options))
 			{
-				using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+				using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
 				{
 					resizedImage.SetColorFilter(Android.Graphics.Color.Black, PorterDuff.Mode.SrcAtop);
 					icon.SetImageDrawable(resizedImage);
@@ -241,7 +241,7 @@ namespace GaldaLio
 			var options2 = new BitmapFactory.Options { InPurgeable = true, InInputShareable = true, InSampleSize = 2 };
 			using (var bitmap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.events_btn, options2))
 			{
-				using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),GaldaLioSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
+				using (Drawable resizedImage = new BitmapDrawable(Resources, Bitmap.CreateScaledBitmap(bitmap, AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_width"),AppVociSingleton.setDpFromConfigurationAndConvertInPx("detailscreen_buttons_icon_height"), true)))
 				{
 					resizedImage.SetColorFilter(Android.Graphics.Color.White, PorterDuff.Mode.SrcAtop);
 					icon2.SetImageDrawable(resizedImage);
@@ -258,7 +258,7 @@ namespace GaldaLio
 					// The shared indicator is re-bound to this activity before Show, so it appears
 					// on this screen.
 					SKProgressHud.SharedInstance.ChangeContext(this);
-					SKProgressHud.SharedInstance.Show(GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message,true);
+					SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message,true);
 					tabHost.CurrentTab = 0;
 				}
 			};
@@ -266,7 +266,7 @@ namespace GaldaLio
 				if (tabHost.CurrentTab == 0)
 				{
 					SKProgressHud.SharedInstance.ChangeContext(this);
-					SKProgressHud.SharedInstance.Show(GaldaLioSingleton.Instance.hud_title, GaldaLioSingleton.Instance.hud_message,true);
+					SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message,true);
 					tabHost.CurrentTab = 1;
 				}
 			};

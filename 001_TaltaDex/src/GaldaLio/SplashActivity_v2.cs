@@ -43,7 +43,7 @@ namespace GaldaLio
                 {
                     if (this.IsPlayServicesAvailable())
                     {
-                        Intent intent = new Intent(this, typeof(AppVociGcmRegistrationService));
+                        Intent intent = new Intent(this, typeof(GaldaLioGcmRegistrationService));
                         base.StartService(intent);
                     }
                 }
