@@ -122,6 +122,19 @@ namespace Com.Calrato.Slidinguppanel {
 				} finally {
 				}
 			}
+			[Register ("setAnchorPoint", "(F)V", "GetSetAnchorPoint_FHandler")]
+			set {
+				if (id_setAnchorPoint_F == IntPtr.Zero)
+					id_setAnchorPoint_F = JNIEnv.GetMethodID (class_ref, "setAnchorPoint", "(F)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setAnchorPoint_F, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setAnchorPoint", "(F)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_isClipPanel;
@@ -173,6 +186,19 @@ namespace Com.Calrato.Slidinguppanel {
 				} finally {
 				}
 			}
+			[Register ("setClipPanel", "(Z)V", "GetSetClipPanel_ZHandler")]
+			set {
+				if (id_setClipPanel_Z == IntPtr.Zero)
+					id_setClipPanel_Z = JNIEnv.GetMethodID (class_ref, "setClipPanel", "(Z)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setClipPanel_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setClipPanel", "(Z)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getCoveredFadeColor;
@@ -221,6 +247,19 @@ namespace Com.Calrato.Slidinguppanel {
 						return JNIEnv.CallIntMethod (Handle, id_getCoveredFadeColor);
 					else
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getCoveredFadeColor", "()I"));
+				} finally {
+				}
+			}
+			[Register ("setCoveredFadeColor", "(I)V", "GetSetCoveredFadeColor_IHandler")]
+			set {
+				if (id_setCoveredFadeColor_I == IntPtr.Zero)
+					id_setCoveredFadeColor_I = JNIEnv.GetMethodID (class_ref, "setCoveredFadeColor", "(I)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setCoveredFadeColor_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setCoveredFadeColor", "(I)V"), new JValue (value));
 				} finally {
 				}
 			}
@@ -309,6 +348,19 @@ namespace Com.Calrato.Slidinguppanel {
 				} finally {
 				}
 			}
+			[Register ("setMinFlingVelocity", "(I)V", "GetSetMinFlingVelocity_IHandler")]
+			set {
+				if (id_setMinFlingVelocity_I == IntPtr.Zero)
+					id_setMinFlingVelocity_I = JNIEnv.GetMethodID (class_ref, "setMinFlingVelocity", "(I)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setMinFlingVelocity_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setMinFlingVelocity", "(I)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_isOverlayed;
@@ -360,6 +412,19 @@ namespace Com.Calrato.Slidinguppanel {
 				} finally {
 				}
 			}
+			[Register ("setOverlayed", "(Z)V", "GetSetOverlayed_ZHandler")]
+			set {
+				if (id_setOverlayed_Z == IntPtr.Zero)
+					id_setOverlayed_Z = JNIEnv.GetMethodID (class_ref, "setOverlayed", "(Z)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setOverlayed_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setOverlayed", "(Z)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_getPanelHeight;
@@ -408,6 +473,19 @@ namespace Com.Calrato.Slidinguppanel {
 						return JNIEnv.CallIntMethod (Handle, id_getPanelHeight);
 					else
 						return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "getPanelHeight", "()I"));
+				} finally {
+				}
+			}
+			[Register ("setPanelHeight", "(I)V", "GetSetPanelHeight_IHandler")]
+			set {
+				if (id_setPanelHeight_I == IntPtr.Zero)
+					id_setPanelHeight_I = JNIEnv.GetMethodID (class_ref, "setPanelHeight", "(I)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setPanelHeight_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setPanelHeight", "(I)V"), new JValue (value));
 				} finally {
 				}
 			}
@@ -496,6 +574,19 @@ namespace Com.Calrato.Slidinguppanel {
 				} finally {
 				}
 			}
+			[Register ("setShadowHeight", "(I)V", "GetSetShadowHeight_IHandler")]
+			set {
+				if (id_setShadowHeight_I == IntPtr.Zero)
+					id_setShadowHeight_I = JNIEnv.GetMethodID (class_ref, "setShadowHeight", "(I)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setShadowHeight_I, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setShadowHeight", "(I)V"), new JValue (value));
+				} finally {
+				}
+			}
 		}
 
 		static Delegate cb_isTouchEnabled;
@@ -544,6 +635,19 @@ namespace Com.Calrato.Slidinguppanel {
 						return JNIEnv.CallBooleanMethod (Handle, id_isTouchEnabled);
 					else
 						return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "isTouchEnabled", "()Z"));
+				} finally {
+				}
+			}
+			[Register ("setTouchEnabled", "(Z)V", "GetSetTouchEnabled_ZHandler")]
+			set {
+				if (id_setTouchEnabled_Z == IntPtr.Zero)
+					id_setTouchEnabled_Z = JNIEnv.GetMethodID (class_ref, "setTouchEnabled", "(Z)V");
+				try {
+
+					if (GetType () == ThresholdType)
+						JNIEnv.CallVoidMethod  (Handle, id_setTouchEnabled_Z, new JValue (value));
+					else
+						JNIEnv.CallNonvirtualVoidMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "setTouchEnabled", "(Z)V"), new JValue (value));
 				} finally {
 				}
 			}
@@ -1390,6 +1494,20 @@ namespace Com.Calrato.Slidinguppanel {
 					// elements come in the Java enum's declaration order.
 					return (global::Com.Calrato.Slidinguppanel.SlidingUpPanelLayout.PanelState[]) JNIEnv.GetArray (JNIEnv.CallStaticObjectMethod  (class_ref, id_values), JniHandleOwnership.TransferLocalRef, typeof (global::Com.Calrato.Slidinguppanel.SlidingUpPanelLayout.PanelState));
 				} finally {
+				}
+			}
+
+			// Metadata.xml XPath method reference: path="/api/package[@name='com.calrato.slidinguppanel']/class[@name='SlidingUpPanelLayout.PanelState']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
+			[Register ("valueOf", "(Ljava/lang/String;)Lcom/calrato/slidinguppanel/SlidingUpPanelLayout$PanelState;", "")]
+			public static unsafe global::Com.Calrato.Slidinguppanel.SlidingUpPanelLayout.PanelState ValueOf (string p0)
+			{
+				if (id_valueOf_Ljava_lang_String_ == IntPtr.Zero)
+					id_valueOf_Ljava_lang_String_ = JNIEnv.GetStaticMethodID (class_ref, "valueOf", "(Ljava/lang/String;)Lcom/calrato/slidinguppanel/SlidingUpPanelLayout$PanelState;");
+				IntPtr native_p0 = JNIEnv.NewString (p0);
+				try {
+					return global::Java.Lang.Object.GetObject<global::Com.Calrato.Slidinguppanel.SlidingUpPanelLayout.PanelState> (JNIEnv.CallStaticObjectMethod  (class_ref, id_valueOf_Ljava_lang_String_, new JValue (native_p0)), JniHandleOwnership.TransferLocalRef);
+				} finally {
+					JNIEnv.DeleteLocalRef (native_p0);
 				}
 			}
 

@@ -455,7 +455,7 @@ namespace GaldaLio
 
 				category_id = original_data_source [0].category_id;
 
-				listView = base.FindViewById<ListView> (Resource.Id.list1ListView_list1);
+				this.listView = base.FindViewById<ListView> (Resource.Id.list1ListView_list1);
 
 				LinearLayout linearLayout1 = this.FindViewById<LinearLayout>(Resource.Id.linearLayout1);
 

@@ -279,7 +279,7 @@ namespace SymeNia
 			return getResourceIdForFile ("drawable", filePath, context);
 		}
 
-		static public void manageException(Exception ex,Android.Content.Context context,bool isRecoverable){
+		static public void manageException(Exception ex,Android.Content.Context context,bool isRecoverable = true){
 			string message = "";
 			if (ex != null) {
 				// For reflection wrappers, the inner cause is reported instead of the wrapper.
@@ -350,5 +350,8 @@ namespace SymeNia
 			// A diagonal under 6 inches counts as a phone.
 			return screenDiagonal < 6;
 		}
+	}
+	public static class SKExceptionExtension {
+		public static void manageException(this Exception ex,Android.Content.Context context,bool isRecoverable = true){ SKAndroidHelper.manageException(ex,context,isRecoverable); }
 	}
 }

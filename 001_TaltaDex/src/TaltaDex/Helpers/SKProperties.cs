@@ -164,11 +164,11 @@ namespace TaltaDex.Helpers
 		    }
 		    catch (Exception ex)
 		    {
-                // An unreadable or malformed settings file is deleted so the next call starts
+                // An unreadable or malformed settings file (XmlSerializer wraps the XmlException) is deleted so the next call starts
                 // fresh; other errors keep the file.
                 if (ex is DataException)
                     SKFSUtils.DeleteFileAtPath(filePath);
-                if (ex is XmlException)
+                if (ex is XmlException || ex.InnerException is XmlException)
                     SKFSUtils.DeleteFileAtPath(filePath);
                 return false;
             }

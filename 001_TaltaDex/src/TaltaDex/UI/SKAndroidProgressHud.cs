@@ -16,14 +16,14 @@ namespace TaltaDex.UI
     public class SKAndroidProgressHud : SKProgressHud
     {
         /// Hud context
-        private static Android.Content.Context _hudContext = null;
+        private static global::Android.Content.Context _hudContext = null;
         private static Boolean _isVisible = false;
 
         private static String _hudTitle = null;
         private static String _hudSubtitle = null;
         private static float _progress = 0f;
 
-        public SKAndroidProgressHud(Android.Content.Context hudContext)
+        public SKAndroidProgressHud(global::Android.Content.Context hudContext)
         {
             _hudContext = hudContext;
         }
@@ -31,7 +31,7 @@ namespace TaltaDex.UI
         public override void ChangeContext(object context)
         {
             // Throws InvalidCastException unless context is an Android Context.
-            _hudContext = (Android.Content.Context)context;
+            _hudContext = (global::Android.Content.Context)context;
             // Redraws on the new context when a HUD is already up.
             if (_isVisible)
                 this.Show(false);
@@ -40,7 +40,7 @@ namespace TaltaDex.UI
         /// <summary>
         /// Replaces any previous shared instance; the static context is overwritten too.
         /// </summary>
-        public static void initSharedInstance(Android.Content.Context hudContext)
+        public static void initSharedInstance(global::Android.Content.Context hudContext)
         {
             SharedInstance = new SKAndroidProgressHud(hudContext);
         }

@@ -1,0 +1,9 @@
+using Android.Views;
+using Android.Widget;
+
+namespace SymeNia
+{
+	public interface SKValuePickerAdapterDelegate {
+		void valuePickerAdapterCustomizeTextView(SKValuePickerAdapter adapter, TextView textView, ViewGroup parent, bool isDropDown);
+	}
+}

@@ -1,0 +1,8 @@
+using Android.Webkit;
+
+namespace SymeNia
+{
+	public interface SKWebChromeClientListener {
+		void OnGeolocationPermissionsShowPrompt(string origin, GeolocationPermissions.ICallback callback);
+	}
+}

@@ -1,0 +1,4 @@
+namespace TaltaDex
+{
+	public class SKUser {}
+}

@@ -1,0 +1,4 @@
+namespace TaltaDex.UI
+{
+	public enum SKProgressHudType { SKProgressHudTypeUndetermined, SKProgressHudTypeBar, SKProgressHudTypeAnnular }
+}
