@@ -205,10 +205,11 @@ public class AndroidHostTests
 	public class Worker : IntentService
 	{
 		internal static readonly List<string> Handled = new List<string> ();
+		internal static readonly ManualResetEventSlim Gate = new ManualResetEventSlim ();
 		public Worker () : base ("Worker") { }
 		protected override void OnHandleIntent (Intent intent)
 		{
-			Thread.Sleep (50);
+			Gate.Wait (5000);
 			lock (Handled) Handled.Add (intent.GetStringExtra ("n") + (Looper.MyLooper () == null ? " off ui" : " on ui"));
 		}
 		public override void OnDestroy () { lock (Handled) Handled.Add ("destroy"); }
@@ -220,6 +221,7 @@ public class AndroidHostTests
 		var a = AppHost.Start (new Intent (AppHost.App, typeof (A)));
 		Worker.Handled.Clear ();
 		AppHost.RunOnUi (() => { a.StartService (new Intent (a, typeof (Worker)).PutExtra ("n", "1")); a.StartService (new Intent (a, typeof (Worker)).PutExtra ("n", "2")); });
+		Worker.Gate.Set ();	// both queued while the first runs: one worker, then the service stops
 		Assert.True (AppHost.WaitIdle ());
 		Assert.Equal (new [] { "1 off ui", "2 off ui", "destroy" }, Worker.Handled);
 	}

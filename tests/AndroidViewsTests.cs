@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Android.Host;
 using Android.Support.V4.View;
@@ -155,4 +156,47 @@ public class AndroidViewsTests
 		Assert.Contains ("page 3", sb.ToString ());
 		Assert.DoesNotContain ("page 2", sb.ToString ());
 	}
+
+	static class R
+	{
+		public static class Layout { public const int main = 0x7f030001, row = 0x7f030002; }
+		public static class Id { public const int title = 0x7f080001, pager = 0x7f080002, row = 0x7f080003, cell = 0x7f080004; }
+		public static class String { public const int hello = 0x7f050001; }
+	}
+
+	[Fact]
+	public void InflaterMapsTagsToStandInAppAndRegisteredClassesWithIdsAndLayoutParams ()
+	{
+		string dir = Path.Combine (Path.GetTempPath (), "views-" + System.Guid.NewGuid ().ToString ("N"));
+		void Write (string f, string xml) { Directory.CreateDirectory (Path.GetDirectoryName (Path.Combine (dir, f))); File.WriteAllText (Path.Combine (dir, f), xml); }
+		const string ns = "xmlns:android=\"http://schemas.android.com/apk/res/android\"";
+		Write ("Resources/values/strings.xml", "<resources><string name=\"hello\">Ciao</string></resources>");
+		Write ("Resources/layout/main.xml", $@"<LinearLayout {ns} android:orientation=""vertical"" android:layout_width=""match_parent"" android:layout_height=""match_parent"">
+			<TextView android:id=""@+id/title"" android:text=""@string/hello"" android:layout_width=""match_parent"" android:layout_height=""100dp"" />
+			<android.support.v4.view.ViewPager android:id=""@+id/pager"" android:layout_width=""match_parent"" android:layout_height=""0dp"" android:layout_weight=""1"" />
+			<include android:id=""@+id/row"" layout=""@layout/row"" /></LinearLayout>");
+		Write ("Resources/layout/row.xml", $@"<FrameLayout {ns} android:layout_width=""match_parent"" android:layout_height=""50px"" android:visibility=""invisible"">
+			<ViewsTestCell android:id=""@+id/cell"" android:layout_width=""10px"" android:layout_height=""10px"" /></FrameLayout>");
+		ResourceTable.Use (typeof (R), dir);
+		try {
+			var root = LayoutInflater.From (null).Inflate (R.Layout.main, null);
+			ViewDump.Layout (root, 1080, 1920);
+
+			Assert.Equal ("Ciao", root.FindViewById<TextView> (R.Id.title).Text);
+			var pager = root.FindViewById<ViewPager> (R.Id.pager);
+			Assert.Equal (new [] { 300, 1920 - 350 }, new [] { pager.Top, pager.Height });
+			var cell = root.FindViewById<ViewsTestCell> (R.Id.cell);
+			var row = (FrameLayout)cell.Parent;
+			Assert.Equal (new [] { R.Id.row, 1870, 10 }, new [] { row.Id, row.Top, cell.Width });
+			Assert.Equal (ViewStates.Invisible, row.Visibility);
+		} finally {
+			ResourceTable.Use (null, null);
+			Directory.Delete (dir, true);
+		}
+	}
+}
+
+public class ViewsTestCell : View
+{
+	public ViewsTestCell (Android.Content.Context c, Android.Util.IAttributeSet a) : base (c) { }
 }

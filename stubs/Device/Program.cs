@@ -11,34 +11,38 @@ using Android.Host;
 using Android.Views;
 using Android.Widget;
 
-static class Device
+public static class Device
 {
 	static int Main (string [] args)
 	{
 		var app = Assembly.Load ("GaldaLio");
 		var launcher = args.Length > 0 ? args [0] : app.GetTypes ().First (t => t.GetCustomAttribute<ActivityAttribute> ()?.MainLauncher == true).FullName;
 		Console.WriteLine ("data folder: " + AppHost.DataDir);
-		Run ("start " + launcher + " " + string.Join (" ", args.Skip (1)));
+		Console.Write (Run ("start " + launcher + " " + string.Join (" ", args.Skip (1))));
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			if (line.Trim () == "quit" || line.Trim () == "exit") break;
-			if (line.Trim () != "") Run (line.Trim ());
+			if (line.Trim () != "") Console.Write (Run (line.Trim ()));
 		}
 		return 0;
 	}
 
-	static void Run (string line)
+	// Runs one command and gives what the device prints for it: the command, any error, the screen.
+	public static string Run (string line)
 	{
-		Console.WriteLine ("> " + line);
-		try {
-			// The UI queue runs (posted activity starts, dialogs); background work only on `wait`.
-			if (Do (line.Split (new [] { ' ' }, StringSplitOptions.RemoveEmptyEntries)))
-				AppHost.WaitIdle (5000, false);
-		} catch (Exception e) {
+		var sb = new StringBuilder ("> " + line + "\n");
+		// The UI queue runs (posted activity starts, dialogs); background work only on `wait`.
+		Try (sb, () => { if (Do (line.Split (new [] { ' ' }, StringSplitOptions.RemoveEmptyEntries))) AppHost.WaitIdle (5000, false); });
+		Try (sb, () => sb.AppendLine (Screen ()));
+		return sb.ToString ();
+	}
+
+	static void Try (StringBuilder sb, Action a)
+	{
+		try { a (); } catch (Exception e) {
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			Console.WriteLine ("error: " + e.GetType ().Name + ": " + e.Message);
+			sb.AppendLine ("error: " + e.GetType ().Name + ": " + e.Message);
 		}
-		Console.WriteLine (Screen ());
 	}
 
 	static Dictionary<string, string> Extras (IEnumerable<string> args)
@@ -144,7 +148,7 @@ static class Device
 				if (child != null) { sb.AppendLine ("tab activity " + child.GetType ().Name); Bar (child, sb); }
 				ViewDump.Dump (a.Window.DecorView, sb, 1);
 			}
-			if (AppHost.Dialog is AlertDialog d) {
+			if (AppHost.Alert is AlertDialog d) {
 				sb.AppendLine ("dialog: " + d.Title + (d.Message != null ? "\n  " + d.Message.Replace ("\n", "\n  ") : ""));
 				var ch = d.Choices;
 				for (int i = 0; i < ch.Count; i++) sb.AppendLine ("  [" + i + "] " + ch [i].Text);

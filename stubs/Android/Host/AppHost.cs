@@ -51,6 +51,8 @@ namespace Android.Host
 		internal static void Record (string what) { lock (events) events.Add (what); }
 
 		public static Dialog Dialog { get { lock (dialogs) return dialogs.LastOrDefault (); } }
+		// The open alert (a HUD may show over it): what the device prints and presses.
+		internal static AlertDialog Alert { get { lock (dialogs) return dialogs.OfType<AlertDialog> ().LastOrDefault (); } }
 		public static IReadOnlyList<Notification> Notifications { get { lock (notifications) return notifications.ToList (); } }
 
 		// ---- UI thread
@@ -266,14 +268,14 @@ namespace Android.Host
 		}
 
 		// Presses entry n of the open dialog: its list entries first, then its buttons (as the device prints them).
-		public static void PressDialog (int n) => RunOnUi (() => ((AlertDialog) Dialog ?? throw new InvalidOperationException ("no dialog")).Press (n));
+		public static void PressDialog (int n) => RunOnUi (() => (Alert ?? throw new InvalidOperationException ("no dialog")).Press (n));
 		public static void PressDialog (string text) => RunOnUi (() => {
-			var d = (AlertDialog) Dialog ?? throw new InvalidOperationException ("no dialog");
+			var d = Alert ?? throw new InvalidOperationException ("no dialog");
 			var i = d.Choices.FindIndex (c => string.Equals (c.Text, text, StringComparison.OrdinalIgnoreCase));
 			if (i < 0) throw new ArgumentException ("no entry " + text);
 			d.Press (i);
 		});
-		public static void CancelDialog () => RunOnUi (() => Dialog?.Cancel ());
+		public static void CancelDialog () => RunOnUi (() => Alert?.Cancel ());
 
 		internal static void Notify (Notification n)
 		{

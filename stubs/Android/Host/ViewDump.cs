@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using System.Text;
+using Android.Graphics;
 using Android.Support.V4.View;
 using Android.Views;
 using Android.Webkit;
@@ -27,19 +28,30 @@ namespace Android.Host
 			root.Layout (0, 0, root.MeasuredWidth, root.MeasuredHeight);
 		}
 
-		// Visible views that have an id, text or image, one a line, indented by depth; list rows under their list.
-		public static void Dump (View root, StringBuilder sb, int indent)
+		// Visible views that have an id, text or image, one a line, indented by depth; list rows under their list. A hidden
+		// view with an id is named with its visibility, without its children. Views laid out off screen (pages beside the
+		// current one, a collapsed panel's lower part) are left out; a ScrollView's content is shown whole.
+		public static void Dump (View root, StringBuilder sb, int indent) { Dump (root, sb, indent, new Rect (0, 0, ScreenWidth, ScreenHeight)); }
+
+		static void Dump (View v, StringBuilder sb, int indent, Rect clip)
 		{
-			if (root == null || root.Visibility != ViewStates.Visible) return;
-			string line = Describe (root);
-			if (line != null) { sb.Append (' ', indent * 2).AppendLine (line); indent++; }
-			if (root is ViewPager vp) {
-				foreach (var c in vp.children)
-					if (c.Left <= 0 && c.Right > 0) Dump (c, sb, indent);
+			if (v == null) return;
+			var at = new int [2];
+			v.GetLocationOnScreen (at);
+			bool laidOut = v.Width > 0 || v.Height > 0;
+			if (clip != null && laidOut && (at [0] >= clip.Right || at [1] >= clip.Bottom || at [0] + Math.Max (1, v.Width) <= clip.Left || at [1] + Math.Max (1, v.Height) <= clip.Top)) return;
+			if (v.Visibility != ViewStates.Visible) {
+				string n = v.Id > 0 ? ResourceTable.Name (v.Id) : null;
+				if (n != null) sb.Append (' ', indent * 2).Append ('#').Append (n).Append (' ').Append (v.GetType ().Name).Append (" (").Append (v.Visibility.ToString ().ToLowerInvariant ()).AppendLine (")");
 				return;
 			}
-			if (root is ViewGroup g)
-				foreach (var c in g.children.ToArray ()) Dump (c, sb, indent);
+			string line = Describe (v);
+			if (line != null) { sb.Append (' ', indent * 2).AppendLine (line); indent++; }
+			if (v is ScrollView) clip = null;
+			else if (clip != null && laidOut)
+				clip = new Rect (Math.Max (clip.Left, at [0]), Math.Max (clip.Top, at [1]), Math.Min (clip.Right, at [0] + v.Width), Math.Min (clip.Bottom, at [1] + v.Height));
+			if (v is ViewGroup g)
+				foreach (var c in g.children.ToArray ()) Dump (c, sb, indent, clip);
 		}
 
 		static string Describe (View v)

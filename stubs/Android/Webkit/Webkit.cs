@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Webkit: the WebView keeps the data or URL it was given and tells its WebViewClient
-// that the page started and finished; following a link (Host.ViewDump.FollowLink) asks ShouldOverrideUrlLoading first.
+// (on the UI thread, after the call) that the page started and finished; following a link (Host.ViewDump.FollowLink)
+// asks ShouldOverrideUrlLoading first.
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -66,10 +67,14 @@ namespace Android.Webkit
 			Loaded ();
 		}
 
+		// The client hears of the page later on the UI thread, as from a real load.
 		void Loaded ()
 		{
-			client?.OnPageStarted (this, Url, null);
-			client?.OnPageFinished (this, Url);
+			string url = Url;
+			Post (() => {
+				client?.OnPageStarted (this, url, null);
+				client?.OnPageFinished (this, url);
+			});
 		}
 
 		// A tap on a link: the client may take it, otherwise the view loads the URL.
