@@ -68,6 +68,8 @@ public static class Device
 	static void Menu (string id, Action<MenuItemImpl> then = null)
 	{
 		var a = MenuOwner () ?? throw new InvalidOperationException ("no activity");
+		// While an action view is expanded the Up button is its collapse button.
+		if (id == "home" && (a.optionsMenu as MenuBuilder)?.Items.FirstOrDefault (i => i.Expanded)?.CollapseActionView () == true) return;
 		var item = id == "home" ? new MenuItemImpl { Id = Android.Resource.Id.Home, Title = "home" }
 			: (a.optionsMenu?.FindItem (Id (id)) as MenuItemImpl) ?? throw new ArgumentException ("no menu item " + id);
 		// As the action bar does: the item is selected, then its collapsible action view expands.
@@ -112,6 +114,7 @@ public static class Device
 		case "link": AppHost.RunOnUi (() => ViewDump.FollowLink (Find<Android.Webkit.WebView> (c [1]), c [2])); break;
 		case "marker": Services.TapMarker (int.Parse (c [1])); break;
 		case "infowindow": Services.TapInfoWindow (int.Parse (c [1])); break;
+		case "gps" when c [1] == "on" || c [1] == "off": Services.GpsOn (c [1] == "on"); break;
 		case "gps": Services.GpsFix (double.Parse (c [1], System.Globalization.CultureInfo.InvariantCulture), double.Parse (c [2], System.Globalization.CultureInfo.InvariantCulture)); break;
 		case "network": AppHost.NetworkOn = c [1] == "on"; break;
 		case "push": Services.Push (Extras (c.Skip (1))); break;
@@ -167,6 +170,7 @@ public static class Device
 			if (bar.CustomView != null && bar.DisplayShowCustom) ViewDump.Dump (bar.CustomView, sb, 2);
 		}
 		if (a.optionsMenu is MenuBuilder m && m.Items.Any (i => i.Visible))
-			sb.AppendLine ("menu: " + string.Join (", ", m.Items.Where (i => i.Visible).Select (i => (ResourceTable.Name (i.Id) ?? i.Id.ToString ()) + (i.Title != null ? " \"" + i.Title + "\"" : "") + (i.Expanded ? " (expanded)" : ""))));
+			sb.AppendLine ("menu: " + string.Join (", ", m.Items.Where (i => i.Visible).Select (i => (ResourceTable.Name (i.Id) ?? i.Id.ToString ()) + (i.Title != null ? " \"" + i.Title + "\"" : "") + (i.Expanded ? " (expanded)" : "")))
+				+ "   icons: " + string.Join (", ", m.Items.Where (i => i.Visible).Select (i => i.Icon?.ToString () ?? "-")));
 	}
 }

@@ -19,7 +19,7 @@ INSERT INTO com_partner_shop_mobile (id, id_gruppo, id_subgruppo, rag_soc, sarch
 	('108', '6', '61', 'Taxi Firenze', 'cab', '', 'Firenze', '0554242', '3334242424', '', '', '', '', '24h', '', '', 0, 0, '', ''),
 	('109', '7', '71', 'Outlet Summer', 'sale', 'Via Outlet 9', 'Barberino', '', '', '', 'www.outlet.example', '', '', '', '<p>Sale</p>', 'shop2.png', 43.9920, 11.2370, '', ''),
 	('110', '7', '72', 'Shop One', '', 'Via Uno 10', 'Firenze', '', '', '', '', '', '', '', '', 'shop1.png', 43.7750, 11.2500, '', ''),
-	('111', '7', '72', 'Shop Two', '', 'Via Due 11', 'Firenze', '', '', '', '', '', '', '', '', '', 43.7760, 11.2490, '', ''),
+	('111', '7', '72', 'Shop Two', 'gadgets', 'Via Due 11', 'Firenze', '', '', '', '', '', '', '', '', '', 43.7760, 11.2490, '', ''),
 	('112', '8', '81', 'Online Deals', 'web', '', '', '', '', '', '', '', '', '', '', '', 0, 0, 'www.deals.example/offers', 'B'),
 	('113', '7', '74', 'Gift Shop', 'gift', 'Via Regalo 13', 'Firenze', '', '', '', '', '', '', '', '', '', 0, 0, 'https://gift.example', 'A');
 INSERT INTO com_partner_event_category_name (id, title) VALUES (1, 'Music'), (2, 'Theatre'), (3, 'Markets');

@@ -38,7 +38,7 @@ namespace SymeNia
 		static public Color InvertedColor(Color color){
 			long intColor = color.ToArgb ();
 			// Flips the RGB bits and keeps alpha: 0x80112233 becomes 0x80EEDDCC.
-			long invert = (0xFFFFFF - (intColor | 0xFF000000)) | (intColor & 0xFF000000);
+			long invert = (0xFFFFFF - (intColor & 0xFFFFFF)) | (intColor & 0xFF000000);
 			return new Color((int)invert);
 		}
 		static public Bitmap bitmapFromStreamTemp(Stream stream,int reduceRatio = 2,bool autoReduceRatio = false){

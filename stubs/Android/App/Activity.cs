@@ -118,6 +118,7 @@ namespace Android.App
 		// The lifecycle steps, as the activity manager runs them (children of an ActivityGroup follow their parent).
 		internal void PerformCreate () { state = State.Created; OnCreate (null); }
 		internal void PerformNewIntent (Intent intent) => OnNewIntent (intent);
+		internal void PerformUserLeaveHint () => OnUserLeaveHint ();
 		internal void PerformOptionsMenu (IMenu menu) { if (OnCreateOptionsMenu (menu)) optionsMenu = menu; else optionsMenu = null; }
 		internal virtual void MoveTo (State target)
 		{

@@ -26,13 +26,18 @@ namespace Android.Gms.Gcm.Iid
 		static readonly object locker = new object ();
 		internal static string Sender;
 
+		static string TokenFile => Path.Combine (Android.Host.AppHost.DataDir, "gcm_token");
+
 		public static InstanceID GetInstance (Context context) => new InstanceID ();
+
+		// Play Services' token rotation: the next GetToken makes a new token.
+		internal static void Renew () { lock (locker) File.Delete (TokenFile); }
 
 		public string GetToken (string authorizedEntity, string scope, Bundle extras)
 		{
 			lock (locker) {
 				Sender = authorizedEntity;
-				string file = Path.Combine (Android.Host.AppHost.DataDir, "gcm_token");
+				string file = TokenFile;
 				if (!File.Exists (file))
 					File.WriteAllText (file, "tok-" + Guid.NewGuid ().ToString ("N"));
 				return File.ReadAllText (file);

@@ -210,7 +210,8 @@ namespace Android.Graphics
 		Typeface (string name) { Name = name; }
 		public static Typeface DefaultBold { get; } = new Typeface ("bold");
 		public static Typeface SansSerif { get; } = new Typeface ("sans-serif");
-		public static Typeface CreateFromAsset (AssetManager mgr, string path) => new Typeface (path);
+		// A missing asset throws, as on Android ("Font asset not found").
+		public static Typeface CreateFromAsset (AssetManager mgr, string path) { mgr.Open (path).Dispose (); return new Typeface (path); }
 	}
 }
 

@@ -26,7 +26,8 @@ namespace Android.Host
 		static readonly List<System.Threading.Tasks.Task> tasks = new List<System.Threading.Tasks.Task> ();
 
 		public static Application App { get; } = new Application ();
-		public static bool NetworkOn { get; set; } = true;
+		static bool networkOn = true;
+		public static bool NetworkOn { get => networkOn; set { networkOn = value; _ = Android.Net.OfflineRequests.Registered; } }
 		public static string LastTransition { get; internal set; }
 
 		// The device's data folder: $ANDROID_DATA_DIR, else ./device-data.
@@ -131,13 +132,17 @@ namespace Android.Host
 			try { return a.GetTypes (); } catch (ReflectionTypeLoadException e) { return e.Types.Where (t => t != null); }
 		}
 
-		// The Back key: cancels a cancelable dialog, else goes to the current activity (the current tab's child first).
+		// The Back key: cancels a cancelable dialog, else collapses an expanded action view, else goes to the current activity
+		// (the current tab's child first).
 		public static void Back () => RunOnUi (() => {
 			var d = Dialog;
 			if (d != null) { if (d.cancelable) d.Cancel (); return; }
 			var a = Current;
 			if (a == null) return;
-			((a as ActivityGroup)?.CurrentActivity ?? a).OnBackPressed ();
+			var t = (a as ActivityGroup)?.CurrentActivity ?? a;
+			// An expanded action view (the search field) collapses first, as AppCompat's action bar does.
+			if ((t.optionsMenu ?? a.optionsMenu) is Android.Views.MenuBuilder m && m.Items.FirstOrDefault (i => i.Expanded)?.CollapseActionView () == true) return;
+			t.OnBackPressed ();
 		});
 
 		// For tests: all activities, dialogs, notifications and events are gone; the network is on.
@@ -161,7 +166,8 @@ namespace Android.Host
 		// another app on the device (browser, dialer, mail, settings) or throws ActivityNotFoundException.
 		internal static void StartActivity (Context from, Intent intent)
 		{
-			if (intent.ComponentType != null) { Post (() => Launch (new Intent (intent))); return; }
+			// A start by the app is the user's choice: the activity in front hears it leaves (onUserLeaveHint) first.
+			if (intent.ComponentType != null) { Current?.PerformUserLeaveHint (); Post (() => Launch (new Intent (intent))); return; }
 			var scheme = intent.Data?.Scheme?.ToLowerInvariant ();
 			string app = null;
 			if (intent.Action == Intent.ActionView && (scheme == "http" || scheme == "https" || scheme == "geo")) app = "browser";
@@ -169,6 +175,7 @@ namespace Android.Host
 			else if (intent.Action == Intent.ActionSendto && scheme == "mailto") app = "mail";
 			else if (intent.Action != null && intent.Action.StartsWith ("android.settings.")) app = "settings";
 			if (app == null) throw new ActivityNotFoundException ("No Activity found to handle " + intent);
+			Current?.PerformUserLeaveHint ();
 			Record ("opened by another app (" + app + "): " + (intent.Data?.ToString () ?? intent.Action));
 			Post (() => Show (new OtherApp { What = app + ": " + (intent.Data?.ToString () ?? intent.Action), Intent = intent }));
 		}

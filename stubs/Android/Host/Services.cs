@@ -40,11 +40,17 @@ namespace Android.Host
 		public static void GpsFix (double lat, double lon) =>
 			AppHost.RunOnUi (() => LocationManager.Instance.Deliver (new Location (LocationManager.GpsProvider) { Latitude = lat, Longitude = lon }));
 
+		// Location settings: the gps provider on or off.
+		public static void GpsOn (bool on) => LocationManager.Instance.Enabled [LocationManager.GpsProvider] = on;
+
+		// The app's service of that kind (a GCM listener), as the manifest declares it.
+		static Type AppService<T> () => AppDomain.CurrentDomain.GetAssemblies ().SelectMany (a => { try { return a.GetTypes (); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where (t => t != null).ToArray (); } })
+			.First (t => !t.IsAbstract && t.IsSubclassOf (typeof (T)));
+
 		// The app's GcmListenerService gets the message on a worker thread, as Play Services delivers it.
 		public static Task Push (IDictionary<string, string> data)
 		{
-			var type = AppDomain.CurrentDomain.GetAssemblies ().SelectMany (a => { try { return a.GetTypes (); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where (t => t != null).ToArray (); } })
-				.First (t => !t.IsAbstract && typeof (GcmListenerService).IsAssignableFrom (t));
+			var type = AppService<GcmListenerService> ();
 			var bundle = new Bundle ();
 			foreach (var kv in data)
 				bundle.PutString (kv.Key, kv.Value);
@@ -52,6 +58,16 @@ namespace Android.Host
 				var service = (GcmListenerService) AppHost.CreateService (type);
 				service.OnMessageReceived (Android.Gms.Gcm.Iid.InstanceID.Sender ?? "", bundle);
 			});
+			AppHost.Track (task);
+			return task;
+		}
+
+		// Play Services replaces the token and tells the app's InstanceIDListenerService (OnTokenRefresh) on a worker thread.
+		public static Task RefreshToken ()
+		{
+			Android.Gms.Gcm.Iid.InstanceID.Renew ();
+			var type = AppService<Android.Gms.Gcm.Iid.InstanceIDListenerService> ();
+			var task = Task.Run (() => ((Android.Gms.Gcm.Iid.InstanceIDListenerService) AppHost.CreateService (type)).OnTokenRefresh ());
 			AppHost.Track (task);
 			return task;
 		}

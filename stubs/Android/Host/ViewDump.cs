@@ -67,6 +67,7 @@ namespace Android.Host
 				break;
 			case ImageView i:
 				if (i.Source != null) sb.Append (" image=").Append (i.Source);
+				else if (i.Background is Android.Graphics.Drawables.BitmapDrawable bg) sb.Append (" background=").Append (bg.Name);
 				break;
 			case WebView w:
 				sb.Append (w.Data != null ? " data=\"" + Short (w.Data) + "\"" : w.Url != null ? " url=" + w.Url : "");

@@ -1,4 +1,5 @@
-// Stands in for Mono.Android's Android.Net: Uri over System.Uri, and connectivity that follows AppHost.NetworkOn.
+// Stands in for Mono.Android's Android.Net: Uri over System.Uri, and connectivity that follows AppHost.NetworkOn
+// (with it off, http requests fail).
 namespace Android.Net
 {
 	public abstract class Uri : Java.Lang.Object
@@ -21,6 +22,14 @@ namespace Android.Net
 	public class NetworkInfo : Java.Lang.Object
 	{
 		public bool IsConnected => Android.Host.AppHost.NetworkOn;
+	}
+
+	// With the network off no server answers: an http request fails as on a device without connectivity.
+	sealed class OfflineRequests : System.Net.IWebRequestCreate
+	{
+		internal static readonly bool Registered = System.Net.WebRequest.RegisterPrefix ("http://", new OfflineRequests ());
+		public System.Net.WebRequest Create (System.Uri uri) => Android.Host.AppHost.NetworkOn ? System.Net.WebRequest.CreateDefault (uri)
+			: throw new System.Net.WebException ("Unable to resolve host \"" + uri.Host + "\": No address associated with hostname", System.Net.WebExceptionStatus.NameResolutionFailure);
 	}
 }
 

@@ -36,13 +36,6 @@ namespace Android.Views
 			void OnFocusChange (View v, bool hasFocus);
 		}
 
-		public class TouchEventArgs : EventArgs
-		{
-			public TouchEventArgs (bool handled, MotionEvent e) { Handled = handled; Event = e; }
-			public bool Handled { get; set; }
-			public MotionEvent Event { get; }
-		}
-
 		public View (Context context) { Context = context; }
 		public View (Context context, IAttributeSet attrs) : this (context) { }
 		protected View (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
@@ -143,7 +136,6 @@ namespace Android.Views
 		EventHandler click;
 		internal Action DefaultClick;
 		public event EventHandler Click { add { click += value; Clickable = true; } remove { click -= value; } }
-		public event EventHandler<TouchEventArgs> Touch;
 
 		public bool PerformClick ()
 		{
@@ -152,15 +144,7 @@ namespace Android.Views
 			return false;
 		}
 
-		public virtual bool DispatchTouchEvent (MotionEvent e)
-		{
-			if (Touch != null) {
-				var a = new TouchEventArgs (true, e);
-				Touch (this, a);
-				if (a.Handled) return true;
-			}
-			return OnTouchEvent (e);
-		}
+		public virtual bool DispatchTouchEvent (MotionEvent e) => OnTouchEvent (e);
 
 		bool pressed;
 		public virtual bool OnTouchEvent (MotionEvent e)
@@ -313,23 +297,18 @@ namespace Android.Views
 	{
 		float x, y;
 		public MotionEventActions Action { get; internal set; }
-		public MotionEventActions ActionMasked => Action;
 		public long DownTime { get; private set; }
 		public long EventTime { get; private set; }
 		public MetaKeyStates MetaState { get; private set; }
-		public float RawX { get; private set; }
-		public float RawY { get; private set; }
 		public float GetX () => x;
 		public float GetY () => y;
 		public void OffsetLocation (float deltaX, float deltaY) { x += deltaX; y += deltaY; }
-		public void SetLocation (float x, float y) { this.x = x; this.y = y; }
-		public void Recycle () { }
 
 		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState) =>
-			new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, x = x, y = y, RawX = x, RawY = y, MetaState = metaState };
+			new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, x = x, y = y, MetaState = metaState };
 
 		public static MotionEvent Obtain (MotionEvent other) =>
-			new MotionEvent { DownTime = other.DownTime, EventTime = other.EventTime, Action = other.Action, x = other.x, y = other.y, RawX = other.RawX, RawY = other.RawY, MetaState = other.MetaState };
+			new MotionEvent { DownTime = other.DownTime, EventTime = other.EventTime, Action = other.Action, x = other.x, y = other.y, MetaState = other.MetaState };
 
 		internal MotionEvent Moved (float dx, float dy) { var e = Obtain (this); e.OffsetLocation (dx, dy); return e; }
 		public override string ToString () => $"MotionEvent {Action} ({x},{y})";

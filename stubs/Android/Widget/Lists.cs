@@ -206,7 +206,7 @@ namespace Android.Widget
 		View MakeRow (int position)
 		{
 			var f = FixedRow (position);
-			if (f != null) return f;
+			if (f != null) { f.itemViewType = -1; return f; }
 			int k = position - HeadersCount, type = adapter.GetItemViewType (k);
 			View convert = scrap.TryGetValue (type, out var s) && s.Count > 0 ? s.Pop () : null;
 			var v = adapter.GetView (k, convert, this);
@@ -228,7 +228,7 @@ namespace Android.Widget
 			dirty = false;
 			if (rebuild) {
 				foreach (var row in rows)
-					if (FixedRow (row.Key) == null) {
+					if (row.Value.itemViewType >= 0) {
 						int type = row.Value.itemViewType;
 						if (!scrap.TryGetValue (type, out var s)) scrap [type] = s = new Stack<View> ();
 						s.Push (row.Value);
@@ -293,8 +293,6 @@ namespace Android.Widget
 
 		public Drawable Divider { get; set; }
 		public int DividerHeight { get; set; }
-		public int HeaderViewsCount => headers.Count;
-		public int FooterViewsCount => footers.Count;
 		public void AddHeaderView (View v) { headers.Add (v); dirty = true; }
 		public void AddFooterView (View v) { footers.Add (v); dirty = true; }
 

@@ -43,7 +43,6 @@ namespace Android.Widget
 
 		public event EventHandler<TabChangeEventArgs> TabChanged;
 		public TabWidget TabWidget => FindViewById (Android.Resource.Id.Tabs) as TabWidget;
-		public string CurrentTabTag => current < 0 ? null : tabs [current].Tag;
 		public void Setup (LocalActivityManager activityGroup) { activities = activityGroup; }
 		public TabSpec NewTabSpec (string tag) => new TabSpec (tag);
 

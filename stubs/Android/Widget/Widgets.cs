@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's plain widgets (Android.Widget): TextView, Button, EditText, ImageView, ImageButton, ProgressBar
+// Stand-in for Mono.Android's plain widgets (Android.Widget): TextView, Button, ImageView, ImageButton, ProgressBar
 // and the layouts (LinearLayout stacks its children by LayoutParams and weights; FrameLayout, RelativeLayout, AbsoluteLayout,
 // ScrollView lay them over each other). Text and images are kept for the screen dump; content sizes are rough.
 using System;
@@ -46,12 +46,6 @@ namespace Android.Widget
 	{
 		public Button (Context context) : base (context) { Clickable = true; }
 		public Button (Context context, IAttributeSet attrs) : base (context, attrs) { Clickable = true; }
-	}
-
-	public class EditText : TextView
-	{
-		public EditText (Context context) : base (context) { Clickable = true; }
-		public EditText (Context context, IAttributeSet attrs) : base (context, attrs) { Clickable = true; }
 	}
 
 	public class ImageView : View

@@ -27,6 +27,7 @@ namespace Android.Support.V4.View
 	{
 		public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
 
+		// Implemented by the app, never registered (HomeActivity_v9).
 		public interface IOnPageChangeListener : IJavaObject
 		{
 			void OnPageScrollStateChanged (int state);
@@ -41,7 +42,6 @@ namespace Android.Support.V4.View
 		int current;
 		// The pages the adapter made: position -> its object.
 		internal readonly SortedDictionary<int, Java.Lang.Object> items = new SortedDictionary<int, Java.Lang.Object> ();
-		readonly List<IOnPageChangeListener> listeners = new List<IOnPageChangeListener> ();
 
 		public PagerAdapter Adapter {
 			get => adapter;
@@ -59,7 +59,6 @@ namespace Android.Support.V4.View
 		}
 
 		public int CurrentItem { get => current; set => SetCurrentItem (value, false); }
-		public void AddOnPageChangeListener (IOnPageChangeListener listener) { listeners.Add (listener); }
 
 		public void SetCurrentItem (int item, bool smoothScroll)
 		{
@@ -68,7 +67,6 @@ namespace Android.Support.V4.View
 			if (item == current && items.Count > 0) return;
 			current = item;
 			Populate ();
-			foreach (var l in listeners.ToArray ()) l.OnPageSelected (item);
 		}
 
 		void Populate ()
@@ -113,14 +111,13 @@ namespace Android.Support.V4.View
 
 		float downX, downY;
 		bool dragging;
-		void State (int s) { foreach (var l in listeners.ToArray ()) l.OnPageScrollStateChanged (s); }
 
 		public override bool OnInterceptTouchEvent (MotionEvent ev)
 		{
 			if (ev.Action == MotionEventActions.Down) { downX = ev.GetX (); downY = ev.GetY (); dragging = false; return false; }
 			if (ev.Action == MotionEventActions.Move && !dragging) {
 				float dx = Math.Abs (ev.GetX () - downX), dy = Math.Abs (ev.GetY () - downY);
-				if (dx > 8 * Host.ViewDump.Density && dx > dy) { dragging = true; State (ScrollStateDragging); }
+				dragging = dx > 8 * Host.ViewDump.Density && dx > dy;
 			}
 			return dragging;
 		}
@@ -131,16 +128,14 @@ namespace Android.Support.V4.View
 			switch (ev.Action) {
 			case MotionEventActions.Down: downX = ev.GetX (); downY = ev.GetY (); break;
 			case MotionEventActions.Move:
-				if (!dragging && Math.Abs (ev.GetX () - downX) > 8 * Host.ViewDump.Density) { dragging = true; State (ScrollStateDragging); }
+				dragging |= Math.Abs (ev.GetX () - downX) > 8 * Host.ViewDump.Density;
 				break;
 			case MotionEventActions.Up:
 			case MotionEventActions.Cancel:
 				if (dragging) {
 					float dx = ev.GetX () - downX;
 					dragging = false;
-					State (ScrollStateSettling);
 					if (ev.Action == MotionEventActions.Up && Math.Abs (dx) > Width / 4) SetCurrentItem (current + (dx < 0 ? 1 : -1), true);
-					State (ScrollStateIdle);
 				}
 				break;
 			}
