@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using Android.Host;
 using TaltaDex.Helpers;
@@ -38,6 +39,16 @@ public class AppSession : IDisposable
 
 	// One device command; gives what the device prints (the screen after it).
 	public string Run (string command) => Device.Run (command);
+
+	// The first usage-log entry the server received that starts with entry, or null (the logger sends from a worker thread).
+	public string Logged (string entry)
+	{
+		for (int i = 0; i < 100; i++, System.Threading.Thread.Sleep (50))
+			lock (Server.Logs)
+				if (Server.Logs.FirstOrDefault (l => l.StartsWith (entry)) is string l)
+					return l;
+		return null;
+	}
 
 	// Starts the MainLauncher and lets the download finish: the screen is Home's (with Welcome over it).
 	public string Start ()

@@ -10,7 +10,6 @@ public class HomeJobTests
 	// Home under Welcome: Back closes Welcome.
 	static string Home (AppSession app) { app.Start (); return app.Run ("back"); }
 
-	static bool Logged (AppSession app, string entry) { lock (app.Server.Logs) return app.Server.Logs.Any (l => l.StartsWith (entry)); }
 
 	// The sample data with extra SQL after it.
 	static string Data (string sql)
@@ -33,8 +32,8 @@ public class HomeJobTests
 			screen = app.Run ("item gridview 7");
 			Assert.Contains ("opened by another app (browser): http://www.deals.example/offers", screen);
 			app.Run ("wait");
-			Assert.True (Logged (app, "operation=Cat1Selected param1=1 ") && Logged (app, "operation=Cat2Selected param1=1 param2= "));
-			Assert.True (Logged (app, "operation=Cat1Selected param1=8 "));
+			Assert.True (app.Logged ("operation=Cat1Selected param1=1 ") != null && app.Logged ("operation=Cat2Selected param1=1 param2= ") != null);
+			Assert.True (app.Logged ("operation=Cat1Selected param1=8 ") != null);
 		}
 	}
 
@@ -50,7 +49,7 @@ public class HomeJobTests
 			var screen = app.Run ("wait");
 			Assert.Contains ("activity ListActivity2_v2", screen);
 			Assert.Contains ("action bar: \"Two shops\"", screen);
-			Assert.True (Logged (app, "operation=Cat2Selected param1=7 param2=72 "));
+			Assert.True (app.Logged ("operation=Cat2Selected param1=7 param2=72 ") != null);
 		}
 	}
 
@@ -100,7 +99,7 @@ public class HomeJobTests
 			Assert.Contains ("#imageView1 ImageView image=logo", screen);
 			Assert.Contains ("ImageView image=info", screen.Substring (screen.IndexOf ("#footer")));
 			Assert.Contains ("menu: menu_item_map", screen);
-			Assert.True (Logged (app, "operation=CreditsSelected"));
+			Assert.True (app.Logged ("operation=CreditsSelected") != null);
 			Assert.Contains ("[stack: HomeActivity_v9]", app.Run ("menu menu_item_map"));
 			Assert.Contains ("[stack: HomeActivity_v9 > WelcomeActivity]", app.Run ("start WelcomeActivity"));
 			// A tap on the footer's info icon.

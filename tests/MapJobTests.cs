@@ -9,15 +9,7 @@ using Xunit;
 // two shops, from the pinmark filter, from an event detail; DetailEventActivity_v2 from the map and from a push.
 public class MapJobTests
 {
-	static bool Logged (AppSession app, string entry) { lock (app.Server.Logs) return app.Server.Logs.Any (l => l.StartsWith (entry)); }
 
-	// A new process: no singleton (the splash builds it and loads the configuration), so no flags or lists of earlier sessions.
-	static AppSession Session ()
-	{
-		var app = new AppSession ();
-		GaldaLio.AppVociDroidSingleton.Instance = null;
-		return app;
-	}
 
 	// Home's banner cell "Two shops" (it opens its list from a worker thread), the list's map item.
 	static string ShopListMap (AppSession app)
@@ -53,14 +45,14 @@ public class MapJobTests
 	[Fact]
 	public void MapShowsTheShopsFitsThemAndTheUserAndOffersDetailAndDirections ()
 	{
-		using (var app = Session ()) {
+		using (var app = new AppSession ()) {
 			app.Run ("gps 43.80 11.30");
 			var s = OpenMap (app);
 			Assert.Contains ("marker 0 m0 \"Shop One\" \"Via Uno 10\" at 43.775,11.25", s);
 			Assert.Contains ("marker 1 m1 \"Shop Two\" \"Via Due 11\" at 43.776,11.249", s);
 			Assert.Contains ("map type 1, my location on, camera 43.7875,11.2745 bounds 43.775,11.249..43.8,11.3", s);
 			app.Run ("wait");
-			Assert.True (Logged (app, "operation=MapSelected"));
+			Assert.True (app.Logged ("operation=MapSelected") != null);
 			Assert.Contains ("[info window]", app.Run ("marker 1").Split ('\n').Single (l => l.Contains ("Shop Two")));
 			s = app.Run ("infowindow 1");
 			Assert.Contains ("dialog: What do you want to do?\n  [0] Details\n  [1] Directions", s);
@@ -92,7 +84,7 @@ public class MapJobTests
 	[Fact]
 	public void PinmarkFilterRedrawsThePinsOfTheChosenCategoryOrToasts ()
 	{
-		using (var app = Session ()) {
+		using (var app = new AppSession ()) {
 			OpenMap (app);
 			var s = app.Run ("menu showOptionsPinmarks");
 			Assert.Contains ("dialog: Show on the map\n  [0] Restaurants\n  [1] Pizzerias\n  [2] Trattorias\n  [3] Hotels", s);
@@ -137,7 +129,7 @@ public class MapJobTests
 	[Fact]
 	public void GpsOffPromptsOnceWithItsSettingsButton ()
 	{
-		using (var app = Session ()) {
+		using (var app = new AppSession ()) {
 			try {
 				app.Run ("gps off");
 				var s = ShopListMap (app);
@@ -157,7 +149,7 @@ public class MapJobTests
 	[Fact]
 	public void EventDetailShowsTheEventAndItsButtonsWork ()
 	{
-		using (var app = Session ()) {
+		using (var app = new AppSession ()) {
 			var s = OpenEvent (app, "1");
 			Assert.Contains ("action bar: \"Jazz night\"", s);
 			Assert.Contains ("#immagine_top ImageView image=http://ws.example:8080/WebServices//images/draririx/shop/640/event1.png", s);
@@ -195,14 +187,14 @@ public class MapJobTests
 			Assert.Contains ("activity DetailEventActivity_v2", app.Run ("back"));
 			app.Run ("wait");
 			foreach (var op in new [] { "EventSelected param1=1", "EventCall param1=1", "EventEmail param1=1", "EventSocial param1=1", "MapSelected" })
-				Assert.True (Logged (app, "operation=" + op), op);
+				Assert.True (app.Logged ("operation=" + op) != null, op);
 		}
 	}
 
 	[Fact]
 	public void EventWithoutCoordinatesOrContactsHasItsButtonsOffAndAnImagelessOneAnOffPin ()
 	{
-		using (var app = Session ()) {
+		using (var app = new AppSession ()) {
 			var s = OpenEvent (app, "2");
 			Assert.Contains ("#immagine_top_container LinearLayout (gone)", s);
 			Assert.Contains ("#go_number1 LinearLayout (gone)", s);

@@ -10,8 +10,6 @@ public class PushJobTests
 {
 	static int Count (AppSession app, string what) { lock (app.Server.Logs) return app.Server.Logs.Count (l => l.Contains (what)); }
 
-	// As a new process: the app's singleton is gone, so the splash runs the bootstrap in this session's data folder.
-	static string Start (AppSession app) { GaldaLio.AppVociDroidSingleton.Instance = null; return app.Start (); }
 
 	static void Register () { AppHost.App.StartService (new Intent (AppHost.App, typeof (GaldaLio.GaldaLioGcmRegistrationService))); AppHost.WaitIdle (); }
 
@@ -20,7 +18,7 @@ public class PushJobTests
 	public void SplashRegistersTheTokenAndARefreshReplacesIt ()
 	{
 		using (var app = new AppSession ()) {
-			Start (app);
+			app.Start ();
 			var first = SKProperties.GetValue ("PushDeviceToken");
 			Assert.Equal ("registerDeviceServlet app=draririx&device=android&deviceId=" + SKCostants.GUID + "&regId=" + first + "&lang=en", app.Server.Registrations.Last ());
 			int n = app.Server.Registrations.Count;
@@ -37,7 +35,7 @@ public class PushJobTests
 	public void TheSameTokenIsNotSentAgainAndAFailedOneIsRetried ()
 	{
 		using (var app = new AppSession ()) {
-			Start (app);
+			app.Start ();
 			int n = app.Server.Registrations.Count;
 			Register ();
 			Assert.Equal (n, app.Server.Registrations.Count);
@@ -59,7 +57,7 @@ public class PushJobTests
 	public void PushInFrontAsksThenSeeReloadsAndOpensTheShop ()
 	{
 		using (var app = new AppSession ()) {
-			Start (app);
+			app.Start ();
 			app.Run ("push alert=Nuovo params=S:101");
 			var screen = app.Run ("wait");
 			Assert.Contains ("dialog: New shop\n  Nuovo\n  [0] Close\n  [1] See", screen);
@@ -75,7 +73,7 @@ public class PushJobTests
 	public void PushInFrontForAnEventOrWithoutObject ()
 	{
 		using (var app = new AppSession ()) {
-			Start (app);
+			app.Start ();
 			app.Run ("back");
 			app.Run ("push alert=Evento params=E:1");
 			Assert.Contains ("dialog: New event", app.Run ("wait"));
@@ -98,7 +96,7 @@ public class PushJobTests
 	public void PushInTheBackgroundPostsANotificationThatOpensTheDetail ()
 	{
 		using (var app = new AppSession ()) {
-			Start (app);
+			app.Start ();
 			app.Run ("back");
 			app.Run ("back");
 			Assert.Contains ("(home screen: no activity of the app)", app.Run ("back"));
@@ -115,7 +113,7 @@ public class PushJobTests
 	public void ANotificationForAMissingShopEndsOnHome ()
 	{
 		using (var app = new AppSession ()) {
-			Start (app);
+			app.Start ();
 			app.Run ("back");
 			app.Run ("back");
 			app.Run ("back");

@@ -10,7 +10,6 @@ public class ShopJobTests
 	// Home under Welcome: Back closes Welcome.
 	static string Home (AppSession app) { app.Start (); return app.Run ("back"); }
 
-	static bool Logged (AppSession app, string entry) { app.Run ("wait"); lock (app.Server.Logs) return app.Server.Logs.Any (l => l.StartsWith (entry)); }
 
 	static string Current => AppHost.Current.GetType ().Name;
 
@@ -42,7 +41,7 @@ public class ShopJobTests
 			screen = app.Run ("search action_search zzz");
 			Assert.Contains ("* toast: No results", screen);
 			Assert.Contains ("rows=4", screen);
-			Assert.True (Logged (app, "operation=Search param1=GADGET ") && Logged (app, "operation=Search param1=zzz "));
+			Assert.True (app.Logged ("operation=Search param1=GADGET ") != null && app.Logged ("operation=Search param1=zzz ") != null);
 			screen = app.Run ("menu action_gotomap");
 			Assert.Contains ("activity MapActivity_v4", screen);
 			Assert.Contains ("\"Shop One\" \"Via Uno 10\" at 43.775,11.25", screen);
@@ -128,7 +127,7 @@ public class ShopJobTests
 			app.Run ("back");
 			Assert.Equal ("DetailActivity_v2", Current);
 			foreach (var op in new [] { "StoreSelected", "StoreCall", "StoreEmail", "StoreSocial" })
-				Assert.True (Logged (app, "operation=" + op + " param1=101 "), op);
+				Assert.True (app.Logged ("operation=" + op + " param1=101 ") != null, op);
 			app.Run ("back");
 			Assert.Equal ("HomeActivity_v9", Current);
 		}

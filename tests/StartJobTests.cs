@@ -11,25 +11,6 @@ using Xunit;
 
 public class StartJobTests
 {
-	[Fact]
-	public void SplashDownloadsTheDatabaseAndOpensHome ()
-	{
-		using (var app = new AppSession ()) {
-			var screen = app.Start ();
-			Assert.Contains ("HomeActivity_v9 > WelcomeActivity", screen);
-		}
-	}
-
-	// An entry of the usage log that the server received (the logger sends from a worker thread).
-	static string Logged (AppSession app, string operation)
-	{
-		for (int i = 0; i < 100; i++, Thread.Sleep (50))
-			lock (app.Server.Logs)
-				if (app.Server.Logs.FirstOrDefault (l => l.StartsWith ("operation=" + operation + " ")) is string l)
-					return l;
-		return null;
-	}
-
 	// J11/J12, §4.1: the push registration, the start and the download logged with their values, Home's categories.
 	[Fact]
 	public void StartRegistersLogsAndHomeShowsTheCategories ()
@@ -41,8 +22,8 @@ public class StartJobTests
 			Assert.Contains ("\"Restaurants\"", screen);
 			Assert.Contains ("\"Web deals\"", screen);
 			Assert.Contains (app.Server.Registrations, r => r.StartsWith ("registerDeviceServlet app=draririx&device=android&"));
-			Assert.Matches (@"^operation=AppStarted date=\d{4}-\d\d-\d\dT", Logged (app, "AppStarted"));
-			Assert.NotNull (Logged (app, "DbDownload"));
+			Assert.Matches (@"^operation=AppStarted date=\d{4}-\d\d-\d\dT", app.Logged ("operation=AppStarted "));
+			Assert.NotNull (app.Logged ("operation=DbDownload "));
 		}
 	}
 
@@ -68,7 +49,7 @@ public class StartJobTests
 			app.Server.Start (port);
 			app.Run ("dialog OK");
 			Assert.Contains ("[stack: HomeActivity_v9 > WelcomeActivity]", app.Run ("wait"));
-			Assert.Matches ("^operation=DbDownloadFailed param1=.+ date=", Logged (app, "DbDownloadFailed"));
+			Assert.Matches ("^operation=DbDownloadFailed param1=.+ date=", app.Logged ("operation=DbDownloadFailed "));
 		}
 		using (var app = new AppSession ()) {
 			app.Run ("network off");

@@ -42,7 +42,6 @@ public class TabsJobTests
 		Assert.True (Label (1 - tab, id).TextColor == Color.White && Label (1 - tab, id).Style == TypefaceStyle.Normal);
 	}
 
-	static bool Logged (AppSession app, string entry) { lock (app.Server.Logs) return app.Server.Logs.Any (l => l.StartsWith (entry)); }
 
 	[Fact]
 	public void ShopTabsShowCategoriesAndEventsOfTheirGroups ()
@@ -60,11 +59,11 @@ public class TabsJobTests
 			Assert.Contains ("\"Christmas market\"", s);
 			Assert.DoesNotContain ("Jazz night", s);
 			Selected (1, Id.tabsText);
-			Assert.True (Logged (app, "operation=EventListSelected param1=1"));
+			Assert.True (app.Logged ("operation=EventListSelected param1=1") != null);
 			s = Tab (app, 0);
 			Assert.Contains ("tab activity ListActivity_v4", s);
 			Selected (0, Id.tabsText);
-			Assert.True (Logged (app, "operation=Cat1Selected param1=3"));
+			Assert.True (app.Logged ("operation=Cat1Selected param1=3") != null);
 			Assert.Contains ("activity WelcomeActivity", app.Run ("back"));
 		}
 	}
@@ -80,11 +79,11 @@ public class TabsJobTests
 			Assert.Contains ("\"Christmas market\"", s);
 			Assert.DoesNotContain ("Jazz night", s);
 			Selected (1, Id.events_view_tab_header_label);
-			Assert.True (Logged (app, "operation=EventListSelected param1=1"));
+			Assert.True (app.Logged ("operation=EventListSelected param1=1") != null);
 			s = Tab (app, 0);
 			Assert.Contains ("\"Jazz night\"", s);
 			Selected (0, Id.events_view_tab_header_label);
-			Assert.True (Logged (app, "operation=EventListSelected param1=2"));
+			Assert.True (app.Logged ("operation=EventListSelected param1=2") != null);
 			Assert.Contains ("activity WelcomeActivity", app.Run ("back"));
 		}
 	}
@@ -103,7 +102,7 @@ public class TabsJobTests
 			Assert.Contains ("\"Libreria Dante\"", s);
 			Assert.DoesNotContain ("Boutique Elle", s);
 			app.Run ("wait");
-			Assert.True (Logged (app, "operation=Cat2Selected param1=3 param2=32"));
+			Assert.True (app.Logged ("operation=Cat2Selected param1=3 param2=32") != null);
 			app.Run ("back");
 			Assert.Contains ("* toast: No results", app.Run ("search menu_action_search_list1 zzz"));
 			s = app.Run ("search menu_action_search_list1 dress");
@@ -167,7 +166,7 @@ public class TabsJobTests
 			Assert.Contains ("#label31 TextView \"Ended\"", s);
 			Assert.DoesNotContain ("Current events", s);
 			app.Run ("wait");
-			Assert.True (Logged (app, "operation=Search param1=market"));
+			Assert.True (app.Logged ("operation=Search param1=market") != null);
 			s = app.Run ("search menu_search theatre");
 			Assert.Contains ("\"Comedy week\"", s);
 			Assert.DoesNotContain ("Antiques market", s);
