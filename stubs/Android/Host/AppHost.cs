@@ -82,7 +82,14 @@ namespace Android.Host
 		}
 		static int poolFloor = BusyPool ();
 
-		// Waits until the UI queue has nothing due and (with background) no IntentService or tracked task runs and the thread
+		// Work the app queues (Task.Run) starts on a thread at once, as WaitIdle counts busy threads, not queued work.
+		static AppHost ()
+		{
+			ThreadPool.GetMinThreads (out var w, out var io);
+			ThreadPool.SetMinThreads (Math.Max (w, 64), io);
+		}
+
+		// Waits until the UI queue has nothing due and (with background) no IntentService, async handler or tracked task runs and the thread
 		// pool is quiet, or ms pass.
 		public static bool WaitIdle (int ms = 5000, bool background = true)
 		{
@@ -145,7 +152,7 @@ namespace Android.Host
 			t.OnBackPressed ();
 		});
 
-		// For tests: all activities, dialogs, notifications and events are gone; the network is on.
+		// For tests: all activities, dialogs, notifications and events are gone; the network and location are as on a new device.
 		public static void Reset () => RunOnUi (() => {
 			foreach (var a in Stack.Reverse ()) a.MoveTo (Activity.State.Destroyed);
 			lock (stack) stack.Clear ();
@@ -153,6 +160,7 @@ namespace Android.Host
 			lock (notifications) notifications.Clear ();
 			TakeEvents ();
 			NetworkOn = true;
+			Android.Locations.LocationManager.Instance.Reset ();
 		});
 
 		internal static void KillProcess ()

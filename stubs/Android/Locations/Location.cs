@@ -67,6 +67,14 @@ namespace Android.Locations
 				return last.TryGetValue (provider, out var l) ? l : null;
 		}
 
+		// A new device: every provider on, no fix and no listener.
+		internal void Reset ()
+		{
+			foreach (var p in Enabled.Keys.ToList ()) Enabled [p] = true;
+			lock (last) last.Clear ();
+			lock (listeners) listeners.Clear ();
+		}
+
 		// Called on the UI thread: the fix becomes the last known one of its provider (and of passive) and reaches
 		// the listeners of its provider and of passive.
 		internal void Deliver (Location fix)

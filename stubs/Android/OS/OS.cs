@@ -76,6 +76,9 @@ namespace Android.OS
 		public override void Post (SendOrPostCallback d, object state) => looper.Post (() => d (state));
 		public override void Send (SendOrPostCallback d, object state) => Android.Host.AppHost.RunOnUi (() => d (state));
 		public override SynchronizationContext CreateCopy () => this;
+		// An async void method started on the UI thread (an event handler awaiting Task.Run) is background work until it ends.
+		public override void OperationStarted () => Interlocked.Increment (ref Android.Host.AppHost.busyWorkers);
+		public override void OperationCompleted () => Interlocked.Decrement (ref Android.Host.AppHost.busyWorkers);
 	}
 
 	public class Handler : Java.Lang.Object
