@@ -86,6 +86,8 @@ namespace Android.App
 			}
 		}
 
+		internal static void Clear () { lock (active) active.Clear (); }
+
 		public void Send ()
 		{
 			lock (active) {

@@ -152,7 +152,7 @@ namespace Android.Host
 			t.OnBackPressed ();
 		});
 
-		// For tests: all activities, dialogs, notifications and events are gone; the network and location are as on a new device.
+		// For tests: all activities, dialogs, notifications, pending intents and events are gone; the network and location are as on a new device.
 		public static void Reset () => RunOnUi (() => {
 			foreach (var a in Stack.Reverse ()) a.MoveTo (Activity.State.Destroyed);
 			lock (stack) stack.Clear ();
@@ -161,6 +161,7 @@ namespace Android.Host
 			TakeEvents ();
 			NetworkOn = true;
 			Android.Locations.LocationManager.Instance.Reset ();
+			PendingIntent.Clear ();
 		});
 
 		internal static void KillProcess ()
