@@ -16,7 +16,7 @@ namespace Android.App
 
 		public Dialog (Context context) { Context = context; }
 		public Context Context { get; }
-		public bool IsShowing { get; private set; }
+		public bool IsShowing { get; internal set; }
 		public Window Window => window ?? (window = new Window (Context));
 		public event EventHandler CancelEvent;
 		public event EventHandler DismissEvent;

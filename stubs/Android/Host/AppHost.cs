@@ -156,7 +156,7 @@ namespace Android.Host
 		public static void Reset () => RunOnUi (() => {
 			foreach (var a in Stack.Reverse ()) a.MoveTo (Activity.State.Destroyed);
 			lock (stack) stack.Clear ();
-			lock (dialogs) dialogs.Clear ();
+			lock (dialogs) { dialogs.ForEach (d => d.IsShowing = false); dialogs.Clear (); }
 			lock (notifications) notifications.Clear ();
 			TakeEvents ();
 			NetworkOn = true;
