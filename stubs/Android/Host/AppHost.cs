@@ -90,21 +90,37 @@ namespace Android.Host
 		}
 
 		// Waits until the UI queue has nothing due and (with background) no IntentService, async handler or tracked task runs and the thread
-		// pool is quiet, or ms pass.
+		// pool is quiet, then lays the screen out, until that leaves it so, or ms pass.
 		public static bool WaitIdle (int ms = 5000, bool background = true)
 		{
 			var end = DateTime.UtcNow.AddMilliseconds (ms);
 			int quiet = 0;
+			bool laidOut = false;
 			while (DateTime.UtcNow < end) {
 				var pool = BusyPool ();
 				poolFloor = Math.Min (poolFloor, pool);
 				bool tasksDone;
 				lock (tasks) { tasks.RemoveAll (t => t.IsCompleted); tasksDone = tasks.Count == 0; }
-				quiet = Looper.MainLooper.IsIdle (300) && (!background || busyWorkers == 0 && tasksDone && pool <= poolFloor) ? quiet + 1 : 0;
-				if (quiet >= 3) return true;
+				if (!Looper.MainLooper.IsIdle (300) || background && (busyWorkers != 0 || !tasksDone || pool > poolFloor)) {
+					quiet = 0;
+					laidOut = false;
+				} else if (++quiet >= 3) {
+					if (laidOut) return true;
+					// As Android draws after changes: a layout pass, which asks lists and pagers for the rows they show.
+					RunOnUi (LayOut);
+					laidOut = true;
+					quiet = 0;
+				}
 				Thread.Sleep (20);
 			}
 			return false;
+		}
+
+		static void LayOut ()
+		{
+			try {
+				if (Current is Activity a && !(a is OtherApp)) ViewDump.Layout (a.Window.DecorView, ViewDump.ScreenWidth, ViewDump.ScreenHeight);
+			} catch (Exception e) { Crash (e); }
 		}
 
 		// Background work of the stand-in (image downloads, pushes) that WaitIdle waits for.
