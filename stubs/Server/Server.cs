@@ -121,7 +121,9 @@ namespace GaldaLioServer
 				} else
 					code = 404;
 				Console.WriteLine("{0} {1} -> {2} {3} bytes {4}", method, request[1], code, answer.Length, note);
-				Write(s, Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\nConnection: close\r\n\r\n",
+				// The app reaches this server as its proxy, and Mono's client then reads Proxy-Connection: without it, the client would
+				// send its next request on this closed connection.
+				Write(s, Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0} {1}\r\nContent-Type: {2}\r\nContent-Length: {3}\r\nConnection: close\r\nProxy-Connection: close\r\n\r\n",
 					code, code == 200 ? "OK" : "Not Found", type, answer.Length)));
 				Write(s, answer);
 			}

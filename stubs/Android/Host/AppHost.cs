@@ -90,7 +90,7 @@ namespace Android.Host
 		}
 
 		// Waits until the UI queue has nothing due and (with background) no IntentService, async handler or tracked task runs and the thread
-		// pool is quiet, then lays the screen out, until that leaves it so, or ms pass.
+		// pool is quiet (with background, also once the screen is laid out again), or ms pass.
 		public static bool WaitIdle (int ms = 5000, bool background = true)
 		{
 			var end = DateTime.UtcNow.AddMilliseconds (ms);
@@ -105,11 +105,11 @@ namespace Android.Host
 					quiet = 0;
 					laidOut = false;
 				} else if (++quiet >= 3) {
-					if (laidOut) return true;
+					if (laidOut || !background) return true;
 					// As Android draws after changes: a layout pass, which asks lists and pagers for the rows they show.
 					RunOnUi (LayOut);
 					laidOut = true;
-					quiet = 0;
+					quiet = 2;
 				}
 				Thread.Sleep (20);
 			}
