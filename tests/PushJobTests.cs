@@ -22,8 +22,8 @@ public class PushJobTests
 			var first = SKProperties.GetValue ("PushDeviceToken");
 			Assert.Equal ("registerDeviceServlet app=draririx&device=android&deviceId=" + SKCostants.GUID + "&regId=" + first + "&lang=en", app.Server.Registrations.Last ());
 			int n = app.Server.Registrations.Count;
-			Services.RefreshToken ().Wait ();
-			AppHost.WaitIdle ();
+			app.Run ("token");
+			app.Run ("wait");
 			var second = SKProperties.GetValue ("PushDeviceToken");
 			Assert.NotEqual (first, second);
 			Assert.Equal (new [] { "unregister DeviceID=" + first, "registerDeviceServlet app=draririx&device=android&deviceId=" + SKCostants.GUID + "&regId=" + second + "&lang=en" },
@@ -42,8 +42,8 @@ public class PushJobTests
 			// Another token while the server can't be reached: the old one is dropped and the new one is not stored.
 			var proxy = WebRequest.DefaultWebProxy;
 			WebRequest.DefaultWebProxy = new WebProxy ("http://127.0.0.1:1");
-			Services.RefreshToken ().Wait ();
-			AppHost.WaitIdle ();
+			app.Run ("token");
+			app.Run ("wait");
 			WebRequest.DefaultWebProxy = proxy;
 			Assert.Null (SKProperties.GetValue ("PushDeviceToken"));
 			Assert.Equal (n, app.Server.Registrations.Count);

@@ -20,15 +20,6 @@ public class TabsJobTests
 		return app;
 	}
 
-	// A finger on the header of tab i.
-	static string Tab (AppSession app, int i)
-	{
-		int [] at = new int [2];
-		AppHost.RunOnUi (() => { var v = ((TabActivity)AppHost.Current).TabHost.TabWidget.GetChildAt (i); v.GetLocationOnScreen (at); at [0] += v.Width / 2; at [1] += v.Height / 2; });
-		app.Run ($"drag {at [0]} {at [1]} {at [0]} {at [1]}");
-		return app.Run ("wait");
-	}
-
 	static TextView Label (int tab, int id)
 	{
 		TextView t = null;
@@ -54,13 +45,15 @@ public class TabsJobTests
 			Assert.Contains ("\"Fashion\"", s);
 			Assert.Contains ("\"Books\"", s);
 			Selected (0, Id.tabsText);
-			s = Tab (app, 1);
+			app.Run ("item Tabs 1");
+			s = app.Run ("wait");
 			Assert.Contains ("tab activity ListEventsActivity_v2", s);
 			Assert.Contains ("\"Christmas market\"", s);
 			Assert.DoesNotContain ("Jazz night", s);
 			Selected (1, Id.tabsText);
 			Assert.True (app.Logged ("operation=EventListSelected param1=1") != null);
-			s = Tab (app, 0);
+			app.Run ("item Tabs 0");
+			s = app.Run ("wait");
 			Assert.Contains ("tab activity ListActivity_v4", s);
 			Selected (0, Id.tabsText);
 			Assert.True (app.Logged ("operation=Cat1Selected param1=3") != null);
@@ -75,12 +68,14 @@ public class TabsJobTests
 			Assert.Contains ("tab activity ListEventsActivity_v2", s);
 			Assert.Contains ("\"Jazz night\"", s);
 			Assert.DoesNotContain ("Christmas market", s);
-			s = Tab (app, 1);
+			app.Run ("item Tabs 1");
+			s = app.Run ("wait");
 			Assert.Contains ("\"Christmas market\"", s);
 			Assert.DoesNotContain ("Jazz night", s);
 			Selected (1, Id.events_view_tab_header_label);
 			Assert.True (app.Logged ("operation=EventListSelected param1=1") != null);
-			s = Tab (app, 0);
+			app.Run ("item Tabs 0");
+			s = app.Run ("wait");
 			Assert.Contains ("\"Jazz night\"", s);
 			Selected (0, Id.events_view_tab_header_label);
 			Assert.True (app.Logged ("operation=EventListSelected param1=2") != null);

@@ -90,8 +90,12 @@ public static class Device
 		case "tap": AppHost.RunOnUi (() => Find<View> (c [1]).PerformClick ()); break;
 		case "item":
 			AppHost.RunOnUi (() => {
-				var list = Find<AbsListView> (c [1]);
 				int n = int.Parse (c [2]);
+				// A view group that is not a list (the tab headers): a finger on its child N, whose click `tap` also gives.
+				if (!(Find<View> (c [1]) is AbsListView list)) {
+					(Find<ViewGroup> (c [1]).GetChildAt (n) ?? throw new ArgumentException ("no child " + n + " in " + c [1])).PerformClick ();
+					return;
+				}
 				ViewDump.Layout (AppHost.Current.Window.DecorView, ViewDump.ScreenWidth, ViewDump.ScreenHeight);
 				list.PerformItemClick (list.RowView (n), n, list.ItemIdAt (n));
 			});
@@ -118,6 +122,7 @@ public static class Device
 		case "gps": Services.GpsFix (double.Parse (c [1], System.Globalization.CultureInfo.InvariantCulture), double.Parse (c [2], System.Globalization.CultureInfo.InvariantCulture)); break;
 		case "network": AppHost.NetworkOn = c [1] == "on"; break;
 		case "push": Services.Push (Extras (c.Skip (1))); break;
+		case "token": Services.RefreshToken (); break;
 		case "notification": AppHost.TapNotification (int.Parse (c [1])); break;
 		case "start": AppHost.StartActivity (c [1], Extras (c.Skip (2))); break;
 		default: throw new ArgumentException ("unknown command " + c [0]);
