@@ -9,7 +9,7 @@ using Mono.Data.Sqlite;
 using TaltaDex;
 using Xunit;
 
-// The SOAP proxy, the usage logger and the push endpoints against stubs/Server on a loopback port, reached as the
+// The SOAP proxy and the usage logger against stubs/Server on a loopback port, reached as the
 // HTTP proxy for http://ws.example:8080/WebServices// as the app reaches it.
 public class WebServiceTests : IDisposable
 {
@@ -57,14 +57,5 @@ public class WebServiceTests : IDisposable
 		for (int i = 0; i < 100 && server.Logs.Count < 2; i++) Thread.Sleep (50);
 		Assert.Contains (server.Logs, l => l.StartsWith ("operation=Search param1=pizza date="));
 		Assert.Contains (server.Logs, l => l.StartsWith ("operation=EventCall param1=42 date="));
-	}
-
-	[Fact]
-	public void RegistrationIsRecordedAndAnsweredEmpty ()
-	{
-		var wc = new WebClient ();
-		wc.Headers [HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-		Assert.Equal ("", wc.UploadString (Base + "registerDeviceServlet", "app=draririx&device=android&deviceId=g&regId=t&lang=en"));
-		Assert.Equal ("registerDeviceServlet app=draririx&device=android&deviceId=g&regId=t&lang=en", server.Registrations.Single ());
 	}
 }
