@@ -68,6 +68,28 @@ public class HelpersTests
 		Assert.True (SKProperties.addFromXmlStream (new MemoryStream (System.Text.Encoding.UTF8.GetBytes (xml))));
 		Assert.Equal ("new", SKProperties.GetValue ("a"));
 		Assert.False (SKProperties.addFromXmlStream (new MemoryStream (System.Text.Encoding.UTF8.GetBytes ("<x/>"))));
+
+		// A stored file without the appDataTable table loads nothing: defaults, and no change is taken.
+		var other = Path.Combine (dir, "other.xml");
+		File.WriteAllText (other, xml.Replace ("appDataTable", "otherTable"));
+		Props.UseFile (other);
+		Assert.Equal ("d", SKProperties.GetValue ("a", "d"));
+		Assert.False (SKProperties.SetValue ("a", "x"));
+	}
+
+	// Configuration numbers are written with a dot, whatever the device's language.
+	[Fact]
+	public void ConfigurationFloatsReadTheDotAsDecimalSeparator ()
+	{
+		Props.UseFile (Path.Combine (TempDir (), "appProps.xml"));
+		SKProperties.SetValue ("padding", "1.5");
+		var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+		try {
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo ("it-IT");
+			Assert.Equal (1.5f, AppVociiOS.AppVociSingleton.setFloatFromConfiguration ("padding"));
+		} finally {
+			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

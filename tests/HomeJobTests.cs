@@ -12,7 +12,7 @@ public class HomeJobTests
 
 
 	// The sample data with extra SQL after it.
-	static string Data (string sql)
+	internal static string Data (string sql)
 	{
 		var f = Path.Combine (Path.GetTempPath (), "home-data-" + Guid.NewGuid ().ToString ("N") + ".sql");
 		File.WriteAllText (f, File.ReadAllText (GaldaLioServer.Server.Find ("stubs/Server/sample-data.sql")) + "\n" + sql);
@@ -116,10 +116,12 @@ public class HomeJobTests
 			Assert.Contains ("#listaPunti ListView rows=10", screen);
 			Assert.Contains ("[1] #custom_container LinearLayout\n        #testoTextView TextView \"Realized by\"", screen);
 			Assert.Contains ("#imageView ImageView image=credit_programmatore_software_lade", screen);
-			// Positions count the header: 1, 3 and 7 are the title rows.
-			Assert.Contains ("opened by another app (browser): https://audiobook-publisher.example/", app.Run ("item listaPunti 5"));
+			// Positions count the header: 1, 3 and 7 are the title rows, 2 the first logo, 6 the last of the second section.
+			Assert.Contains ("opened by another app (browser): https://audiobook-publisher.example/", app.Run ("item listaPunti 6"));
 			app.Run ("back");
-			Assert.DoesNotContain ("opened by another app", app.Run ("item listaPunti 2"));
+			Assert.Contains ("opened by another app (browser): http://www.arts-foundation.example/", app.Run ("item listaPunti 2"));
+			app.Run ("back");
+			Assert.DoesNotContain ("opened by another app", app.Run ("item listaPunti 3"));
 			Assert.Contains ("activity HomeActivity_v9", app.Run ("menu action_refresh"));
 		}
 	}
@@ -137,6 +139,23 @@ public class HomeJobTests
 			// One shop whose direct link is not of type "B": its detail, not the browser.
 			Assert.Contains ("action bar: \"Gift Shop\"", app.Run ("wait"));
 		}
+	}
+
+	// A tile whose category has no shop opens nothing and hides the HUD; three banner cells fill one page, as eight
+	// fill one page of the opened pager.
+	[Fact]
+	public void EmptyTileOpensNothingAndFullPagesMakeNoEmptyOne ()
+	{
+		using (var app = new AppSession (Data ("DELETE FROM com_partner_shop_mobile WHERE id_gruppo = '1'; DELETE FROM com_partner_shop_category WHERE id = '73';"))) {
+			Assert.Contains ("#pager_closed MyViewPager page=0/10000", Home (app));
+			app.Run ("item gridview 0");
+			var screen = app.Run ("wait");
+			Assert.Contains ("activity HomeActivity_v9", screen);
+			Assert.DoesNotContain ("hud", screen);
+			Assert.DoesNotContain ("crash", screen);
+		}
+		var eight = Enumerable.Range (0, 8).Select (i => new TaltaDex.Com_partner_shop_category ()).ToList ();
+		Assert.Equal (1, new GaldaLio.HomePagerAdapterOpened (null, 10, 10, eight).Count);
 	}
 
 	[Fact]

@@ -107,6 +107,13 @@ public class MapJobTests
 			s = app.Run ("dialog No shops");
 			Assert.Contains ("* toast: Nothing to show on the map", s);
 			Assert.Contains ("\"Museo Civico\"", s);
+			// No located theatre event either: the pins left keep their category and open their own detail.
+			app.Run ("menu showOptionsPinmarks");
+			Assert.Contains ("* toast: Nothing to show on the map", app.Run ("dialog Theatre") + app.Run ("wait"));
+			app.Run ("marker 0");
+			app.Run ("infowindow 0");
+			Assert.Contains ("action bar: \"Museo Civico\"", app.Run ("dialog Details") + app.Run ("wait"));
+			app.Run ("back");
 			// The events category: its published, not ended events; a tap on the info window opens the event detail.
 			app.Run ("menu showOptionsPinmarks");
 			app.Run ("dialog Events");
@@ -123,6 +130,11 @@ public class MapJobTests
 			// Opened from the map: its map button does nothing.
 			Assert.DoesNotContain ("dialog:", app.Run ("tap bodybutton0"));
 			Assert.Contains ("activity MapActivity_v4", app.Run ("back"));
+			// Started again, the app updates its database and builds the category list anew, without repeating it.
+			OpenMap (app);
+			s = app.Run ("menu showOptionsPinmarks");
+			Assert.Contains ("  [22] Online", s);
+			Assert.DoesNotContain ("[23]", s);
 		}
 	}
 
@@ -160,6 +172,10 @@ public class MapJobTests
 			Assert.Contains ("#go_twitter1_twitter TextView \"@jazznight\"", s);
 			Assert.Contains ("#date3_content TextView \"From ", s);
 			Assert.Contains ("#content_1 WebView data=\"<style>", s);
+			// The top image is 640:390 of the screen's width.
+			int height = 0;
+			AppHost.RunOnUi (() => height = AppHost.Current.FindViewById<ImageView> (GaldaLio.Resource.Id.immagine_top).LayoutParameters.Height);
+			Assert.Equal (1080 * 390 / 640, height);
 			app.Run ("tap bodybutton1");
 			Assert.Contains ("opened by another app (dialer): tel:055101010", app.Run ("dialog 0"));
 			app.Run ("back");
@@ -188,6 +204,18 @@ public class MapJobTests
 			app.Run ("wait");
 			foreach (var op in new [] { "EventSelected param1=1", "EventCall param1=1", "EventEmail param1=1", "EventSocial param1=1", "MapSelected" })
 				Assert.True (app.Logged ("operation=" + op) != null, op);
+		}
+	}
+
+	[Fact]
+	public void EventWithACityAndNoAddressShowsTheCityAndItsHtmlWhole ()
+	{
+		var data = HomeJobTests.Data ("UPDATE com_partner_event_mobile SET address = '', content_1 = '<p>50% off at stand #2</p>' WHERE id = 1;");
+		using (var app = new AppSession (data)) {
+			Assert.Contains ("#body1address TextView \"Firenze\"", OpenEvent (app, "1"));
+			string html = null;
+			AppHost.RunOnUi (() => html = AppHost.Current.FindViewById<Android.Webkit.WebView> (GaldaLio.Resource.Id.content_1).Data);
+			Assert.EndsWith ("</style><p>50% off at stand #2</p>", html);
 		}
 	}
 

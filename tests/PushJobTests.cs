@@ -101,10 +101,12 @@ public class PushJobTests
 			app.Run ("back");
 			Assert.Contains ("(home screen: no activity of the app)", app.Run ("back"));
 			Assert.Contains ("* notification: GaldaLio: Evento", app.Run ("push alert=Evento params=E:1") + app.Run ("wait"));
-			app.Run ("notification 0");
+			// A second notification opens its own push.
+			Assert.Contains ("* notification: GaldaLio: Negozio", app.Run ("push alert=Negozio params=S:101") + app.Run ("wait"));
+			app.Run ("notification 1");
 			var screen = app.Run ("wait");
-			Assert.Contains ("activity DetailEventActivity_v2   [stack: HomeActivity_v9 > WelcomeActivity > DetailEventActivity_v2]", screen);
-			Assert.Contains ("\"Jazz night\"", screen);
+			Assert.Contains ("activity DetailActivity_v2   [stack: HomeActivity_v9 > WelcomeActivity > DetailActivity_v2]", screen);
+			Assert.Contains ("\"Pizzeria Roma\"", screen);
 			Assert.Equal (2, Count (app, "operation=DbDownload"));
 		}
 	}

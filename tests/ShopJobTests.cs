@@ -107,8 +107,12 @@ public class ShopJobTests
 			Assert.Contains ("#body_text_value_4 TextView \"@pizzeriaroma\"", screen);
 			Assert.Contains ("#detailscreen_immagine_top ImageView image=http://ws.example:8080/WebServices//images/draririx/shop/640/shop1.png", screen);
 			Assert.Contains ("#body_text_infowebview WebView data=\"<style>", screen);
+			// The header image is 640:390 of the screen's width.
+			int height = 0;
+			AppHost.RunOnUi (() => height = AppHost.Current.FindViewById<Android.Widget.ImageView> (GaldaLio.Resource.Id.detailscreen_immagine_top).LayoutParameters.Height);
+			Assert.Equal (1080 * 390 / 640, height);
 			string[][] steps = {
-				new [] { "tap body_button0", "dialog OK", "browser): http://maps.google.com/?daddr=43.77,11.25&mode=d" },
+				new [] { "tap body_button0", "dialog OK", "browser): http://maps.google.com/?daddr=43.7712,11.2538&mode=d" },
 				new [] { "tap body_button1", "dialog 1", "dialer): tel:3331111111" },
 				new [] { "tap body_button2", "dialog OK", "browser): http://www.roma.example" },
 				new [] { "tap body_button3", "dialog OK", "mail): mailto:info@roma.example" },
@@ -142,7 +146,7 @@ public class ShopJobTests
 			var screen = Detail (app, 5);
 			Assert.Contains ("action bar: \"Taxi Firenze\"", screen);
 			Assert.Contains ("#detailscreen_image_background_layout LinearLayout (gone)", screen);
-			Assert.Contains ("#dettaglio_orari TextView (gone)", screen);
+			Assert.Contains ("#dettaglio_orari TextView \"Firenze\"", screen);
 			Assert.Contains ("#body_text_row_2 LinearLayout (gone)", screen);
 			Assert.Contains ("#body_text_webview_layout LinearLayout (gone)", screen);
 			Assert.DoesNotContain ("dialog:", app.Run ("tap body_button0"));

@@ -310,7 +310,11 @@ namespace AppVociiOS
                     SKFSUtils.DeleteFileAtPath(completePathDest);
                 }
 
-                System.IO.Compression.ZipFile.ExtractToDirectory(fullFilePath, SKCostants.DocumentsPath);
+                try {
+                    System.IO.Compression.ZipFile.ExtractToDirectory(fullFilePath, SKCostants.DocumentsPath);
+                } catch (Exception e) {
+                    SKLog.log(e);
+                }
 
                 if (initializeDb()) {
                     log.idebug("Il file è stato estratto correttamente!");
@@ -495,7 +499,7 @@ namespace AppVociiOS
 
             string stringa = "1";
             stringa = TaltaDex.Helpers.SKProperties.GetValue(key, "1");
-            float num = System.Convert.ToSingle(stringa);
+            float num = System.Convert.ToSingle(stringa, System.Globalization.CultureInfo.InvariantCulture);
 
             return (float) num;
         }
@@ -543,6 +547,9 @@ namespace AppVociiOS
                 TaltaDex.DBManagerSingleton dnmanager = null;
                 dnmanager = TaltaDex.DBManagerSingleton.Instance;
 
+                listItemsForAlertPinmarks.Clear();
+                listParametersForAlertPinmarks.Clear();
+                listColorsForAlertPinmarks.Clear();
                 //carica le categorie dal db e le inserisce nell'array listItemsForAlertPinmarks
                 all_categories_alert = this.getAllDbCategories();
                 foreach (Com_partner_shop_category_name category in all_categories_alert)

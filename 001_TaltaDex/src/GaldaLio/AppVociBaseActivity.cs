@@ -104,8 +104,10 @@ namespace GaldaLio {
                     ActivityCompat.RequestPermissions(this, new String[] { Manifest.Permission.AccessFineLocation, Manifest.Permission.AccessCoarseLocation }, 1);
 
 
-                // Builds a fresh singleton, so any earlier shared state is discarded on restart.
+                // Builds a fresh singleton, so any earlier shared state is discarded on restart;
+                // the splash screen is its visible screen.
                 AppVociDroidSingleton.initSharedInstance();
+                AppVociDroidSingleton.Instance.lastVisibleActivity = this;
 
                 SKDroidLocalization.initSharedInstance("en", false);
                 if (Android.Net.Uri.Parse("file:///android_asset/Configuration.xml") != null) {

@@ -251,10 +251,9 @@ namespace GaldaLio
         /// <param name="e">Intent passed from activity.</param>
         private void Listview_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            // The position counts the header view added in OnCreate as the first row, so these
-            // case numbers are list positions rather than indexes into the adapter's
-            // realListImages.
-            int index = e.Position;
+            // The position counts the header view added in OnCreate as the first row; less one,
+            // the case numbers are indexes into the adapter's realListImages.
+            int index = e.Position - 1;
             
             Android.Content.Intent browserIntent = new Android.Content.Intent(Intent.ActionView);
 

@@ -647,9 +647,9 @@ namespace GaldaLio
 
 		public void showMap() {
 			// Coordinates are formatted with the invariant culture, so the decimal separator is
-			// always ".". They are rounded to two decimals, e.g. 45.4642 becomes 45.46. No
-			// exception handling is here, so a missing maps handler is left to the caller's catch.
-			Uri geoUri = Uri.Parse("http://maps.google.com/?daddr=" + dettaglio.latitude.ToString("0.00", CultureInfo.InvariantCulture) + "," + dettaglio.longitude.ToString("0.00", CultureInfo.InvariantCulture) + "&mode=d");
+			// always ".", and at full precision. No exception handling is here, so a missing maps
+			// handler is left to the caller's catch.
+			Uri geoUri = Uri.Parse("http://maps.google.com/?daddr=" + dettaglio.latitude.ToString(CultureInfo.InvariantCulture) + "," + dettaglio.longitude.ToString(CultureInfo.InvariantCulture) + "&mode=d");
 			Intent intent = new Intent(Intent.ActionView, geoUri);
 			this.StartActivity(intent);
 		}
@@ -894,6 +894,7 @@ namespace GaldaLio
 				if (img1URL != "") {
 					
 					IUrlImageViewCallback ISKDownloadTaskDelegate = this;
+					progressBar.Visibility = ViewStates.Visible;
 
 					String urlenc2 = System.Uri.EscapeUriString(img1URL);
 					String url = AppVociSingleton.getServiceAddressForImage(AppVociSingleton.getShopImageCachePath(urlenc2), urlenc2);
@@ -966,17 +967,17 @@ namespace GaldaLio
 				// layout gets a 15 dp top margin instead.
 				if (img1URL == "") topbackgroundlayout.Visibility = ViewStates.Gone;
 
-				// Header height keeps a 640:390 width-to-height ratio, e.g. a 1080 px wide scroll
-				// view gives 1080/640*390 = 658 px. The width is read during OnCreate, before
-				// layout has run, so it can still be 0 here, which gives a height of 0.
-				int height = (int)(scrollview.Width / 640f * 390f); // iOS img header 390 px
+				// Header height keeps a 640:390 width-to-height ratio, e.g. a 1080 px wide screen
+				// gives 1080/640*390 = 658 px. The screen width is used, since the scroll view has
+				// no width before layout has run.
+				int height = (int)(Resources.DisplayMetrics.WidthPixels / 640f * 390f); // iOS img header 390 px
 				imageView.LayoutParameters = new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, height);
 				// A nonzero configured height replaces the ratio-based height above; a value of 0
 				// keeps the ratio.
 				if (AppVociSingleton.setIntFromConfiguration ("detailscreen_immagine_top_height") != 0) imageView.LayoutParameters = new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx ("detailscreen_immagine_top_height"));
 				bodyline.LayoutParameters = new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx ("detailscreen_bodyline_height"));
 
-				if (dettaglio.indirizzo == "") orariText.Visibility = ViewStates.Gone;
+				if (dettaglio.indirizzo == "" && dettaglio.citta == "") orariText.Visibility = ViewStates.Gone;
 
 				if (dettaglio.img1 == "") {
 					LinearLayout.LayoutParams iLayoutParam = new LinearLayout.LayoutParams (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent); 
@@ -1075,7 +1076,7 @@ namespace GaldaLio
 					// The prepended style caps image width at 100% and forces a medium font size,
 					// so HTML from the server fits the WebView. The same prefix is used for the
 					// info block.
-					webview.LoadData ("<style>img{ height: auto !important; max-width: 100%;} p,div,span,a,li,tr,td{ font-size: medium !important;}</style>" + dettaglio.orari, "text/html; charset=UTF-8", Encoding.UTF8.ToString());
+					webview.LoadDataWithBaseURL (null, "<style>img{ height: auto !important; max-width: 100%;} p,div,span,a,li,tr,td{ font-size: medium !important;}</style>" + dettaglio.orari, "text/html; charset=UTF-8", "UTF-8", null);
 				}
 				if (dettaglio.info == "") {
 					infowebview.Visibility = ViewStates.Gone;
@@ -1085,11 +1086,11 @@ namespace GaldaLio
 					infolabel.TextSize = AppVociSingleton.setIntFromConfiguration("detailscreen_label_informazioni_textsize");
 					infowebview.SetWebViewClient (new MyWebViewClient(this));
 					infowebview.ClearView ();
-					infowebview.LoadData ("<style>img{ height: auto !important; max-width: 100%;} p,div,span,a,li,tr,td{ font-size: medium !important;}</style>" + dettaglio.info, "text/html; charset=UTF-8", Encoding.UTF8.ToString());
+					infowebview.LoadDataWithBaseURL (null, "<style>img{ height: auto !important; max-width: 100%;} p,div,span,a,li,tr,td{ font-size: medium !important;}</style>" + dettaglio.info, "text/html; charset=UTF-8", "UTF-8", null);
 				}
 
 				// A transparent background lets the layout colour show behind the HTML. It is set
-				// after LoadData, for both views.
+				// after LoadDataWithBaseURL, for both views.
 				webview.SetBackgroundColor (Color.Transparent);
 				infowebview.SetBackgroundColor (Color.Transparent);
 

@@ -1108,8 +1108,8 @@ namespace GaldaLio
                     immagine_top_container.Visibility = ViewStates.Gone;
                 }
 
-                //inizio dim
-                int dim1 = (int)((scrollview.Width / 640f) * 390f);
+                //inizio dim: the screen width, since the scroll view has no width before layout
+                int dim1 = (int)((Resources.DisplayMetrics.WidthPixels / 640f) * 390f);
                 //fine dim
 
                 LinearLayout.LayoutParams imgparams = new LinearLayout.LayoutParams(LinearLayout.LayoutParams.MatchParent, dim1);
@@ -1130,7 +1130,7 @@ namespace GaldaLio
                 body1title.TextSize = AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_body_title_textsize");
                 body1address.TextSize = AppVociiOS.AppVociSingleton.setIntFromConfiguration("detailscreen_body_address_textsize");
 
-                if (evento.address == "")
+                if (evento.address == "" && evento.city == "")
                 {
                     body1address.Visibility = ViewStates.Gone;
                 }
@@ -1297,7 +1297,7 @@ namespace GaldaLio
                     // A style block is placed in front of the event HTML. It limits images to the
                     // view width with proportional height and forces a medium font size on common
                     // text tags.
-                    content_1.LoadData("<style>img{ height: auto !important; max-width: 100%;} p,div,span,a,li,tr,td{ font-size: medium !important;} </style>" + evento.content_1, "text/html; charset=UTF-8", System.Text.Encoding.UTF8.ToString());
+                    content_1.LoadDataWithBaseURL(null, "<style>img{ height: auto !important; max-width: 100%;} p,div,span,a,li,tr,td{ font-size: medium !important;} </style>" + evento.content_1, "text/html; charset=UTF-8", "UTF-8", null);
                 }
 
                 // The WebView background is made transparent whether or not content was loaded.
@@ -1379,11 +1379,11 @@ namespace GaldaLio
             if ((int)Android.OS.Build.VERSION.SdkInt > 19)
             {
                 LinearLayout immagine_top_container = FindViewById<LinearLayout>(Resource.Id.immagine_top_container);
-                immagine_top_container.SetBackgroundColor(Android.Graphics.Color.White);
+                immagine_top_container?.SetBackgroundColor(Android.Graphics.Color.White);
             }
             ProgressBar progress = FindViewById<ProgressBar>(Resource.Id.content_progress);
-            // The progress view is null-checked here because this callback can arrive after the
-            // layout has been cleared on back press.
+            // The container and the progress view are null-checked here because this callback can
+            // arrive after the layout has been cleared on back press.
             if (progress != null)
             {
                 progress.Visibility = ViewStates.Gone;
@@ -1402,7 +1402,7 @@ namespace GaldaLio
             if ((int)Android.OS.Build.VERSION.SdkInt > 19)
             {
                 LinearLayout immagine_top_container = FindViewById<LinearLayout>(Resource.Id.immagine_top_container);
-                immagine_top_container.SetBackgroundColor(Android.Graphics.Color.White);
+                immagine_top_container?.SetBackgroundColor(Android.Graphics.Color.White);
             }
             ProgressBar progress = FindViewById<ProgressBar>(Resource.Id.content_progress);
             if (progress != null)

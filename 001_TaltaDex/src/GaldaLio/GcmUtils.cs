@@ -105,9 +105,11 @@ namespace GaldaLio
             var intent = new Intent(this, typeof(SplashActivity_v2));
             intent.SetFlags(ActivityFlags.ClearTask | ActivityFlags.NewTask);
             intent.PutExtras(data);
-            // Request code 0 with the same component makes successive PendingIntents match, so an
-            // earlier notification may use the extras of a newer one.
-            var pendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.OneShot);
+            // The id is derived from milliseconds since the tick epoch, truncated to int, so
+            // successive notifications get different ids and do not replace each other. As the
+            // request code it keeps each notification's PendingIntent, with its own extras, apart.
+            var id = (int)((DateTime.Now.Ticks) / 10000);
+            var pendingIntent = PendingIntent.GetActivity(this, id, intent, PendingIntentFlags.OneShot);
             string alert = data.GetString("alert");
             var notificationBuilder = new Notification.Builder(this)
                     .SetSmallIcon(Resource.Drawable.ic_stat_default)
@@ -117,9 +119,6 @@ namespace GaldaLio
                     .SetContentIntent(pendingIntent);
 
             var notificationManager = (NotificationManager)GetSystemService(Context.NotificationService);
-            // The id is derived from milliseconds since the tick epoch, truncated to int, so
-            // successive notifications get different ids and do not replace each other.
-            var id = (int)((DateTime.Now.Ticks) / 10000);
             notificationManager.Notify(id, notificationBuilder.Build());
         }
     }

@@ -106,6 +106,7 @@ namespace GaldaLio
 		{
 			TaltaDex.UI.SKProgressHud.SharedInstance.ChangeContext(this);
 			base.OnResume();
+			viewPagerClosedTimer.Start();
 			checkNotifications();
 		}
 
@@ -518,7 +519,7 @@ namespace GaldaLio
 			base.OnPause();
 			OverridePendingTransition(0, 0);
 			// The timer is paused whenever the screen is not in front and started again in
-			// OnRestart, so pages don't advance in the background.
+			// OnResume and OnRestart, so pages don't advance in the background.
 			viewPagerClosedTimer.Stop();
 		}
 
@@ -635,9 +636,8 @@ namespace GaldaLio
 			if (action == appVociAction.forward)
 			{
 				AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.Cat2Selected, categoryId, subgroupId);
-				// Only the first shop decides the outcome. A list with no entries throws here
-				// instead of reaching the null check.
-				if (shopMobiles[0] != null)
+				// Only the first shop decides the outcome. A list with no entries opens nothing.
+				if (shopMobiles.Count > 0 && shopMobiles[0] != null)
 				{
 					if (shopMobiles[0].direct_link_type == "B")
 					{

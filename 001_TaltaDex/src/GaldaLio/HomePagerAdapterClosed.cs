@@ -63,8 +63,8 @@ namespace GaldaLio {
 
 			this.subCategories = subCategories;
 
-			// Integer division plus one, e.g. 7 items give 3 pages of 3, 3 and 1.
-			numberOfElements = subCategories.Count / 3 + 1;
+			// Rounded up, at least one page, e.g. 7 items give 3 pages of 3, 3 and 1, and 6 give 2.
+			numberOfElements = Math.Max((subCategories.Count + 2) / 3, 1);
 		}
 
 		//  Create page

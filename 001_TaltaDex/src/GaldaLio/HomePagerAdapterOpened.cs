@@ -52,9 +52,8 @@ namespace GaldaLio {
 
 			this.subCategories = subCategories;
 
-			// Integer division plus one, e.g. 20 items give 3 pages, but exactly 16 also give 3,
-			// the last one empty.
-			numberOfElements = subCategories.Count / 8 + 1;
+			// Rounded up, at least one page, e.g. 20 items give 3 pages and exactly 16 give 2.
+			numberOfElements = Math.Max((subCategories.Count + 7) / 8, 1);
 		}
 
 		//  Create page

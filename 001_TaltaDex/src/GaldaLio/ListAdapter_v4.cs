@@ -104,6 +104,8 @@ namespace GaldaLio
 					break;
 	                }
                 } else {
+					// A recycled row drops the image it loaded before.
+					itemImage.SetImageDrawable(null);
 					// An id outside 1 to 6 sets no background here, while the URL branch falls
 					// back to item_standard.
 					switch (context.category_id) {

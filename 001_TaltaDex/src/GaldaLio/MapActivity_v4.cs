@@ -1121,7 +1121,7 @@ namespace GaldaLio
             {
                 CameraUpdate cu;
                 // Without a location, a single pin gets a fixed zoom of 17. Bounds built from one
-                // point have no area to fit.
+                // point have no area to fit, and with no pin at all the camera stays.
                 if (currentLocation == null)
                 {
                     //se c'è solo un pin mostro la sua posizione
@@ -1134,7 +1134,7 @@ namespace GaldaLio
                         await async.Task.Delay(400);
                         mMap.AnimateCamera(cu);
                     }
-                    else
+                    else if (markers.Count > 1)
                     {
                         LatLngBounds.Builder builder = new LatLngBounds.Builder();
                         foreach (MarkerOptions markOption in markers)
@@ -1613,9 +1613,6 @@ namespace GaldaLio
                 var events = new List<Com_partner_event_mobile>();
                 TaltaDex.DBManagerSingleton singleton = null;
                 singleton = TaltaDex.DBManagerSingleton.Instance;
-                // The category is switched before the query runs. It is switched even when nothing
-                // is found, so later icons and taps use the new category.
-                this.category_id = id_gruppo;
                 // An empty subgroup means the whole group is queried.
                 if (id_subgruppo == "")
                 {
@@ -1646,6 +1643,9 @@ namespace GaldaLio
                 // result keeps the old pins and shows a short notice.
                 if (shops.Count > 0 || events.Count > 0)
                 {
+                    // The category is switched only with the new lists, so the icons and taps of
+                    // the pins left on an empty result keep their own category.
+                    this.category_id = id_gruppo;
                     this.mobiles.Clear();
                     this.events.Clear();
                     this.mobiles = shops;

@@ -33,7 +33,7 @@ namespace GaldaLio
 
 			string urlProtocol = "";
 
-			if (url.StartsWith("http://") || url.StartsWith("https://"))
+			if (url.StartsWith("http://") || url.StartsWith("https://") || url.StartsWith("mailto:") || url.StartsWith("tel:"))
 			{
 				urlProtocol = url;
 			}

@@ -213,8 +213,8 @@ namespace GaldaLio
             {
                 // The ListView has a header view added in OnCreate, so the adapter position is one
                 // less than the list position; position 1 maps to original_data_source[0]. A tap
-                // on the header gives -1 and a tap on the footer gives Count, both of which throw
-                // and end in manageException.
+                // on the header gives -1 and a tap on the footer gives Count, both of which throw;
+                // the catch hides the HUD again and calls manageException.
                 int position = args.Position - 1;
 
                 SKProgressHud.SharedInstance.Show(singleton.hud_title, singleton.hud_message, true);
@@ -227,6 +227,7 @@ namespace GaldaLio
             }
             catch (System.Exception e)
             {
+                SKProgressHud.SharedInstance.Hide(true);
                 SKAndroidHelper.manageException(e, this);
             }
         }
@@ -548,9 +549,8 @@ namespace GaldaLio
                         }
                     }
                     myHolder.label32.Text = formated_distance;
-                    // First throws if no subcategory has this id_subgruppo. The exception is
-                    // caught below, and the row is left as whatever view was recycled.
-                    myHolder.sub_category_text.Text = subcategories.First(s => s.id == currentShop.id_subgruppo).title;
+                    // A shop whose id_subgruppo matches no subcategory gets an empty label.
+                    myHolder.sub_category_text.Text = subcategories.FirstOrDefault(s => s.id == currentShop.id_subgruppo)?.title ?? "";
 
                     //se il sottotitolo è vuoto, nascondo il container della label
                     if (myHolder.parteinferiore2.Text == "")
@@ -620,7 +620,7 @@ namespace GaldaLio
                         }
                     }
                     myHolder.distanza.Text = formated_distance;
-                    myHolder.sub_category_text.Text = subcategories.First(s => s.id == currentShop.id_subgruppo).title;
+                    myHolder.sub_category_text.Text = subcategories.FirstOrDefault(s => s.id == currentShop.id_subgruppo)?.title ?? "";
 
                     //se tutti i campi in alto della search sono vuoti, nascondo il container dei dati
                     if ((myHolder.indirizzo.Text == "") && (myHolder.distanza.Text == ""))

@@ -22,10 +22,10 @@ namespace AndroidHUD
 			=> Set (context, "progress", status, progress);
 
 		public void ShowSuccess (Context context, string status = null, MaskType maskType = MaskType.Black, TimeSpan? timeout = null, Action clickCallback = null, Action cancelCallback = null)
-			=> Set (context, "success", status, -1);
+			=> Set (context, "success", status, -1, timeout);
 
 		public void ShowError (Context context, string status = null, MaskType maskType = MaskType.Black, TimeSpan? timeout = null, Action clickCallback = null, Action cancelCallback = null)
-			=> Set (context, "error", status, -1);
+			=> Set (context, "error", status, -1, timeout);
 
 		public void Dismiss (Context context = null)
 		{
@@ -34,7 +34,8 @@ namespace AndroidHUD
 			CurrentDialog = null;
 		}
 
-		void Set (Context context, string kind, string text, int progress)
+		// A timeout dismisses this HUD when it runs out, on the UI thread.
+		void Set (Context context, string kind, string text, int progress, TimeSpan? timeout = null)
 		{
 			Kind = kind;
 			Text = text;
@@ -43,6 +44,9 @@ namespace AndroidHUD
 				Android.Host.AppHost.Record ("hud " + kind + ": " + text);
 			if (CurrentDialog == null)
 				(CurrentDialog = new HudDialog (context)).Show ();
+			var shown = CurrentDialog;
+			if (timeout != null)
+				Android.OS.Looper.MainLooper.Post (() => { if (CurrentDialog == shown && Kind == kind) Dismiss (); }, (long) timeout.Value.TotalMilliseconds);
 		}
 
 		// Showing, but not a dialog of the app that the device prints or presses.

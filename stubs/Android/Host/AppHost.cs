@@ -196,8 +196,8 @@ namespace Android.Host
 			var scheme = intent.Data?.Scheme?.ToLowerInvariant ();
 			string app = null;
 			if (intent.Action == Intent.ActionView && (scheme == "http" || scheme == "https" || scheme == "geo")) app = "browser";
-			else if (intent.Action == Intent.ActionCall && scheme == "tel") app = "dialer";
-			else if (intent.Action == Intent.ActionSendto && scheme == "mailto") app = "mail";
+			else if ((intent.Action == Intent.ActionCall || intent.Action == Intent.ActionView) && scheme == "tel") app = "dialer";
+			else if ((intent.Action == Intent.ActionSendto || intent.Action == Intent.ActionView) && scheme == "mailto") app = "mail";
 			else if (intent.Action != null && intent.Action.StartsWith ("android.settings.")) app = "settings";
 			if (app == null) throw new ActivityNotFoundException ("No Activity found to handle " + intent);
 			Current?.PerformUserLeaveHint ();

@@ -53,10 +53,18 @@ namespace Android.Webkit
 		public void SetWebViewClient (WebViewClient client) { this.client = client; }
 		public void ClearView () { Data = null; }
 
+		// As on Android, the data (not base64) is read as a data: URL: %xx escapes are decoded and a '#' ends it.
 		public void LoadData (string data, string mimeType, string encoding)
 		{
-			Data = data;
+			Data = Uri.UnescapeDataString (data.Split ('#') [0]);
 			Url = "about:blank";
+			Loaded ();
+		}
+
+		public void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+		{
+			Data = data;
+			Url = baseUrl ?? "about:blank";
 			Loaded ();
 		}
 

@@ -154,11 +154,13 @@ namespace TaltaDex.Helpers
 #if __ANDROID__
             try
             {
-                var fromStream = Android.App.Application.Context.Assets.Open(resourcePath);
-                var toStream = System.IO.File.Create(destPath);
-                fromStream.CopyTo(toStream);
-                toStream.Close();
-                fromStream.Close();
+                using (var fromStream = Android.App.Application.Context.Assets.Open(resourcePath))
+                using (var toStream = System.IO.File.Create(destPath))
+                {
+                    fromStream.CopyTo(toStream);
+                    toStream.Close();
+                    fromStream.Close();
+                }
                 return true;
             }
             catch (Exception e)

@@ -459,6 +459,8 @@ namespace TaltaDex.Helpers
 
 				using (var stream = assembly.GetManifestResourceStream(resource))
 				{
+					if (stream == null)
+						return false;
 					if (FileExistsAtPath(destinationPath))
 					{
 						if (overwrite)

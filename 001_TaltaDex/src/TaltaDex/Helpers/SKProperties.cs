@@ -60,6 +60,7 @@ namespace TaltaDex.Helpers
 		protected static Boolean addFromXmlStreamReader(TextReader reader)
 		{
 			if (reader != null)
+			using (reader)
 			{
 				// Throws if the XML lacks an appDataTable table; callers catch and return false.
 				DataTable pTable = ((DataSet)ser.Deserialize(safeXmlReader(reader))).Tables["appDataTable"];
@@ -173,7 +174,8 @@ namespace TaltaDex.Helpers
                 return false;
             }
 
-		    return true;
+		    // A file without an appDataTable table leaves dataTable null: nothing is loaded.
+		    return dataTable != null;
 		}
 
 		private static DataRow GetRow(String key)
@@ -313,9 +315,11 @@ namespace TaltaDex.Helpers
 		        {
 		            // Overwrites the whole file; a null filePath or unloaded dataSet fails and
 		            // returns false.
-		            TextWriter writer = new StreamWriter(filePath);
-		            ser.Serialize(writer, dataSet);
-		            writer.Close();
+		            using (TextWriter writer = new StreamWriter(filePath))
+		            {
+		                ser.Serialize(writer, dataSet);
+		                writer.Close();
+		            }
 		        }
 		    }
 		    catch (Exception e)

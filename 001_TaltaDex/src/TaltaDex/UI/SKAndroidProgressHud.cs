@@ -106,11 +106,12 @@ namespace TaltaDex.UI
         public override void HideWithMessage(String message, bool animated)
         {
 
-            // Shows a success mark for four seconds, then dismisses, and repeats the message in a
-            // toast.
-            AndHUD.Shared.ShowSuccess(_hudContext, message, MaskType.Clear, TimeSpan.FromSeconds(4), null, null);
-            // The visible flag is not cleared here, so later property sets may show the HUD again.
+            // Dismisses the progress, shows a success mark for four seconds, and repeats the
+            // message in a toast. The visible flag is cleared, so later property sets don't show
+            // the HUD again.
             AndHUD.Shared.Dismiss(null);
+            _isVisible = false;
+            AndHUD.Shared.ShowSuccess(_hudContext, message, MaskType.Clear, TimeSpan.FromSeconds(4), null, null);
 
             Toast.MakeText(_hudContext, message, ToastLength.Short).Show();
         }
@@ -118,8 +119,9 @@ namespace TaltaDex.UI
         public override void HideWithError(String message, bool animated)
         {
 
-            AndHUD.Shared.ShowError(_hudContext, message, MaskType.Clear, TimeSpan.FromSeconds(4));
             AndHUD.Shared.Dismiss(null);
+            _isVisible = false;
+            AndHUD.Shared.ShowError(_hudContext, message, MaskType.Clear, TimeSpan.FromSeconds(4));
             Toast.MakeText(_hudContext, message, ToastLength.Short).Show();
         }
 
@@ -133,13 +135,12 @@ namespace TaltaDex.UI
                 this.Show(false);
         }
 
-        /// <summary>
-        /// Only the setter is overridden; the getter stays the base auto-property, so reads do not
-        /// reflect progressType.
-        /// </summary>
         public override SKProgressHudType ProgressType
         {
- 
+            get
+            {
+                return this.progressType;
+            }
             set
             {
                 this.progressType = value;
