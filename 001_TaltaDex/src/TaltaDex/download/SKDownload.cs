@@ -6,7 +6,7 @@ namespace TaltaDex
 {
 	/// <summary>
 	/// One HTTP transfer of a URL into a file with HttpWebRequest (which follows the http_proxy setting), reported
-	/// through the delegates of ../SKDownload.cs. The data goes to "file.part" and replaces the file once complete.
+	/// through the delegates of ../SKDownloadDelegates.cs. The data goes to "file.part" and replaces the file once complete.
 	/// </summary>
 	public class SKDownload {
 		public string url { get; private set; }

@@ -4,7 +4,7 @@ using System.IO;
 namespace TaltaDex
 {
 	/// <summary>
-	/// A download of a URL to destinationFolder/fileName; tells its SKDownloadTaskDelegate (../SKDownloadTask.cs)
+	/// A download of a URL to destinationFolder/fileName; tells its SKDownloadTaskDelegate (../SKDownloadTaskDelegate.cs)
 	/// when it starts, its progress, and the completed file or the failure.
 	/// </summary>
 	public class SKDownloadTask {
