@@ -98,7 +98,7 @@ namespace GaldaLio {
                 // requested with code 1, and OnRequestPermissionsResult starts it later.
                 SKLocationManager locationManager = SKDroidLocationManager.initSharedInstance(SKLocationAccuracy.Hight, false);
                 //Check for location permission
-                if (ContextCompat.CheckSelfPermission(this, Manifest.Permission.AccessFineLocation) == (int)Permission.Granted)
+                if (ContextCompat.CheckSelfPermission(this, Manifest.Permission.AccessFineLocation) == Permission.Granted)
                     locationManager.start();
                 else
                     ActivityCompat.RequestPermissions(this, new String[] { Manifest.Permission.AccessFineLocation, Manifest.Permission.AccessCoarseLocation }, 1);
@@ -125,7 +125,7 @@ namespace GaldaLio {
         public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             // Only the first result is checked, which is fine location as listed in the request.
-            if (grantResults.Length > 0 && (int)grantResults[0] == (int)Permission.Granted)
+            if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
             {
                 SKLocationManager.Instance.start();
             }

@@ -146,9 +146,9 @@ namespace GaldaLio {
                             int topPanelID = resources.GetIdentifier("topPanel", "id", "android");
                             LinearLayout topPanel = (LinearLayout)alert_screen_dialog.Window.DecorView.FindViewById(topPanelID);
                             int titleDividerTopID = resources.GetIdentifier("titleDividerTop", "id", "android");
-                            View titleDividerTop = (View)alert_screen_dialog.Window.DecorView.FindViewById(titleDividerTopID);
+                            View titleDividerTop = alert_screen_dialog.Window.DecorView.FindViewById(titleDividerTopID);
                             int titleDividerID = resources.GetIdentifier("titleDivider", "id", "android");
-                            View titleDivider = (View)alert_screen_dialog.Window.DecorView.FindViewById(titleDividerID);
+                            View titleDivider = alert_screen_dialog.Window.DecorView.FindViewById(titleDividerID);
                             int title_templateID = resources.GetIdentifier("title_template", "id", "android");
                             LinearLayout title_template = (LinearLayout)alert_screen_dialog.Window.DecorView.FindViewById(title_templateID);
                             int iconID = resources.GetIdentifier("icon", "id", "android");

@@ -62,8 +62,7 @@ namespace GaldaLio
 
 		public override bool OnOptionsItemSelected(IMenuItem item) {
 			try {
-				int num = (int)item.ItemId;
-				switch (num) {
+				switch (item.ItemId) {
 				case Android.Resource.Id.Home:
 					OnBackPressed ();
 					return true;
@@ -119,17 +118,17 @@ namespace GaldaLio
 				if ((int)Android.OS.Build.VERSION.SdkInt < 21) {
 					
 					Resources iResources = dialog.Context.Resources;
-					int alertTitleId = iResources.GetIdentifier ("parentPanel", "id", "android");
-					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (alertTitleId);
+					int parentPanelId = iResources.GetIdentifier ("parentPanel", "id", "android");
+					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (parentPanelId);
 					
-					int fId = iResources.GetIdentifier ("topPanel", "id", "android");
-					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (fId);
+					int topPanelId = iResources.GetIdentifier ("topPanel", "id", "android");
+					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (topPanelId);
 					
 					int titleDividerTopId = iResources.GetIdentifier ("titleDividerTop", "id", "android");
-					View titleDividerTop = (View) dialog.Window.DecorView.FindViewById (titleDividerTopId);
+					View titleDividerTop = dialog.Window.DecorView.FindViewById (titleDividerTopId);
 					
 					int titleDividerId = iResources.GetIdentifier ("titleDivider", "id", "android");
-					View titleDivider = (View) dialog.Window.DecorView.FindViewById (titleDividerId);
+					View titleDivider = dialog.Window.DecorView.FindViewById (titleDividerId);
 					
 					int titletemplateId = iResources.GetIdentifier ("title_template", "id", "android");
 					LinearLayout title_template = (LinearLayout) dialog.Window.DecorView.FindViewById (titletemplateId);
@@ -247,17 +246,17 @@ namespace GaldaLio
 					
 					Resources iResources = dialog.Context.Resources;
 					
-					int alertTitleId = iResources.GetIdentifier ("parentPanel", "id", "android");
-					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (alertTitleId);
+					int parentPanelId = iResources.GetIdentifier ("parentPanel", "id", "android");
+					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (parentPanelId);
 					
-					int fId = iResources.GetIdentifier ("topPanel", "id", "android");
-					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (fId);
+					int topPanelId = iResources.GetIdentifier ("topPanel", "id", "android");
+					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (topPanelId);
 					
 					int titleDividerTopId = iResources.GetIdentifier ("titleDividerTop", "id", "android");
-					View titleDividerTop = (View) dialog.Window.DecorView.FindViewById (titleDividerTopId);
+					View titleDividerTop = dialog.Window.DecorView.FindViewById (titleDividerTopId);
 					
 					int titleDividerId = iResources.GetIdentifier ("titleDivider", "id", "android");
-					View titleDivider = (View) dialog.Window.DecorView.FindViewById (titleDividerId);
+					View titleDivider = dialog.Window.DecorView.FindViewById (titleDividerId);
 					
 					int titletemplateId = iResources.GetIdentifier ("title_template", "id", "android");
 					LinearLayout title_template = (LinearLayout) dialog.Window.DecorView.FindViewById (titletemplateId);
@@ -350,17 +349,17 @@ namespace GaldaLio
 				if ((int)Android.OS.Build.VERSION.SdkInt < 21) {
 					
 					Resources iResources = dialog.Context.Resources;
-					int alertTitleId = iResources.GetIdentifier ("parentPanel", "id", "android");
-					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (alertTitleId);
+					int parentPanelId = iResources.GetIdentifier ("parentPanel", "id", "android");
+					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (parentPanelId);
 					
-					int fId = iResources.GetIdentifier ("topPanel", "id", "android");
-					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (fId);
+					int topPanelId = iResources.GetIdentifier ("topPanel", "id", "android");
+					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (topPanelId);
 					
 					int titleDividerTopId = iResources.GetIdentifier ("titleDividerTop", "id", "android");
-					View titleDividerTop = (View) dialog.Window.DecorView.FindViewById (titleDividerTopId);
+					View titleDividerTop = dialog.Window.DecorView.FindViewById (titleDividerTopId);
 					
 					int titleDividerId = iResources.GetIdentifier ("titleDivider", "id", "android");
-					View titleDivider = (View) dialog.Window.DecorView.FindViewById (titleDividerId);
+					View titleDivider = dialog.Window.DecorView.FindViewById (titleDividerId);
 					
 					int titletemplateId = iResources.GetIdentifier ("title_template", "id", "android");
 					LinearLayout title_template = (LinearLayout) dialog.Window.DecorView.FindViewById (titletemplateId);
@@ -446,17 +445,17 @@ namespace GaldaLio
 				if ((int)Android.OS.Build.VERSION.SdkInt < 21) {
 
 					Resources iResources = dialog.Context.Resources;
-					int alertTitleId = iResources.GetIdentifier ("parentPanel", "id", "android");
-					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (alertTitleId);
+					int parentPanelId = iResources.GetIdentifier ("parentPanel", "id", "android");
+					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (parentPanelId);
 
-					int fId = iResources.GetIdentifier ("topPanel", "id", "android");
-					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (fId);
+					int topPanelId = iResources.GetIdentifier ("topPanel", "id", "android");
+					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (topPanelId);
 
 					int titleDividerTopId = iResources.GetIdentifier ("titleDividerTop", "id", "android");
-					View titleDividerTop = (View) dialog.Window.DecorView.FindViewById (titleDividerTopId);
+					View titleDividerTop = dialog.Window.DecorView.FindViewById (titleDividerTopId);
 
 					int titleDividerId = iResources.GetIdentifier ("titleDivider", "id", "android");
-					View titleDivider = (View) dialog.Window.DecorView.FindViewById (titleDividerId);
+					View titleDivider = dialog.Window.DecorView.FindViewById (titleDividerId);
 
 					int titletemplateId = iResources.GetIdentifier ("title_template", "id", "android");
 					LinearLayout title_template = (LinearLayout) dialog.Window.DecorView.FindViewById (titletemplateId);
@@ -577,17 +576,17 @@ namespace GaldaLio
 				if ((int)Android.OS.Build.VERSION.SdkInt < 21) {
 
 					Resources iResources = dialog.Context.Resources;
-					int alertTitleId = iResources.GetIdentifier ("parentPanel", "id", "android");
-					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (alertTitleId);
+					int parentPanelId = iResources.GetIdentifier ("parentPanel", "id", "android");
+					LinearLayout fatherLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (parentPanelId);
 
-					int fId = iResources.GetIdentifier ("topPanel", "id", "android");
-					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (fId);
+					int topPanelId = iResources.GetIdentifier ("topPanel", "id", "android");
+					LinearLayout topLayout = (LinearLayout) dialog.Window.DecorView.FindViewById (topPanelId);
 
 					int titleDividerTopId = iResources.GetIdentifier ("titleDividerTop", "id", "android");
-					View titleDividerTop = (View) dialog.Window.DecorView.FindViewById (titleDividerTopId);
+					View titleDividerTop = dialog.Window.DecorView.FindViewById (titleDividerTopId);
 
 					int titleDividerId = iResources.GetIdentifier ("titleDivider", "id", "android");
-					View titleDivider = (View) dialog.Window.DecorView.FindViewById (titleDividerId);
+					View titleDivider = dialog.Window.DecorView.FindViewById (titleDividerId);
 
 					int titletemplateId = iResources.GetIdentifier ("title_template", "id", "android");
 					LinearLayout title_template = (LinearLayout) dialog.Window.DecorView.FindViewById (titletemplateId);
@@ -893,20 +892,20 @@ namespace GaldaLio
 				// hides the progress bar once it has.
 				if (img1URL != "") {
 					
-					IUrlImageViewCallback ISKDownloadTaskDelegate = this;
+					IUrlImageViewCallback imageCallback = this;
 					progressBar.Visibility = ViewStates.Visible;
 
-					String urlenc2 = System.Uri.EscapeUriString(img1URL);
-					String url = AppVociSingleton.getServiceAddressForImage(AppVociSingleton.getShopImageCachePath(urlenc2), urlenc2);
-					UrlImageViewHelper.SetUrlDrawable(imageView, url, Resource.Drawable.icon_splash, ISKDownloadTaskDelegate);
+					String escapedURL = System.Uri.EscapeUriString(img1URL);
+					String url = AppVociSingleton.getServiceAddressForImage(AppVociSingleton.getShopImageCachePath(escapedURL), escapedURL);
+					UrlImageViewHelper.SetUrlDrawable(imageView, url, Resource.Drawable.icon_splash, imageCallback);
 				} else {
 					progressBar.Visibility = ViewStates.Gone;
 				}
 
 				iactionBar.Title = dettaglio.rag_soc;
-				SpannableString s3 = new SpannableString (iactionBar.Title);
-				s3.SetSpan (new ForegroundColorSpan (AppVociSingleton.setColorFromConfigurationAndroid ("detailscreen_actionbar_text_color")), 0, s3.Length (), SpanTypes.InclusiveInclusive);
-				iactionBar.TitleFormatted = s3;
+				SpannableString coloredTitle = new SpannableString (iactionBar.Title);
+				coloredTitle.SetSpan (new ForegroundColorSpan (AppVociSingleton.setColorFromConfigurationAndroid ("detailscreen_actionbar_text_color")), 0, coloredTitle.Length (), SpanTypes.InclusiveInclusive);
+				iactionBar.TitleFormatted = coloredTitle;
 
 				orariTitle.Text = dettaglio.rag_soc;
 

@@ -80,7 +80,7 @@ namespace GaldaLio
             }
 
             //memory management
-            ViewGroup contentView = (ViewGroup)FindViewById<LinearLayout>(Resource.Id.baselayout);
+            ViewGroup contentView = FindViewById<LinearLayout>(Resource.Id.baselayout);
             // The content views are removed as the screen closes so their bitmaps and WebView can
             // be collected. The forced GC.Collect below follows from the same cleanup.
             contentView.RemoveAllViews();
@@ -846,10 +846,10 @@ namespace GaldaLio
                 TextView go_twitter1_data = FindViewById<TextView>(Resource.Id.go_twitter1_data);
                 TextView go_twitter1_twitter = FindViewById<TextView>(Resource.Id.go_twitter1_twitter);
 
-                LinearLayout directionsLayout2 = FindViewById<LinearLayout>(Resource.Id.date1);
+                LinearLayout date1 = FindViewById<LinearLayout>(Resource.Id.date1);
                 TextView titleDate1 = FindViewById<TextView>(Resource.Id.date1_title);
                 LinearLayout date2 = FindViewById<LinearLayout>(Resource.Id.date2);
-                LinearLayout directionsLayout4 = FindViewById<LinearLayout>(Resource.Id.date4);
+                LinearLayout date4 = FindViewById<LinearLayout>(Resource.Id.date4);
                 TextView body2_label = FindViewById<TextView>(Resource.Id.body2_label);
                 LinearLayout body2 = FindViewById<LinearLayout>(Resource.Id.body2);
                 ProgressBar progress = FindViewById<ProgressBar>(Resource.Id.content_progress);
@@ -1271,7 +1271,7 @@ namespace GaldaLio
                 // the title size is set.
                 if (evento.date_start == null && evento.date_end == null)
                 {
-                    directionsLayout2.Visibility = ViewStates.Gone;
+                    date1.Visibility = ViewStates.Gone;
                     date3.Visibility = ViewStates.Gone;
                     date2.Visibility = ViewStates.Gone;
                 }
@@ -1283,7 +1283,7 @@ namespace GaldaLio
                 if (evento.content_1 == "")
                 {
                     content_1.Visibility = ViewStates.Gone;
-                    directionsLayout4.Visibility = ViewStates.Gone;
+                    date4.Visibility = ViewStates.Gone;
                     body2.Visibility = ViewStates.Gone;
                 }
                 else

@@ -621,9 +621,9 @@ namespace GaldaLio
 		public void AppVociSingletonCategoriesList(AppVociSingleton singleton, List<Com_partner_shop_category> categories, string sectionName, int categoryId)
 		{
 			AppVociSingleton.Instance.logger.logUserOperation(SKStoreLocatorLogOperation.Cat1Selected, categoryId);
-			string text = categoryId.ToString();
-			string str2 = "";
-			AppVociSingleton.Instance.lista1_get_Mobiles_With_ID_SubID(text, str2, sectionName, this, appVociAction.forward);
+			string categoryIdString = categoryId.ToString();
+			string subcatID = "";
+			AppVociSingleton.Instance.lista1_get_Mobiles_With_ID_SubID(categoryIdString, subcatID, sectionName, this, appVociAction.forward);
 		}
 
 		public void AppVociSingletonShopList(AppVociSingleton singleton, List<Com_partner_shop_mobile> shopMobiles, string categoryId, string subgroupId, string subgroupTitle)
@@ -644,7 +644,7 @@ namespace GaldaLio
 						if (shopMobiles[0].direct_link != "")
 						{
 							var uri = string.Empty;
-							var intent2 = new Intent(Intent.ActionView);
+							var browserIntent = new Intent(Intent.ActionView);
 
 							if (shopMobiles[0].direct_link.StartsWith("http://") || shopMobiles[0].direct_link.StartsWith("https://"))
 							{
@@ -655,11 +655,11 @@ namespace GaldaLio
 								uri = "http://" + shopMobiles[0].direct_link;
 							}
 
-							intent2.SetData(Android.Net.Uri.Parse(uri));
+							browserIntent.SetData(Android.Net.Uri.Parse(uri));
 
 							try
 							{
-								this.StartActivity(intent2);
+								this.StartActivity(browserIntent);
 							}
 							catch (Exception ex)
 							{
@@ -695,7 +695,7 @@ namespace GaldaLio
 							if (shopMobiles[0].direct_link != "")
 							{
 								var uri = string.Empty;
-								var intent2 = new Intent(Intent.ActionView);
+								var browserIntent = new Intent(Intent.ActionView);
 								if (shopMobiles[0].direct_link.StartsWith("http://") || shopMobiles[0].direct_link.StartsWith("https://"))
 								{
 									uri = shopMobiles[0].direct_link;
@@ -704,10 +704,10 @@ namespace GaldaLio
 								{
 									uri = "http://" + shopMobiles[0].direct_link;
 								}
-								intent2.SetData(Android.Net.Uri.Parse(uri));
+								browserIntent.SetData(Android.Net.Uri.Parse(uri));
 								try
 								{
-									this.StartActivity(intent2);
+									this.StartActivity(browserIntent);
 								}
 								catch (Exception ex)
 								{
@@ -762,10 +762,10 @@ namespace GaldaLio
 			v.GetLocationOnScreen(loc);
 			Rect hitRect = new Rect();
 
-			hitRect.Left = (int)loc[0];
-			hitRect.Top = (int)loc[1];
-			hitRect.Right = (int)(v.Width + hitRect.Left);
-			hitRect.Bottom = (int)(v.Height + hitRect.Top);
+			hitRect.Left = loc[0];
+			hitRect.Top = loc[1];
+			hitRect.Right = v.Width + hitRect.Left;
+			hitRect.Bottom = v.Height + hitRect.Top;
 			return hitRect;
 		}
 
@@ -828,10 +828,10 @@ namespace GaldaLio
 							if (evInitial != null)
 							{
 								float evX = ev.GetX();
-								float eyX = ev.GetY();
+								float evY = ev.GetY();
 
 								double x = Math.Abs(evX - evInitial.GetX());
-								double y = Math.Abs(eyX - evInitial.GetY());
+								double y = Math.Abs(evY - evInitial.GetY());
 
 								// A move under 10 px on both axes counts as a tap: the event goes
 								// to the active page's view, translated into its local

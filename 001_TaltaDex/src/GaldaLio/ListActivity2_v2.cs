@@ -98,7 +98,7 @@ namespace GaldaLio
 				}
 					
 				autoCompleteTextView.Hint = loc.localizedString("searchtext_hint_list2");
-				autoCompleteTextView.TextSize = (float)AppVociSingleton.setIntFromConfiguration("listscreen2_searchbar_textsize");
+				autoCompleteTextView.TextSize = AppVociSingleton.setIntFromConfiguration("listscreen2_searchbar_textsize");
 					
 				this.showMapButtonIfPossible();
 			}catch(Exception ex){
@@ -414,11 +414,11 @@ namespace GaldaLio
 
 					SKProgressHud.SharedInstance.Show(AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
 
-					Com_partner_shop_mobile tmp = this.active_data_source[position];
+					Com_partner_shop_mobile shop = this.active_data_source[position];
 
 					// The shop itself stays in the singleton; only the string returned by
 					// storeObject goes into the intent.
-					string data = this.singleton.storeObject(tmp);
+					string data = this.singleton.storeObject(shop);
 
 					Intent myIntent = new Intent(this, typeof(DetailActivity_v2));
 					myIntent.PutExtra("data", data);
@@ -542,9 +542,9 @@ namespace GaldaLio
 			// every click position by one.
 			list.AddHeaderView (view);
 				
-			View view2 = new View(this);
+			View footerView = new View(this);
 				
-			list.AddFooterView (view2);
+			list.AddFooterView (footerView);
 				
 			if (AppVociSingleton.getBooleanFromConfiguration("listscreen2_actionbar_backbutton"))
 			{

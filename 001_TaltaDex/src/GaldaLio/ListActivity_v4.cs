@@ -111,7 +111,7 @@ namespace GaldaLio
 				}
 
 				searchText.Hint = loc.localizedString ("searchtext_hint_list1");
-				searchText.TextSize = (float) AppVociSingleton.setIntFromConfiguration ("listscreen1_searchbar_textsize");
+				searchText.TextSize = AppVociSingleton.setIntFromConfiguration ("listscreen1_searchbar_textsize");
 
 				// Runs here because this.menu is only set above; showMapButtonIfPossible changes
 				// nothing while menu is null.
@@ -132,9 +132,7 @@ namespace GaldaLio
 		public override bool OnOptionsItemSelected(Android.Views.IMenuItem item)
 		{
 			try{
-				int id = item.ItemId;
-
-				switch (id){
+				switch (item.ItemId){
 				case Android.Resource.Id.Home:
 					manageBackButtonPressed(true);
 					return true;
@@ -224,8 +222,8 @@ namespace GaldaLio
 				{
 					string subgroup_id = item.id;
 
-					foreach (Com_partner_shop_mobile item2 in Com_partner_shop_mobileDAO.getList_id_gruppo_subgruppo(dbmanager.getDbManager("CMS"), category_id.ToString (),subgroup_id)) {
-						if (item2.latitude != 0.0 && item2.longitude != 0.0)
+					foreach (Com_partner_shop_mobile shop in Com_partner_shop_mobileDAO.getList_id_gruppo_subgruppo(dbmanager.getDbManager("CMS"), category_id.ToString (),subgroup_id)) {
+						if (shop.latitude != 0.0 && shop.longitude != 0.0)
 						{
 							listHasCoordinates = true;
 							break;
@@ -283,11 +281,11 @@ namespace GaldaLio
 					}
 					else
 					{
-						string ab = original_data_source[indexPath].category_id.ToString();
-						string cb = original_data_source[indexPath].id;
+						string categoryId = original_data_source[indexPath].category_id.ToString();
+						string subgroupId = original_data_source[indexPath].id;
 
 						SKProgressHud.SharedInstance.Show (AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
-						AppVociSingleton.Instance.lista1_get_Mobiles_With_ID_SubID (ab, cb, original_data_source[indexPath].title, this, appVociAction.forward);
+						AppVociSingleton.Instance.lista1_get_Mobiles_With_ID_SubID (categoryId, subgroupId, original_data_source[indexPath].title, this, appVociAction.forward);
 					}
 				}
 			}catch (System.Exception ex){

@@ -158,7 +158,7 @@ namespace GaldaLio
 
 						if (width_list1 < 0.1f)
 						{
-							width_list1 = (float)SKAndroidHelper.getScreenSize(context).X;
+							width_list1 = SKAndroidHelper.getScreenSize(context).X;
 						}
 
 						float addition_width = AppVociSingleton.convertDpToPx((int)(AppVociSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_left") + AppVociSingleton.setFloatFromConfiguration("listscreen2_cellimage_textcontainer_padding_right")));
@@ -170,23 +170,23 @@ namespace GaldaLio
 						// 638.
 						right_height_cell_px = right_width_cell_px / 640f * 390f;
 												
-						item.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(-1, (int)right_height_cell_px);
+						item.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, (int)right_height_cell_px);
 
 						// A non-zero configured height overrides the computed aspect height. The
 						// border layer below follows the same rule so it stays the same size as
 						// the image.
 						if (AppVociSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
 						{
-							item.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
+							item.custom_image_container.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
 						}
 
 
 
-						item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(-1, (int)right_height_cell_px);
+						item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, (int)right_height_cell_px);
 
 						if (AppVociSingleton.setIntFromConfiguration("listscreen2_cellimage_imagecontainer_height") != 0)
 						{
-							item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
+							item.layoutborders.LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cellimage_imagecontainer_height"));
 						}
 
                     }
@@ -287,7 +287,7 @@ namespace GaldaLio
 
                         view.Tag = item;
 
-                        item.custom_cell_container.LayoutParameters = new AbsListView.LayoutParams(-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cell_imagecontainer_height"));
+                        item.custom_cell_container.LayoutParameters = new AbsListView.LayoutParams(ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx("listscreen2_cell_imagecontainer_height"));
                     }
                     else
                     {
@@ -296,13 +296,13 @@ namespace GaldaLio
 
                     // The holder is read back from Tag so that new and recycled views share one
                     // path.
-                    MyViewHolder_noimage item2 = (MyViewHolder_noimage)view.Tag;
+                    MyViewHolder_noimage holder = (MyViewHolder_noimage)view.Tag;
 
                     //Setting details - start
-                    item2.titolo.Text = mobile.rag_soc;
-                    item2.indirizzo.Text = mobile.indirizzo;
+                    holder.titolo.Text = mobile.rag_soc;
+                    holder.indirizzo.Text = mobile.indirizzo;
                     // The description is always empty, so parteinferiore3 always ends up Gone.
-                    item2.descrizione.Text = "";
+                    holder.descrizione.Text = "";
 
 
 					string formattedDistance = "";
@@ -325,25 +325,25 @@ namespace GaldaLio
 
 						}
 					}
-					item2.distanza.Text = formattedDistance;
+					holder.distanza.Text = formattedDistance;
 
                     // The strip is hidden only when both address and distance are empty. Distance
                     // follows the same formatting rules as the photo row.
-                    if (item2.indirizzo.Text == "" && item2.distanza.Text == "")
+                    if (holder.indirizzo.Text == "" && holder.distanza.Text == "")
                     {
-                        item2.parteinferiore2.Visibility = ViewStates.Gone;
+                        holder.parteinferiore2.Visibility = ViewStates.Gone;
                     }
                     else
                     {
-                        item2.parteinferiore2.Visibility = ViewStates.Visible;
+                        holder.parteinferiore2.Visibility = ViewStates.Visible;
                     }
-                    if (item2.descrizione.Text == "")
+                    if (holder.descrizione.Text == "")
                     {
-                        item2.parteinferiore3.Visibility = ViewStates.Gone;
+                        holder.parteinferiore3.Visibility = ViewStates.Gone;
                     }
                     else
                     {
-                        item2.parteinferiore3.Visibility = ViewStates.Visible;
+                        holder.parteinferiore3.Visibility = ViewStates.Visible;
                     }
                     //Setting details - end
                 }

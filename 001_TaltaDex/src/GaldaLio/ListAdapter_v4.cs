@@ -146,8 +146,8 @@ namespace GaldaLio
 				TextView label = view.FindViewById<TextView>(Resource.Id.textView1);
 				label.Text = categories[position].title;
 
-			} catch (Exception e1) {
-				e1.manageException (context);
+			} catch (Exception ex) {
+				ex.manageException (context);
 			}
 
 			// On an exception the row is still returned, possibly half bound.

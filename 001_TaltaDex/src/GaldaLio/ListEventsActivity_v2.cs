@@ -295,7 +295,7 @@ namespace GaldaLio
 			try {
 				SKProgressHud.SharedInstance.Show (AppVociSingleton.Instance.hud_title, AppVociSingleton.Instance.hud_message, true);
 
-				var x = DBManagerSingleton.Instance;
+				var dbManager = DBManagerSingleton.Instance;
 				List<Com_partner_event_mobile> selectedObjects = new List<Com_partner_event_mobile> ();
 
 
@@ -371,7 +371,7 @@ namespace GaldaLio
 						// This indexes realSource, not active_data_source, so realSource has to
 						// follow the same row order as the adapter's items, title rows included,
 						// or a tap opens the wrong event.
-						Com_partner_event_mobile obj = (Com_partner_event_mobile)this.realSource[adjustedPosition];
+						Com_partner_event_mobile obj = this.realSource[adjustedPosition];
 						string objHolder = singleton.storeObject (obj);
 						var detailActivityIntent = new Intent (this, typeof(DetailEventActivity_v2));
 						detailActivityIntent.PutExtra ("data", objHolder);
@@ -430,7 +430,7 @@ namespace GaldaLio
 				this.listView = this.FindViewById<ListView> (Resource.Id.listEventsListView);
 				this.listView.SetOnScrollListener (this);
 
-				IList<string> extr = (IList<string>)this.Intent.GetStringArrayListExtra ("data");
+				IList<string> extr = this.Intent.GetStringArrayListExtra ("data");
 				// extr[1] is a key for a stored object first. If nothing is stored under it, the
 				// same string is parsed as a JSON array of events, so either form works for the
 				// caller.
@@ -439,13 +439,13 @@ namespace GaldaLio
 					this.unordered_original_data_source = JsonConvert.DeserializeObject<List<Com_partner_event_mobile>> (extr [1]);
 				}
 
-				TaltaDex.SKLocation currentLocation2 = SKLocationManager.Instance.lastLocation;
+				TaltaDex.SKLocation currentLocation = SKLocationManager.Instance.lastLocation;
 
 				// With no last known location, distance keeps whatever value came with the data
 				// and is not recalculated.
-				if (currentLocation2 != null) {
+				if (currentLocation != null) {
 					foreach (Com_partner_event_mobile p in this.unordered_original_data_source) {
-						p.distance = currentLocation2.distanceFromCoordinates (p.latitude, p.longitude);
+						p.distance = currentLocation.distanceFromCoordinates (p.latitude, p.longitude);
 					}
 				}
 
@@ -484,11 +484,11 @@ namespace GaldaLio
 				// The width is -1 (match parent). The height is the configured action bar height,
 				// so the first row starts below an overlaid action bar. Adding this header is why
 				// list positions are one off from data indexes.
-				view.LayoutParameters = new AbsListView.LayoutParams (-1, AppVociSingleton.setDpFromConfigurationAndConvertInPx ("actionbar_height_for_scrolling"));
+				view.LayoutParameters = new AbsListView.LayoutParams (ViewGroup.LayoutParams.MatchParent, AppVociSingleton.setDpFromConfigurationAndConvertInPx ("actionbar_height_for_scrolling"));
 				listView2.AddHeaderView (view);
 			
-				View view22 = new View (this);
-				listView2.AddFooterView (view22);
+				View footerView = new View (this);
+				listView2.AddFooterView (footerView);
 			
 			
 				if (AppVociSingleton.getBooleanFromConfiguration ("listscreen2_actionbar_backbutton")) {

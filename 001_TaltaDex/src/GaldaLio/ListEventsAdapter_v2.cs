@@ -293,8 +293,8 @@ namespace GaldaLio
 					if (item.image_1 != null) {
 						if (item.image_1 != "") {
 							string itemImageEscaped = Uri.EscapeUriString (item.image_1);
-							string @imageUri = AppVociSingleton.getServiceAddressForImage (AppVociSingleton.getShopImageCachePath(itemImageEscaped), itemImageEscaped);
-							UrlImageViewHelper.SetUrlDrawable (holder_image.immagine, @imageUri, Resource.Drawable.placeholder_evento, callback);
+							string imageUri = AppVociSingleton.getServiceAddressForImage (AppVociSingleton.getShopImageCachePath(itemImageEscaped), itemImageEscaped);
+							UrlImageViewHelper.SetUrlDrawable (holder_image.immagine, imageUri, Resource.Drawable.placeholder_evento, callback);
 						}
 					}
 
@@ -319,7 +319,7 @@ namespace GaldaLio
 
 					holder_image.parteinferiore2.Text = "";
 						
-					string zoomLevel = "";
+					string formattedDistance = "";
 					if (item.distance != 0 && (item.latitude != 0 || item.longitude != 0)) {
 
 						// Distances under 1000 are shown rounded to whole metres, and larger ones
@@ -328,13 +328,13 @@ namespace GaldaLio
 						// coordinates are both 0.
 						double km = item.distance / 1000;
 						if (km < 1) {
-							zoomLevel = Math.Round (item.distance, 0).ToString() + " m";
+							formattedDistance = Math.Round (item.distance, 0).ToString() + " m";
 						} else {
-							zoomLevel = Math.Round (km, 2).ToString() +  " Km";
+							formattedDistance = Math.Round (km, 2).ToString() +  " Km";
 						}
 
 					}
-					holder_image.label32.Text = zoomLevel;
+					holder_image.label32.Text = formattedDistance;
 
 					if (holder_image.parteinferiore2.Text == "") {
 						holder_image.parteinferiore2.Visibility = ViewStates.Gone;
@@ -395,18 +395,18 @@ namespace GaldaLio
 
 					holder_noimage.descrizione.Text = "";
 
-					string zoomLevel = "";
+					string formattedDistance = "";
 					if (item.distance != 0 && (item.latitude != 0 || item.longitude != 0)) {
 
 						double km = item.distance / 1000;
 						if (km < 1) {
-							zoomLevel = Math.Round (item.distance, 0).ToString() + " m";
+							formattedDistance = Math.Round (item.distance, 0).ToString() + " m";
 						} else {
-							zoomLevel = Math.Round (km, 2).ToString() +  " Km";
+							formattedDistance = Math.Round (km, 2).ToString() +  " Km";
 						}
 
 					}
-					holder_noimage.distanza.Text = zoomLevel;
+					holder_noimage.distanza.Text = formattedDistance;
 
 					if (holder_noimage.indirizzo.Text == "" && holder_noimage.distanza.Text == "") {
 						holder_noimage.parteinferiore2.Visibility = ViewStates.Gone;
@@ -469,16 +469,16 @@ namespace GaldaLio
 			// Goes three levels up from the ImageView to reach the row view that carries the
 			// holder in its Tag. This depends on how deeply eventsRow2_v2 nests the image, and
 			// will fail if that nesting changes.
-			var holder_image = (MyViewHolder_image)((View)((View)imageView.Parent.Parent.Parent)).Tag;
+			var holder_image = (MyViewHolder_image)((View)imageView.Parent.Parent.Parent).Tag;
 			holder_image.progressbar.Visibility = ViewStates.Invisible;
 
 			// When a detail screen is open and the loaded URL is its event's image, that screen is
 			// notified so it can use the image the list has just loaded.
 			if (AppVociSingleton.Instance.detailEventActivity != null) {
 				string itemImageEscaped = Uri.EscapeUriString (AppVociSingleton.Instance.detailEventActivity.evento.image_1);
-				string @imageUri = AppVociSingleton.getServiceAddressForImage (AppVociSingleton.getShopImageCachePath(itemImageEscaped), itemImageEscaped);
+				string imageUri = AppVociSingleton.getServiceAddressForImage (AppVociSingleton.getShopImageCachePath(itemImageEscaped), itemImageEscaped);
 
-				if (url == @imageUri) {
+				if (url == imageUri) {
 					AppVociSingleton.Instance.detailEventActivity.OnLoadedFromListView ();
 				}
 			}

@@ -1409,8 +1409,7 @@ namespace GaldaLio
                 // driving directions and row 1 for walking.
                 builder.SetItems(labels, (sender, args) =>
                 {
-                    int index = args.Which;
-                    switch (index)
+                    switch (args.Which)
                     {
                         // The coordinates are formatted with SKUtils.doubleToSql, not default
                         // ToString. The text in the URL then does not depend on the device's

@@ -219,7 +219,7 @@ namespace GaldaLio
 
                 SKProgressHud.SharedInstance.Show(singleton.hud_title, singleton.hud_message, true);
 
-                Com_partner_shop_mobile content = (Com_partner_shop_mobile)original_data_source[position];
+                Com_partner_shop_mobile content = original_data_source[position];
                 string stored_data_source = singleton.storeObject(content);
                 Intent intent = new Intent(this, typeof(DetailActivity_v2));
                 intent.PutExtra("data", stored_data_source);
@@ -308,10 +308,10 @@ namespace GaldaLio
                     sa.SetBackgroundDrawable(actionBarBackground);
                 }
 
-                using (var somethingIcon = this.Resources.GetDrawable(Resource.Drawable.ic_arrow_back_white_36dp))
+                using (var backIcon = this.Resources.GetDrawable(Resource.Drawable.ic_arrow_back_white_36dp))
                 {
-                    somethingIcon.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
-                    sa.SetHomeAsUpIndicator(somethingIcon);
+                    backIcon.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
+                    sa.SetHomeAsUpIndicator(backIcon);
                 }
 
                 this.SupportActionBar.Title = back_button_title;
@@ -481,7 +481,7 @@ namespace GaldaLio
                         myHolder.immagine.SetScaleType(ImageView.ScaleType.CenterCrop);
 
                         //calcolo la dimensione della x dell'immagine in modo che sia uguale a quella dei listview
-                        float container_px = (int)context.FindViewById<ListView>(Resource.Id.ListView).Width;
+                        float container_px = context.FindViewById<ListView>(Resource.Id.ListView).Width;
                         if (container_px < 0.1f)
                         {
                             container_px = SKAndroidHelper.getScreenSize(context).X;

@@ -210,10 +210,10 @@ namespace GaldaLio
 			tabHost.AddTab(spec0);
 			tabHost.AddTab(spec1);
 
-			((ViewGroup)tabHost).GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-			((View)tabHost).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-			((ViewGroup)tabHost.TabWidget).GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
-			((ViewGroup)tabHost.TabWidget).GetChildAt(1).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			tabHost.GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			tabHost.SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			tabHost.TabWidget.GetChildAt(0).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
+			tabHost.TabWidget.GetChildAt(1).SetBackgroundColor(AppVociSingleton.setColorFromConfigurationAndroid("listscreen1_actionbar_background"));
 
 			//set text and icon inside current tab
 			valueTab1.SetTextSize(Android.Util.ComplexUnitType.Sp, 11);
@@ -252,7 +252,7 @@ namespace GaldaLio
 
 
 
-			((ViewGroup)tabHost.TabWidget).GetChildAt(0).Click += (sender, e) => { 
+			tabHost.TabWidget.GetChildAt(0).Click += (sender, e) => { 
 				if (tabHost.CurrentTab == 1)
 				{
 					// The shared indicator is re-bound to this activity before Show, so it appears
@@ -262,7 +262,7 @@ namespace GaldaLio
 					tabHost.CurrentTab = 0;
 				}
 			};
-			((ViewGroup)tabHost.TabWidget).GetChildAt(1).Click += (sender, e) => { 
+			tabHost.TabWidget.GetChildAt(1).Click += (sender, e) => { 
 				if (tabHost.CurrentTab == 0)
 				{
 					SKProgressHud.SharedInstance.ChangeContext(this);

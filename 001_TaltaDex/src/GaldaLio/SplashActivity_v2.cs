@@ -80,11 +80,11 @@ namespace GaldaLio
                     AppVociSingleton.Instance.updateDb(this);
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
                 // Any failure while setting up the splash is passed to manageException with this
                 // activity as context.
-                exception2.manageException(this, false);
+                exception.manageException(this, false);
             }
         }
 
@@ -94,18 +94,18 @@ namespace GaldaLio
         /// </summary>
         protected bool IsPlayServicesAvailable()
         {
-            int num = GooglePlayServicesUtil.IsGooglePlayServicesAvailable(this);
+            int resultCode = GooglePlayServicesUtil.IsGooglePlayServicesAvailable(this);
             // Zero is the success result of IsGooglePlayServicesAvailable.
-            if (num == 0)
+            if (resultCode == ConnectionResult.Success)
             {
                 return true;
             }
             string errorString = "";
             // Recoverable codes get the library's own error text. Anything else is logged as an
             // unsupported device.
-            if (GooglePlayServicesUtil.IsUserRecoverableError(num))
+            if (GooglePlayServicesUtil.IsUserRecoverableError(resultCode))
             {
-                errorString = GooglePlayServicesUtil.GetErrorString(num);
+                errorString = GooglePlayServicesUtil.GetErrorString(resultCode);
             }
             else
             {

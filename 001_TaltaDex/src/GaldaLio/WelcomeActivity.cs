@@ -121,10 +121,10 @@ namespace GaldaLio {
 			footer.SetBackgroundResource(Resource.Drawable.ap_default_color_normal);
 
 			//backbutton
-			using (var drawable2 = this.Resources.GetDrawable(Resource.Drawable.abc_ic_ab_back_holo_light_am))
+			using (var backArrow = this.Resources.GetDrawable(Resource.Drawable.abc_ic_ab_back_holo_light_am))
 			{
-				drawable2.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
-				acBar.SetHomeAsUpIndicator(drawable2);
+				backArrow.SetColorFilter(AppVociSingleton.setColorFromConfigurationAndroid("listscreen2_actionbar_backbutton_searchcollapsed_color"), PorterDuff.Mode.SrcAtop);
+				acBar.SetHomeAsUpIndicator(backArrow);
 			}
 				
 			// The custom action bar layout replaces the title and holds the logo set below.
