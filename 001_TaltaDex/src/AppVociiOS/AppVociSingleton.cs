@@ -360,18 +360,18 @@ namespace AppVociiOS
             {
 
                 // la data di inizio dell'evento comprende anche la sua ora di inizio
-                DateTime DateStart = (DateTime)e.date_start.Value.Date;
-                TimeSpan TimeStart = (TimeSpan)e.time_start.Value.TimeOfDay;
+                DateTime DateStart = e.date_start.Value.Date;
+                TimeSpan TimeStart = e.time_start.Value.TimeOfDay;
                 DateTime dataStart = DateStart.Add(TimeStart);
 
                 // la data di fine dell'evento comprende anche la sua ora di fine
-                DateTime DateEnd = (DateTime)e.date_end.Value.Date;
-                TimeSpan TimeEnd = (TimeSpan)e.time_end.Value.TimeOfDay;
+                DateTime DateEnd = e.date_end.Value.Date;
+                TimeSpan TimeEnd = e.time_end.Value.TimeOfDay;
                 DateTime dateEnd = DateEnd.Add(TimeEnd);
 
                 // la data di inizio pubblicazione dell'evento comprende anche la sua ora di inizio pubblicazione
-                DateTime DatePub = (DateTime)e.date_start_publication.Value.Date;
-                TimeSpan TimePub = (TimeSpan)e.time_start_publication.Value.TimeOfDay;
+                DateTime DatePub = e.date_start_publication.Value.Date;
+                TimeSpan TimePub = e.time_start_publication.Value.TimeOfDay;
                 DateTime dataPub = DatePub.Add(TimePub);
 
                 DateTime dataDeadline = (DateTime)e.deadline;
@@ -499,36 +499,33 @@ namespace AppVociiOS
 
             string stringa = "1";
             stringa = TaltaDex.Helpers.SKProperties.GetValue(key, "1");
-            float num = System.Convert.ToSingle(stringa, System.Globalization.CultureInfo.InvariantCulture);
-
-            return (float) num;
+            return System.Convert.ToSingle(stringa, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static int setIntFromConfiguration(string key) {
 
             string stringa = "1";
             stringa = TaltaDex.Helpers.SKProperties.GetValue(key, "1");
-            int num = System.Convert.ToInt32(stringa);
-            return (int) num;
+            return System.Convert.ToInt32(stringa);
         }
 
         public static int setDpFromConfigurationAndConvertInPx (string key) {
 
             string stringa = "1";
             stringa = TaltaDex.Helpers.SKProperties.GetValue(key, "1");
-            int num = System.Convert.ToInt32(stringa);
-            num = AppVociSingleton.convertDpToPx(num);
-            return num;
+            int size = System.Convert.ToInt32(stringa);
+            size = AppVociSingleton.convertDpToPx(size);
+            return size;
         }
 
         public static Boolean getBooleanFromConfiguration(string key) {
             
-            Boolean @bool = false;
+            Boolean result = false;
             if (TaltaDex.Helpers.SKProperties.GetValue(key, "false") == "true") {
-                @bool = true;
+                result = true;
             }
             
-            return @bool;
+            return result;
 
         }
 

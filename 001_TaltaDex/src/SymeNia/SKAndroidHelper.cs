@@ -284,10 +284,10 @@ namespace SymeNia
 			if (ex != null) {
 				// For reflection wrappers, the inner cause is reported instead of the wrapper.
 				if (ex is Java.Lang.Reflect.InvocationTargetException) {
-					Java.Lang.Reflect.InvocationTargetException tmp = (Java.Lang.Reflect.InvocationTargetException)ex ;
-					message = "Si è verificato un errore.\r\n\r\nMessaggio:\r\n"+tmp.Cause.Message
-						+"\r\n\r\nPosizione errore:\r\n"+tmp.Cause.TargetSite?.ToString()
-						+ "\r\n\r\nInformazioni aggiuntive:\r\n"+ tmp.Cause.StackTrace;
+					Java.Lang.Reflect.InvocationTargetException invocationException = (Java.Lang.Reflect.InvocationTargetException)ex ;
+					message = "Si è verificato un errore.\r\n\r\nMessaggio:\r\n"+invocationException.Cause.Message
+						+"\r\n\r\nPosizione errore:\r\n"+invocationException.Cause.TargetSite?.ToString()
+						+ "\r\n\r\nInformazioni aggiuntive:\r\n"+ invocationException.Cause.StackTrace;
 
 				}else {
 					message = "Si è verificato un errore.\r\n\r\nMessaggio:\r\n"+ex.Message

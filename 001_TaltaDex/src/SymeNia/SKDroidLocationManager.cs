@@ -52,7 +52,7 @@ namespace SymeNia
 		public override void start(){
 			var ctx = Application.Context;
 			var permission = accuracy == SKLocationAccuracy.Hight ? Manifest.Permission.AccessFineLocation : Manifest.Permission.AccessCoarseLocation;
-			if (ContextCompat.CheckSelfPermission(ctx, permission) != (int)Permission.Granted) {
+			if (ContextCompat.CheckSelfPermission(ctx, permission) != Permission.Granted) {
 				notifyAuthDenied();
 				return;
 			}

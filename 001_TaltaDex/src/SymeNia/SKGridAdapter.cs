@@ -81,11 +81,11 @@ namespace SymeNia
 		public void reloadCellAtIndex(int position){
 			var view = getCellAtIndex (position);
 			if (view != null) {
-				var refVal = isCacheEnabled;
+				var wasCacheEnabled = isCacheEnabled;
 				// Turns the cache off so that the cell at position 0 is rebuilt too.
 				isCacheEnabled = false;
 				this.GetView(position,view,(ViewGroup)view.Parent);
-				isCacheEnabled = refVal;
+				isCacheEnabled = wasCacheEnabled;
 			}
 		}
 

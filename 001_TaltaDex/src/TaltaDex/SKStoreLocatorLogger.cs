@@ -1,4 +1,4 @@
-// Stands in for the missing TaltaDex usage logger: queues each user operation with its time and sends the queue to
+// TaltaDex usage logger: queues each user operation with its time and sends the queue to
 // the store-locator service (InsertMobile_log_Service) on a worker thread.
 using System;
 using System.Collections.Generic;

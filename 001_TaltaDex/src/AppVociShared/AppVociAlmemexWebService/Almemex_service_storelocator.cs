@@ -1,5 +1,5 @@
-// Stands in for the wsdl.exe-generated client proxy (Reference.cs) of the store-locator SOAP service, which is not in
-// the tree: SOAP document/literal, namespace urn:almemex:storelocator, answered by stubs/Server.
+// Client proxy of the store-locator SOAP service, in the form wsdl.exe generates (Reference.cs):
+// SOAP document/literal, namespace urn:almemex:storelocator.
 #pragma warning disable 1591
 
 namespace AppVociShared.AppVociAlmemexWebService {

@@ -125,9 +125,9 @@ namespace TaltaDex.Helpers
 			if (path != null)
 			{
 				path = NormalizePath(path);
-                bool b = File.Exists(path);
-                SKLog.debug("[SKFSUtils] File " + (b ? "" : "NOT ") + "EXISTS at path: " + path);
-                return b;
+                bool exists = File.Exists(path);
+                SKLog.debug("[SKFSUtils] File " + (exists ? "" : "NOT ") + "EXISTS at path: " + path);
+                return exists;
 			}
 
 			return false;
@@ -261,8 +261,8 @@ namespace TaltaDex.Helpers
 
 				try
 				{
-					FileInfo f = new FileInfo(path);
-					if (f != null) return f.Length;
+					FileInfo fileInfo = new FileInfo(path);
+					if (fileInfo != null) return fileInfo.Length;
 				}
 				catch (Exception e)
 				{
@@ -271,7 +271,7 @@ namespace TaltaDex.Helpers
 
 			}
 
-			return 0l;
+			return 0L;
 		}
 
 		public static Boolean MoveFile(String sourcePath, String destinationPath, Boolean overwrite = true)

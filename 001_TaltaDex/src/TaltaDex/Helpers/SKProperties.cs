@@ -149,13 +149,13 @@ namespace TaltaDex.Helpers
 		            {
 		                dataSet = new DataSet("appDataSet");
 		                dataTable = new DataTable("appDataTable");
-		                DataColumn column = new DataColumn("key", typeof (string));
-		                column.Unique = true;
-		                DataColumn column2 = new DataColumn("value", typeof (string));
-		                DataColumn column3 = new DataColumn("description", typeof (string));
-		                dataTable.Columns.Add(column);
-		                dataTable.Columns.Add(column2);
-		                dataTable.Columns.Add(column3);
+		                DataColumn keyColumn = new DataColumn("key", typeof (string));
+		                keyColumn.Unique = true;
+		                DataColumn valueColumn = new DataColumn("value", typeof (string));
+		                DataColumn descriptionColumn = new DataColumn("description", typeof (string));
+		                dataTable.Columns.Add(keyColumn);
+		                dataTable.Columns.Add(valueColumn);
+		                dataTable.Columns.Add(descriptionColumn);
 		                DataColumn[] keys = new DataColumn[1];
 		                keys[0] = dataTable.Columns["key"];
 		                dataTable.PrimaryKey = keys;
@@ -254,8 +254,7 @@ namespace TaltaDex.Helpers
 			{
 				// Parses the exact layout written by SetDate; a mismatched string throws to the
 				// caller.
-				DateTime r = DateTime.ParseExact(s, "yyyy-MM-dd HH:mm:ss", null);
-				return r;
+				return DateTime.ParseExact(s, "yyyy-MM-dd HH:mm:ss", null);
 			}
 
 		    return null;

@@ -4,8 +4,7 @@ using TaltaDex.request;
 namespace TaltaDex.bean.utils
 {
     /// <summary>
-    /// Primary key holding a version string; the base types SKPKeyBase and SKPkeyInterface are used
-    /// as they stand.
+    /// Primary key holding a version string.
     /// </summary>
     public class Db_version_pkey : SKPKeyBase, SKPkeyInterface
     {
