@@ -278,7 +278,7 @@ namespace GaldaLio
 					// modulo on the page count. For example, with 4 pages, CurrentItem 9 gives
 					// page 9 % 4 = 1, and the second cell (Position 1) gives index 1 * 3 + 1 = 4.
 					// The bounds check then skips empty cells on the last page.
-					int pos = viewpagerClosed.CurrentItem % ((HomePagerAdapterClosed)viewpagerClosed.Adapter).numberOfElements * 3 + e.Position;
+					int pos = viewpagerClosed.CurrentItem % ((HomePagerAdapterClosed)viewpagerClosed.Adapter).numberOfPages * 3 + e.Position;
 					if (pos >= 0 && pos < listaSottoCategorieBanner.Count)
 					{
 						Com_partner_shop_category selected = listaSottoCategorieBanner[pos];

@@ -32,7 +32,7 @@ namespace GaldaLio {
 	/// </summary>
 	public class HomePagerAdapterClosed : PagerAdapter {
 
-		public int numberOfElements;
+		public int numberOfPages;
 
 		public Context context;
 
@@ -64,7 +64,7 @@ namespace GaldaLio {
 			this.subCategories = subCategories;
 
 			// Rounded up, at least one page, e.g. 7 items give 3 pages of 3, 3 and 1, and 6 give 2.
-			numberOfElements = Math.Max((subCategories.Count + 2) / 3, 1);
+			numberOfPages = Math.Max((subCategories.Count + 2) / 3, 1);
 		}
 
 		//  Create page
@@ -80,7 +80,7 @@ namespace GaldaLio {
 
 			// Maps the virtual position back to a real page; with 3 real pages, position 10004
 			// becomes page 2.
-			position %= numberOfElements;
+			position %= numberOfPages;
 
 			// Items left from this page's start, capped at 3.
 			int n = subCategories.Count - (position * 3);
@@ -118,10 +118,10 @@ namespace GaldaLio {
 		// How many pages?
 		public override int Count {
 			get {
-				if (numberOfElements > 0) {
+				if (numberOfPages > 0) {
 					// Reports the real page count times LOOPS_COUNT, e.g. 3 pages give 30000
 					// positions.
-					return numberOfElements * LOOPS_COUNT;
+					return numberOfPages * LOOPS_COUNT;
 				} else {
 					return 1;
 				}

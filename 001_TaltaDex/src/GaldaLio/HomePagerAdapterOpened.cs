@@ -31,7 +31,7 @@ namespace GaldaLio {
 	/// </summary>
 	public class HomePagerAdapterOpened : PagerAdapter {
 
-		public int numberOfElements;
+		public int numberOfPages;
 
 		public Context context;
 
@@ -53,7 +53,7 @@ namespace GaldaLio {
 			this.subCategories = subCategories;
 
 			// Rounded up, at least one page, e.g. 20 items give 3 pages and exactly 16 give 2.
-			numberOfElements = Math.Max((subCategories.Count + 7) / 8, 1);
+			numberOfPages = Math.Max((subCategories.Count + 7) / 8, 1);
 		}
 
 		//  Create page
@@ -109,8 +109,8 @@ namespace GaldaLio {
 		public override int Count {
 			get {
 				// Never reports zero pages.
-				if (numberOfElements > 0) {
-					return numberOfElements;
+				if (numberOfPages > 0) {
+					return numberOfPages;
 				} else {
 					return 1;
 				}
